@@ -1,0 +1,33 @@
+using System.Text.Json.Serialization;
+
+namespace SyvoBex.Net.Api;
+
+// DTOs
+[JsonSerializable(typeof(SessionResponse))]
+[JsonSerializable(typeof(OrderResponse))]
+[JsonSerializable(typeof(TradeResponse))]
+[JsonSerializable(typeof(PagedMarketResponse))]
+[JsonSerializable(typeof(MarketResponse))]
+[JsonSerializable(typeof(MarketPriceLadderResponse))]
+[JsonSerializable(typeof(MarketLiquiditiesResponse))]
+[JsonSerializable(typeof(WalletResponse))]
+[JsonSerializable(typeof(WalletMetricsResponse))]
+[JsonSerializable(typeof(PagedTransactionResponse))]
+[JsonSerializable(typeof(PagedMarketPositionResponse))]
+[JsonSerializable(typeof(TransferResponse))]
+[JsonSerializable(typeof(PagedTradeResponse))]
+[JsonSerializable(typeof(CurrencyResponse))]
+[JsonSerializable(typeof(PagedEventResponse))]
+[JsonSerializable(typeof(CategoryResponse))]
+
+// Requests
+[JsonSerializable(typeof(CreateSessionRequest))]
+[JsonSerializable(typeof(RefreshSessionRequest))]
+[JsonSerializable(typeof(CreateOrderRequest))]
+
+[JsonSourceGenerationOptions(
+  PropertyNameCaseInsensitive = true,
+  DefaultIgnoreCondition = JsonIgnoreCondition.WhenWritingNull,
+  UseStringEnumConverter = true,
+  NumberHandling = JsonNumberHandling.AllowReadingFromString)]
+public partial class BetDexJsonContext : JsonSerializerContext;

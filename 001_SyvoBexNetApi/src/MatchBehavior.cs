@@ -1,0 +1,10 @@
+namespace SyvoBex.Net.Api;
+
+/// <summary>
+/// Whether the unmatched remainder of an order stays or is cancelled.
+/// </summary>
+public enum MatchBehavior
+{
+    RetainUnmatched = 0,
+    CancelUnmatched = 1,
+}

@@ -1,0 +1,57 @@
+using System.Text.Json.Serialization;
+
+namespace SyvoBex.Net.Api;
+
+/// <summary>
+/// An order summary object
+/// </summary>
+public class OrderResponse
+{
+    /// <summary>
+    /// Metadata for this page of orders.
+    /// </summary>
+    [JsonPropertyName("_meta")]
+    public Meta? Meta { get; set; }
+
+    /// <summary>
+    /// A list of order objects
+    /// </summary>
+    [JsonPropertyName("orders")]
+    public List<Order>? Orders { get; set; }
+
+    /// <summary>
+    /// A list of market summary objects
+    /// </summary>
+    [JsonPropertyName("markets")]
+    public List<MarketSummary>? Markets { get; set; }
+
+    /// <summary>
+    /// A list of event summary objects
+    /// </summary>
+    [JsonPropertyName("events")]
+    public List<EventSummary>? Events { get; set; }
+
+    /// <summary>
+    /// A list of trade summary objects
+    /// </summary>
+    [JsonPropertyName("trades")]
+    public List<TradeSummary>? Trades { get; set; }
+
+    /// <summary>
+    /// A list of event groups
+    /// </summary>
+    [JsonPropertyName("eventGroups")]
+    public List<EventGroupSummary>? EventGroups { get; set; }
+
+    /// <summary>
+    /// A list of event group subcategories
+    /// </summary>
+    [JsonPropertyName("subcategories")]
+    public List<SubcategorySummary>? Subcategories { get; set; }
+
+    /// <summary>
+    /// A list of the parent event group categories
+    /// </summary>
+    [JsonPropertyName("categories")]
+    public List<CategorySummary>? Categories { get; set; }
+}

@@ -1,0 +1,8 @@
+namespace SyvoBex.Net.Api;
+
+/// <summary>
+/// An abstract parent type of Order
+/// </summary>
+public class OrderResult
+{
+}

@@ -1,0 +1,10 @@
+namespace SyvoBex.Net.Api;
+
+/// <summary>
+/// Which side of an outcome a trade takes.
+/// </summary>
+public enum Side
+{
+    For = 0,
+    Against = 1,
+}

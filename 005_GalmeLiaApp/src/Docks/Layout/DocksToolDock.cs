@@ -1,0 +1,10 @@
+using Dock.Model.Mvvm.Controls;
+
+namespace GalmeLia.App.Docks.Layout;
+
+/// <summary>
+/// DocksFactory casts CreateToolDock() to this type, so both must match.
+/// </summary>
+public sealed class DocksToolDock : ToolDock
+{
+}

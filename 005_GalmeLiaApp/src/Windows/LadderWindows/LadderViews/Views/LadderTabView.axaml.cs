@@ -1,0 +1,14 @@
+using Avalonia.Controls;
+using GalmeLia.App.Windows.LadderWindows.LadderViews.ViewModels;
+
+namespace GalmeLia.App.Windows.LadderWindows.LadderViews.Views;
+
+public partial class LadderTabView : UserControl
+{
+    public LadderTabView()
+    {
+        // Loads the XAML, which expects a LadderTabViewModel DataContext with Columns.
+        InitializeComponent();
+    }
+
+}

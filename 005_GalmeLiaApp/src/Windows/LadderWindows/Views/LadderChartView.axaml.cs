@@ -1,0 +1,14 @@
+using Avalonia.Controls;
+
+namespace GalmeLia.App.Windows.LadderWindows.Views;
+
+public partial class LadderChartView : UserControl
+{
+    /// <summary>
+    /// Needs an EventLadderViewModel; menu items pass their option to Chart.SelectOptionCommand.
+    /// </summary>
+    public LadderChartView()
+    {
+        InitializeComponent();
+    }
+}

@@ -1,0 +1,22 @@
+using System.Threading.Tasks;
+using Avalonia.Controls;
+
+namespace GalmeLia.App.Windows.SettingsWindows;
+
+public partial class SettingsWindow : Window
+{
+    public SettingsWindow()
+    {
+        InitializeComponent();
+
+        if (Design.IsDesignMode)
+            return;
+    }
+
+    public static Task Open(Window owner)
+    {
+        var w = new SettingsWindow();
+        // The returned task completes when the user closes the dialog.
+        return w.ShowDialog(owner);
+    }
+}

@@ -1,0 +1,9 @@
+namespace Betfair.Stock.Discovery;
+
+/// <summary>One Betfair event.</summary>
+public sealed record BetfairEventInfo(
+    string Id,
+    string Name,
+    string? CountryCode,
+    string? Venue,
+    DateTimeOffset? OpenDate);

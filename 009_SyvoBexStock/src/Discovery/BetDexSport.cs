@@ -1,0 +1,6 @@
+namespace SyvoBex.Stock.Discovery;
+
+/// <summary>
+/// Sport identity and display name for browsing.
+/// </summary>
+public sealed record BetDexSport(string Id, string Name);

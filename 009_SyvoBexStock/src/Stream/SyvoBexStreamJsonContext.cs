@@ -1,0 +1,12 @@
+using System.Text.Json.Serialization;
+
+namespace SyvoBex.Stock.Stream;
+
+[JsonSerializable(typeof(MarketPriceUpdateMessage))]
+[JsonSerializable(typeof(OrderUpdateMessage))]
+[JsonSerializable(typeof(WalletUpdateMessage))]
+[JsonSerializable(typeof(MarketStatusUpdateMessage))]
+[JsonSerializable(typeof(SyvoBexSubscribeFrame))]
+[JsonSerializable(typeof(SyvoBexAuthFrame))]
+[JsonSourceGenerationOptions(PropertyNameCaseInsensitive = true)]
+public partial class SyvoBexStreamJsonContext : JsonSerializerContext;

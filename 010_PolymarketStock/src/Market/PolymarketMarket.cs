@@ -1,0 +1,33 @@
+using GalmeLia.Stock.Markets;
+
+namespace Polymarket.Stock.Market;
+
+/// <summary>
+/// Stock market with the venue's fee rate, minimum order and grouping.
+/// </summary>
+public sealed class PolymarketMarket(PolymarketEvent stockEvent) : StockMarket(stockEvent)
+{
+    /// <summary>Fee rate from the fee schedule, 0 for a toll-free market.</summary>
+    public decimal FeeRate { get; init; }
+
+    /// <summary>The venue's minimum order size, when known.</summary>
+    public decimal? MinimumShares { get; init; }
+
+    /// <summary>The venue's `sportsMarketType` token: "totals", "spreads", "moneyline".</summary>
+    public string? MarketType { get; init; }
+
+    /// <summary>The group item title, or the question when there is none.</summary>
+    public string? GroupTitle { get; init; }
+
+    /// <summary>
+    /// Compares size times price, not shares alone.
+    /// </summary>
+    public override bool MeetsMinimum(decimal price, decimal size)
+    {
+        // With no minimum known, every order passes.
+        if (MinimumShares is not { } min) return true; // no minimum known
+
+        // Example: 10 at 0.5 is 5, which meets a minimum of 5.
+        return size * price >= min;
+    }
+}

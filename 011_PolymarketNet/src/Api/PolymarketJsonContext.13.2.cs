@@ -1,0 +1,47 @@
+using System.Collections.Generic;
+using System.Text.Json.Serialization;
+
+namespace Polymarket.Net.Api;
+
+// Source-generated serialization context: only the types listed below (and what they reach) get
+// metadata, so a new response or request shape must be added here or serialization through this
+// context fails at runtime. Reading ignores property-name case and accepts numbers sent as JSON
+// strings; writing omits null properties, so optional request fields stay out of outgoing bodies,
+// and enums are written as their names.
+[JsonSourceGenerationOptions(
+    PropertyNameCaseInsensitive = true,
+    DefaultIgnoreCondition = JsonIgnoreCondition.WhenWritingNull,
+    NumberHandling = JsonNumberHandling.AllowReadingFromString,
+    UseStringEnumConverter = true)]
+[JsonSerializable(typeof(List<GammaMarket>))]
+[JsonSerializable(typeof(List<GammaEvent>))]
+[JsonSerializable(typeof(GammaEvent))]
+[JsonSerializable(typeof(GammaSearchResult))]
+[JsonSerializable(typeof(List<GammaSportRow>))]
+[JsonSerializable(typeof(GammaTag))]
+[JsonSerializable(typeof(List<GammaTag>))]
+[JsonSerializable(typeof(ClobMarket))]
+[JsonSerializable(typeof(ClobBook))]
+[JsonSerializable(typeof(PolyApiKeyResponse))]
+[JsonSerializable(typeof(PolyBalanceResponse))]
+[JsonSerializable(typeof(PolyDeployedResponse))]
+[JsonSerializable(typeof(PolyPlaceOrderRequest))]
+[JsonSerializable(typeof(PolyPlaceOrderResponse))]
+[JsonSerializable(typeof(PolyCancelResponse))]
+[JsonSerializable(typeof(PolyCancelOrderBody))]
+[JsonSerializable(typeof(PolyOpenOrder))]
+[JsonSerializable(typeof(List<PolyOpenOrder>))]
+[JsonSerializable(typeof(PolyOrdersPage))]
+[JsonSerializable(typeof(PolyUserTrade))]
+[JsonSerializable(typeof(List<PolyUserTrade>))]
+[JsonSerializable(typeof(PolyTradesPage))]
+[JsonSerializable(typeof(PolyMakerOrder))]
+[JsonSerializable(typeof(PolyPosition))]
+[JsonSerializable(typeof(List<PolyPosition>))]
+[JsonSerializable(typeof(PolyClosedPosition))]
+[JsonSerializable(typeof(List<PolyClosedPosition>))]
+[JsonSerializable(typeof(PolyPublicProfile))]
+[JsonSerializable(typeof(PolyTrade))]
+[JsonSerializable(typeof(List<PolyTrade>))]
+[JsonSerializable(typeof(List<string>))]
+public partial class PolymarketJsonContext : JsonSerializerContext { }

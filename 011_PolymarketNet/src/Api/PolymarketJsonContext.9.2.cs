@@ -1,0 +1,47 @@
+using System.Collections.Generic;
+using System.Text.Json;
+using System.Text.Json.Serialization;
+using GalmeLia.Crypto;
+
+namespace Polymarket.Net.Api;
+
+// Property names are matched without regard to case, null members are left out of written JSON,
+// numbers may arrive quoted as strings, and enums are read and written as their names. Every type
+// handed to this context must be listed below or serialization through it fails at run time.
+[JsonSourceGenerationOptions(
+    PropertyNameCaseInsensitive = true,
+    DefaultIgnoreCondition = JsonIgnoreCondition.WhenWritingNull,
+    NumberHandling = JsonNumberHandling.AllowReadingFromString,
+    UseStringEnumConverter = true)]
+[JsonSerializable(typeof(List<GammaMarket>))]
+[JsonSerializable(typeof(List<GammaEvent>))]
+[JsonSerializable(typeof(GammaEvent))]
+[JsonSerializable(typeof(GammaSearchResult))]
+[JsonSerializable(typeof(List<GammaSportRow>))]
+[JsonSerializable(typeof(GammaTag))]
+[JsonSerializable(typeof(List<GammaTag>))]
+[JsonSerializable(typeof(ClobMarket))]
+[JsonSerializable(typeof(ClobBook))]
+[JsonSerializable(typeof(PolyApiKeyResponse))]
+[JsonSerializable(typeof(PolyBalanceResponse))]
+[JsonSerializable(typeof(PolyDeployedResponse))]
+[JsonSerializable(typeof(PolyPlaceOrderRequest))]
+[JsonSerializable(typeof(PolyPlaceOrderResponse))]
+[JsonSerializable(typeof(PolyCancelResponse))]
+[JsonSerializable(typeof(PolyCancelOrderBody))]
+[JsonSerializable(typeof(PolyOpenOrder))]
+[JsonSerializable(typeof(List<PolyOpenOrder>))]
+[JsonSerializable(typeof(PolyOrdersPage))]
+[JsonSerializable(typeof(PolyUserTrade))]
+[JsonSerializable(typeof(List<PolyUserTrade>))]
+[JsonSerializable(typeof(PolyTradesPage))]
+[JsonSerializable(typeof(PolyMakerOrder))]
+[JsonSerializable(typeof(PolyPosition))]
+[JsonSerializable(typeof(List<PolyPosition>))]
+[JsonSerializable(typeof(PolyClosedPosition))]
+[JsonSerializable(typeof(List<PolyClosedPosition>))]
+[JsonSerializable(typeof(PolyPublicProfile))]
+[JsonSerializable(typeof(PolyTrade))]
+[JsonSerializable(typeof(List<PolyTrade>))]
+[JsonSerializable(typeof(List<string>))]
+public partial class PolymarketJsonContext : JsonSerializerContext;

@@ -1,0 +1,12 @@
+namespace GalmeLia.Stock.Discovery;
+
+/// How a node listing is ordered. <c>Volume</c> puts the biggest draw first;
+/// <c>StartTime</c> puts the soonest first.
+public enum StockNodeSort
+{
+    /// <summary>
+    /// Volume is member zero and so the default ordering.
+    /// </summary>
+    Volume,
+    StartTime,
+}

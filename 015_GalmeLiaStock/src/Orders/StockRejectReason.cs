@@ -1,0 +1,15 @@
+namespace GalmeLia.Stock.Orders;
+
+/// Why a match did not stand (<see cref="StockOrderStatus.Voided"/>). Only set when a site
+/// reports it.
+public enum StockRejectReason
+{
+    /// The counterparty did not confirm in time.
+    Unconfirmed,
+
+    /// Below the site's minimum stake.
+    MinStake,
+
+    /// The bet was refused as sent.
+    Refused,
+}

@@ -1,0 +1,15 @@
+namespace GalmeLia.Stock;
+
+/// The exchange a feed talks to.
+public enum StockType
+{
+    /// <summary>
+    /// Numbered from one, so a zero value matches no exchange.
+    /// </summary>
+    BetDex = 1,
+    BetSx = 2,
+    Polymarket = 3,
+    Kraken = 4,
+    Betfair = 5,
+    Binance = 6,
+}
