@@ -96,27 +96,27 @@ public abstract class RestClientBase
     protected async Task<ApiResponse<T>> SendAsync<T>(
         HttpMethod method, string path,
         object body = null,
-        IEnumerable<(string Key, string Value)> query = null,
+        IEnumerable<(string Key, string Value)> filters = null,
         bool auth = true,
-        IEnumerable<(string Key, string Value)> headers = null,
+        IEnumerable<(string Key, string Value)> extraHeaders = null,
         CancellationToken ct = default,
         bool emptyOk = false)
     {
         // Unauthenticated calls skip both preparation and renewal.
         if (!auth)
-            return await SendOnceAsync<T>(method, path, body, query, false, headers, null, emptyOk, ct).ConfigureAwait(false);
+            return await SendOnceAsync<T>(method, path, body, filters, false, extraHeaders, null, emptyOk, ct).ConfigureAwait(false);
 
         await PrepareAuthAsync(ct).ConfigureAwait(false);
 
         // Async methods cannot take ref or out parameters, so the 401 flag comes back through a
         // box. The retry passes null, so a second 401 never triggers another renewal.
         System.Runtime.CompilerServices.StrongBox<bool> unauthorized = new();
-        ApiResponse<T> result = await SendOnceAsync<T>(method, path, body, query, true, headers, unauthorized, emptyOk, ct).ConfigureAwait(false);
+        ApiResponse<T> result = await SendOnceAsync<T>(method, path, body, filters, true, extraHeaders, unauthorized, emptyOk, ct).ConfigureAwait(false);
 
         // There is at most one retry, and only if renewal reports success. The default
         // RenewAuthAsync returns false, so the first result stands.
         if (unauthorized.Value && await RenewAuthAsync(ct).ConfigureAwait(false))
-            result = await SendOnceAsync<T>(method, path, body, query, true, headers, null, emptyOk, ct).ConfigureAwait(false);
+            result = await SendOnceAsync<T>(method, path, body, filters, true, extraHeaders, null, emptyOk, ct).ConfigureAwait(false);
 
         return result;
     }

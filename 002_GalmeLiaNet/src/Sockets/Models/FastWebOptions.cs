@@ -1,5 +1,4 @@
 using System.Threading;
-using GalmeLia.Net.Sockets.Connections.WebSockets.Ping;
 
 namespace GalmeLia.Net.Sockets.Models;
 

@@ -1952,4 +1952,7 @@ public sealed class TennisChart : Control
 
         return fallback;
     }
+
+    // The mark a legend entry draws beside its label.
+    private enum LegendKind { Back, Lay, Fair, TradeBack, TradeLay, Point, Serve }
 }

@@ -1,0 +1,2 @@
+namespace GalmeLia.Tests.Tennis;
+public class Smoke { [Xunit.Fact] public void Runs() => Xunit.Assert.True(true); }
