@@ -12,7 +12,7 @@ public class App : Avalonia.Application
     public override void Initialize()
     {
         AvaloniaXamlLoader.Load(this);
-        GalmeLia.Themes.Themes.DockBrushes.Apply(this);
+        GalmeLia.Themes.DockBrushes.Apply(this);
     }
 
     public override void OnFrameworkInitializationCompleted()
