@@ -122,7 +122,7 @@ public static class EthCrypto
     private static string AddressOf(ECPubKey publicKey)
     {
         // skip the 0x04 prefix, keccak the 64-byte uncompressed xy, take the last 20 bytes.
-        var uncompressed = publicKey.ToBytes(compressedFormat: false);
+        var uncompressed = publicKey.ToBytes(compressed: false);
         var hash = Keccak256(uncompressed.AsSpan(1));
         return ToChecksumAddress(Convert.ToHexStringLower(hash[12..]));
     }

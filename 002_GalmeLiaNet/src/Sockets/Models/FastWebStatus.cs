@@ -8,5 +8,10 @@ public enum FastWebStatus
 {
     Disconnected,
     Connecting,
-    Connected
+    Connected,
+    // Named by the venue stocks' link mapping (009, 010, 014); FastWebCoreSocket itself raises only the three above.
+    Reconnecting,
+    Dropped,
+    Opened,
+    Live
 }
