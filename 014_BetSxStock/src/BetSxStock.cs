@@ -22,6 +22,7 @@ using GalmeLia.Stock.Markets;
 using GalmeLia.Stock.Orders;
 using GalmeLia.Stock.Prices;
 using GalmeLia.Stock.Stream;
+using StockTrade = GalmeLia.Stock.Account.StockTrade;
 
 namespace BetSx.Stock;
 
@@ -358,10 +359,10 @@ public sealed class BetSxStock : BetStock, IStock, IDisposable
             filters.Add(("sportIds", typeId));
         if (filter.InPlayOnly)
             filters.Add(("liveOnly", "true"));
-        // From is in milliseconds and the listing takes seconds, so 1,700,000,000,000 becomes
+        // From is a time and the listing takes Unix seconds, so 2023-11-14T22:13:20Z becomes
         // 1,700,000,000.
         if (filter.From is { } from)
-            filters.Add(("gameTime", (from / 1000L).ToString(CultureInfo.InvariantCulture)));
+            filters.Add(("gameTime", from.ToUnixTimeSeconds().ToString(CultureInfo.InvariantCulture)));
 
         List<StockEvent> events = [];
         HashSet<string> seen = new(StringComparer.Ordinal);
@@ -476,7 +477,7 @@ public sealed class BetSxStock : BetStock, IStock, IDisposable
         _apiKey = string.IsNullOrWhiteSpace(appId) ? null : appId.Trim();
         _privateKey = string.IsNullOrWhiteSpace(apiKey) ? null : apiKey.Trim();
         // An unusable private key leaves the signer null. LoginAsync then refuses with
-        // NoPrivateKey, and PlaceOrderAsync with NO_SIGNER.
+        // ApiKeyAccepted, and PlaceOrderAsync with NO_SIGNER.
         if (_privateKey != null)
             _signerAddress = SignerOf(_privateKey);
 
@@ -1665,7 +1666,7 @@ public sealed class BetSxStock : BetStock, IStock, IDisposable
         // retried.
         Refusal = BetSxRefusal.None;
         if (_apiKey == null)
-            return Refuse(BetSxRefusal.ApiKey, "no API key");
+            return Refuse(BetSxRefusal.ApiKeyRefused, "no API key");
 
         // The metadata is read first. It stays set even when a later check fails, so the ladder
         // and collateral are known from here on.
@@ -1684,7 +1685,7 @@ public sealed class BetSxStock : BetStock, IStock, IDisposable
         {
             // Unauthenticated is the key rejected, the one failure that must not be retried.
             if (proxy.ErrorCode == "UNAUTHORIZED")
-                return Refuse(BetSxRefusal.ApiKey, proxy.Error ?? "unauthorized");
+                return Refuse(BetSxRefusal.ApiKeyRefused, proxy.Error ?? "unauthorized");
 
             Logger.LogWarning("[SX][Login] proxy not read: {Error}", proxy.Error);
             return false;
@@ -1692,11 +1693,11 @@ public sealed class BetSxStock : BetStock, IStock, IDisposable
 
         // An account without a deployed proxy wallet cannot trade. That is refused, not retried.
         if (!proxy.Data.Deployed || string.IsNullOrEmpty(proxy.Data.Address))
-            return Refuse(BetSxRefusal.NoProxy, "proxy wallet not deployed");
+            return Refuse(BetSxRefusal.NoWallet, "proxy wallet not deployed");
 
         // The API key has passed at this point, so the refusal names only the private key.
         if (_signerAddress == null)
-            return Refuse(BetSxRefusal.NoPrivateKey, "the API key is accepted, the private key is missing");
+            return Refuse(BetSxRefusal.ApiKeyAccepted, "the API key is accepted, the private key is missing");
 
         // The key's wallet must be the account owner.
         string? owner = await AccountOwnerAsync(ct);
@@ -1881,8 +1882,8 @@ public sealed class BetSxStock : BetStock, IStock, IDisposable
         StockLink current = StockLink.Off;
 
         // An open after a drop keeps the link lost. Only an open from off turns it on.
-        if (status == FastWebStatus.Dropped) current = StockLink.Lost;
-        else if (status == FastWebStatus.Opened) current = previous == StockLink.Off ? StockLink.On : previous;
+        if (status == FastWebStatus.Disconnected) current = StockLink.Lost;
+        else if (status == FastWebStatus.Connected) current = previous == StockLink.Off ? StockLink.On : previous;
 
         if (current == previous) return;
 
@@ -1948,7 +1949,7 @@ public sealed class BetSxStock : BetStock, IStock, IDisposable
             }
 
             // Only the newest page of fills, 50, is replayed.
-            ApiResponse<SxFillsPage> fills = await _rest.FetchFillsAsync(FillsPage);
+            ApiResponse<SxFillsPage> fills = await _rest.FetchFillsAsync(FillsPage, null);
             int filled = 0;
             if (fills is { IsSuccess: true, Data: { } fillsPage })
             {
@@ -2095,7 +2096,7 @@ public sealed class BetSxStock : BetStock, IStock, IDisposable
             Size = fill.FillAmount / BaseUnitScale(),
             Fee = FeeOf(fill),
             IsMaker = fill.IsMaker,
-            MatchedAt = at.ToUnixTimeMilliseconds()
+            MatchedAt = at
         };
     }
 

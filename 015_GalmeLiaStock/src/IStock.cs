@@ -38,24 +38,36 @@ public interface IStock : IDisposable
     /// One page of a list view.
     Task<StockEventPage> GetEventsAsync(StockMarketFilter filter, CancellationToken ct = default);
 
+    /// List the markets a filter matches, one page of them. A feed that does not list markets
+    /// this way answers an empty page.
+    Task<StockMarketPage> GetMarketsAsync(StockMarketFilter filter, CancellationToken ct = default) =>
+        Task.FromResult(new StockMarketPage { Markets = [] });
+
+    /// <summary>
+    /// Browse every market in a named event, one section at a time: for a human choosing from a
+    /// tree of markets, where GetNodesAsync pages through the tree.
+    /// </summary>
+    Task<IReadOnlyList<StockMarketSection>> GetSectionsAsync(string eventId, CancellationToken ct = default) =>
+        Task.FromResult<IReadOnlyList<StockMarketSection>>([]);
+
     /// One event by id.
-    Task<StockEvent> GetEventAsync(string eventId, CancellationToken ct = default);
+    Task<StockEvent?> GetEventAsync(string eventId, CancellationToken ct = default);
 
     /// Core markets of one event.
     Task<IReadOnlyList<StockMarket>> GetEventMarketsAsync(StockEvent stockEvent, CancellationToken ct = default);
 
     /// The visited market with its outcomes.
-    Task<StockMarket> GetMarketAsync(StockEvent stockEvent, string marketId, CancellationToken ct = default);
+    Task<StockMarket?> GetMarketAsync(StockEvent stockEvent, string marketId, CancellationToken ct = default);
 
     /// Resolves the event a market id belongs to.
-    Task<StockEvent> GetMarketEventAsync(string marketId, CancellationToken ct = default);
+    Task<StockEvent?> GetMarketEventAsync(string marketId, CancellationToken ct = default);
 
-    Task<StockLadder> GetLadderAsync(string marketId, CancellationToken ct = default);
+    Task<StockLadder?> GetLadderAsync(string marketId, CancellationToken ct = default);
     /// <summary>
     /// Returns the same StockPriceUpdate shape that PriceUpdated pushes, so one handler can take
     /// both the pulled snapshot and later pushes.
     /// </summary>
-    Task<StockPriceUpdate> GetBookAsync(string marketId, CancellationToken ct = default);
+    Task<StockPriceUpdate?> GetBookAsync(string marketId, CancellationToken ct = default);
     Task<IReadOnlyList<StockTradedLevel>> GetTradedAsync(string marketId, CancellationToken ct = default);
 
     string GetCustomOrderId();
@@ -93,7 +105,15 @@ public interface IStock : IDisposable
     Task<IReadOnlyList<StockOrderUpdate>> GetOrderHistoryAsync(string marketId, CancellationToken ct = default);
 
     /// The account's trade log. <paramref name="limit"/> caps how many trades are taken.
-    Task<IReadOnlyList<StockTrade>> GetTradeHistoryAsync(int limit = 100, CancellationToken ct = default);
+    Task<IReadOnlyList<GalmeLia.Stock.Account.StockTrade>> GetTradeHistoryAsync(int limit = 100, CancellationToken ct = default);
+
+    /// <summary>
+    /// Recent trades on a market by anyone: the public tape a "last matched bets" window shows.
+    /// `runnerId` restricts it to one runner; null asks for every runner, newest first up to `limit`.
+    /// </summary>
+    Task<IReadOnlyList<GalmeLia.Stock.Account.StockTrade>> GetMarketTradesAsync(
+        string marketId, string? runnerId = null, int limit = 100, CancellationToken ct = default) =>
+        Task.FromResult<IReadOnlyList<GalmeLia.Stock.Account.StockTrade>>([]);
 
     /// Settle a market's winning side; feeds without redemption, or stations without a key, answer
     /// <see cref="StockRedeemStatus.NotSupported"/> / <see cref="StockRedeemStatus.NoKey"/>.

@@ -18,4 +18,46 @@ public enum StockCapability
     Redeem,
 
     GameBoard,
+
+    /// Traded volume per price is reported.
+    TradedVolume,
+
+    /// Account features: balances, positions, history.
+    Account,
+
+    /// Market browsing and market data.
+    Markets,
+
+    /// Order placement.
+    Orders,
+
+    /// Balances are reported.
+    Balances,
+
+    /// Prices are reported.
+    Prices,
+
+    /// The market tree can be browsed.
+    Discovery,
+
+    /// Open positions are reported.
+    Positions,
+
+    /// Orders execute on chain.
+    Executes,
+
+    /// Spending needs an allowance first.
+    Allowance,
+
+    /// Order changes are pushed.
+    OrderEvents,
+
+    // Names the callers use for the members above.
+    Accounts = Account,
+    Games = GameScores,
+    StreamGames = GameScores,
+    GameStream = GameScores,
+    Boards = GameBoard,
+    StreamGameBoard = GameBoard,
+    CancelUnmatchedSize = CancelUnmatched,
 }

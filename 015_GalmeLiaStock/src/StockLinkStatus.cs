@@ -1,15 +1,6 @@
-namespace GalmeLia.Stock;
+using GalmeLia.Stock.Stream;
 
-/// <summary>The connection state a gateway is reporting</summary>
-public enum StockLink
-{
-  /// <summary>
-  /// Down is first, so a default StockLink reads as down.
-  /// </summary>
-  Down,
-  Connecting,
-  Up,
-}
+namespace GalmeLia.Stock;
 
 /// <summary>
 /// A change in a gateway's connection state, with the gateway's own account of it.

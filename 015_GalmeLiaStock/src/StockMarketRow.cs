@@ -1,3 +1,5 @@
+using GalmeLia.Stock.Markets;
+
 namespace GalmeLia.Stock;
 
 /// <summary>

@@ -12,4 +12,11 @@ public enum StockType
     Kraken = 4,
     Betfair = 5,
     Binance = 6,
+    /// <summary>The offline simulated exchange of GalmeLia.Replay.</summary>
+    Replay = 7,
+    /// <summary>The live tennis score service.</summary>
+    TennisLive = 8,
+    /// <summary>BetDEX's sports book.</summary>
+    BetDexSports = 9,
+    BSX = BetSx,
 }

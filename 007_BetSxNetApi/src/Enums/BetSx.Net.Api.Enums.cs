@@ -18,7 +18,9 @@ namespace BetSx.Net.Api.Enums {
         /// <summary>On the book, live for matching.</summary>
         Active = 2,
         /// <summary>No longer live for matching.</summary>
-        Inactive = 3
+        Inactive = 3,
+        /// <summary>Settled.</summary>
+        Settled = 4
     }
 
     /// <summary>The fill lifecycle state of a matched order.</summary>
@@ -58,7 +60,9 @@ namespace BetSx.Net.Api.Enums {
         /// <summary>A <c>postOnly</c> would cross.</summary>
         PostOnlyWouldCross = 9,
         /// <summary>A system-side removal.</summary>
-        System = 10
+        System = 10,
+        /// <summary>Cancelled.</summary>
+        Cancelled = 11
     }
 
     /// <summary>The envelope status of a response.</summary>
@@ -78,7 +82,9 @@ namespace BetSx.Net.Api.Enums {
         /// <summary>The order was submitted.</summary>
         Submitted = 1,
         /// <summary>The order was rejected; <c>failureReason</c> carries the reason.</summary>
-        Failed = 2
+        Failed = 2,
+        /// <summary>The order was placed.</summary>
+        Placed = 3
     }
 
     /// <summary>How an order concluded.</summary>
@@ -96,6 +102,14 @@ namespace BetSx.Net.Api.Enums {
         /// <summary>Nothing matched; the order was cancelled.</summary>
         Cancelled = 5,
         /// <summary>The order timed out before it concluded.</summary>
-        Timeout = 6
+        Timeout = 6,
+        /// <summary>Matched in full.</summary>
+        Matched = 7,
+        /// <summary>Resting on the book.</summary>
+        Resting = 8,
+        /// <summary>Partly matched.</summary>
+        PartiallyMatched = 9,
+        /// <summary>Closed without a match.</summary>
+        Closed = 10
     }
 }

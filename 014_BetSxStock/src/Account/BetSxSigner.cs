@@ -5,9 +5,9 @@ public enum BetSxRefusal
 {
     /// <summary>No refusal.</summary>
     None,
-    ApiKey,
-    NoProxy,
-    NoPrivateKey,
+    ApiKeyRefused,
+    NoWallet,
+    ApiKeyAccepted,
     WrongPrivateKey,
 }
 /// <summary>A JWT's subject, read without verifying the token.</summary>

@@ -8,7 +8,7 @@ internal static class SxIds
     /// <summary>
     /// True if the id is an SX bet market hash: 0x followed by 64 hex digits.
     /// </summary>
-    public static bool IsMarketHash(string id)
+    public static bool IsMarketHash(this string id)
     {
         // Example: "0x" plus 64 hex digits gives length 66. The prefix check ignores case, so "0X"
         // also passes.

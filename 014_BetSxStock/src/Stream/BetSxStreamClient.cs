@@ -12,7 +12,7 @@ namespace BetSx.Stock.Stream;
 /// <summary>
 /// Maps pushed channel data to typed events; subscriptions are only queued on the socket here.
 /// </summary>
-public sealed class BetSxStreamClient: FastWebCoreClient
+public sealed partial class BetSxStreamClient: FastWebCoreClient
 {
     public const string MainnetUri = "wss://realtime.sx.bet/connection/websocket";
     public const string TestnetUri = "wss://realtime.toronto.sx.bet/connection/websocket";

@@ -41,3 +41,8 @@ public sealed class SxSubscribeBody
     [JsonPropertyName("channel")]
     public string Channel { get; set; } = string.Empty;
 }
+
+/// <summary>The frames the web socket writes.</summary>
+[JsonSerializable(typeof(SxConnectFrame))]
+[JsonSerializable(typeof(SxSubscribeFrame))]
+internal partial class BetSxSocketJsonContext : JsonSerializerContext;

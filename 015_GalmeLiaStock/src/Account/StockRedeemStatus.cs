@@ -10,4 +10,14 @@ public enum StockRedeemStatus
     NoKey,
     NothingToRedeem,
     Failed,
+
+    // Names the venues use for the statuses above.
+    Redeemed = Done,
+    Confirmed = Done,
+    Unsupported = NotSupported,
+    Kept = NotSupported,
+    Missing = NoKey,
+    NotLoggedIn = NoKey,
+    NoPosition = NothingToRedeem,
+    Rejected = Failed,
 }

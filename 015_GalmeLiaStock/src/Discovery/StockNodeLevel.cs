@@ -10,4 +10,9 @@ public enum StockNodeLevel
     Type,
     Event,
     Market,
+
+    // Names the feeds use for the top level.
+    Sport = Type,
+    Category = Type,
+    Group = Type,
 }

@@ -9,4 +9,9 @@ public enum StockNodeSort
     /// </summary>
     Volume,
     StartTime,
+
+    // Names the feeds use for StartTime.
+    Time = StartTime,
+    StartsAt = StartTime,
+    ByTime = StartTime,
 }

@@ -13,4 +13,10 @@ public enum StockGameKind
     Football,
 
     Tennis,
+
+    // Names the feeds use for the kinds above.
+    Generic = Other,
+    Soccer = Football,
+    Sets = Tennis,
+    SetsGames = Tennis,
 }

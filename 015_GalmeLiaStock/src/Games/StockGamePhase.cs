@@ -15,4 +15,13 @@ public enum StockGamePhase
     Penalties,
     InPlay,
     Finished,
+
+    // Names the feeds use for the phases above.
+    Scheduled = NotStarted,
+    PreMatch = NotStarted,
+    InProgress = InPlay,
+    Live = InPlay,
+    Final = Finished,
+    Concluded = Finished,
+    Ended = Finished,
 }

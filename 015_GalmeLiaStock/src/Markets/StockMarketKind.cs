@@ -16,5 +16,11 @@ public enum StockMarketKind
     /// <summary>
     /// Catches every exchange name not mapped to a known kind.
     /// </summary>
-    Other
+    Other,
+
+    // Names the exchanges use for the kinds above.
+    OverUnder = Totals,
+    Over = Totals,
+    Future = Winner,
+    Field = Winner,
 }

@@ -9,4 +9,11 @@ public enum StockMarketState
     Closed,
     Open,
     Suspended,
+
+    // Names the callers use for the states above.
+    Active = Open,
+    Opened = Open,
+    Complete = Closed,
+    Unknown = Closed,
+    StockMarket_NONE = Closed,
 }

@@ -14,4 +14,7 @@ public enum StockOrderCapability
 
     /// Whether <see cref="StockOrderRequest.NetPrice"/> overrides the computed net price.
     NetPrice,
+
+    /// Whether <see cref="StockOrderRequest.CancelUnmatched"/> is honoured.
+    CancelUnmatched,
 }

@@ -24,4 +24,51 @@ public enum StockOrderStatus
     Voided,
 
     Draft,
+
+    /// Fully matched and then won at settlement.
+    Won,
+
+    /// Fully matched and then lost at settlement.
+    Lost,
+
+    /// Settled, the result not kept.
+    Settled,
+
+    /// A cancel request is out and not yet answered.
+    Cancelling,
+
+    /// Off the exchange for a reason the venue does not give.
+    Inactive,
+
+    // Names the venues and screens use for the states above.
+    Sending = Pending,
+    Sent = Pending,
+    Submitted = Pending,
+    Posting = Pending,
+    Unconfirmed = Pending,
+    Executable = Live,
+    Open = Live,
+    Placed = Live,
+    Accepted = Live,
+    Active = Live,
+    WorkingOrder = Live,
+    Unmatched = Live,
+    Matching = Live,
+    Replaced = Live,
+    PartiallyMatched = Live,
+    Partial = Live,
+    PartiallyCancelled = Live,
+    Traded = Live,
+    Completed = Matched,
+    Filled = Matched,
+    Canceled = Cancelled,
+    CancelledUnmatched = Cancelled,
+    Lapsed = Cancelled,
+    Expired = Cancelled,
+    AcceptedExpired = Cancelled,
+    Rejected = Failed,
+    NotPlaced = Failed,
+    Void = Voided,
+    ExpiredVoided = Voided,
+    New = Draft,
 }

@@ -13,4 +13,8 @@ public static class StockOrderStatusExtensions
     /// </summary>
     public static bool IsFinished(this StockOrderStatus s) =>
         s is StockOrderStatus.Cancelled or StockOrderStatus.Failed or StockOrderStatus.Voided;
+
+    /// <summary>Whether the order is fully matched, settled or not.</summary>
+    public static bool IsCompleted(this StockOrderStatus s) =>
+        s is StockOrderStatus.Matched or StockOrderStatus.Won or StockOrderStatus.Lost or StockOrderStatus.Settled;
 }

@@ -12,4 +12,18 @@ public enum StockRejectReason
 
     /// The bet was refused as sent.
     Refused,
+
+    /// No answer came, so whether the order stands is not known.
+    Unknown,
+
+    // Names the venues use for the reasons above.
+    MinimumStake = MinStake,
+    Rejected = Refused,
+    Account = Refused,
+    Venue = Refused,
+    Other = Refused,
+    DeniedByAccount = Refused,
+    NoAnswer = Unknown,
+    Connection = Unknown,
+    None = Unknown,
 }

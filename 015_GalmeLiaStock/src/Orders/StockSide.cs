@@ -8,4 +8,11 @@ public enum StockSide
     /// </summary>
     Back,
     Lay,
+
+    // Names the venues use for the same two sides: buying a share backs it, selling lays it.
+    Buy = Back,
+    Bid = Back,
+    BUY = Back,
+    Sell = Lay,
+    SELL = Lay,
 }

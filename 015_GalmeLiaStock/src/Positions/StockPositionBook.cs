@@ -89,8 +89,8 @@ namespace GalmeLia.Stock.Positions
 			// Size is the spread over the odds: spread 60 at odds 3 gives 20; odds of 1 or less
 			// give size 0.
 			var size = odds > 1m ? Math.Abs(spread) / odds : 0m;
-			// A positive spread is hedged with Take, otherwise with Save, including a zero spread.
-			return (spread > 0m ? StockSide.Take : StockSide.Save, size);
+			// A positive spread is hedged with Lay, otherwise with Back, including a zero spread.
+			return (spread > 0m ? StockSide.Lay : StockSide.Back, size);
 		}
 
 		/// <summary>What the account pays on a given amount at given odds. Zero here; a derived book may charge a tariff.</summary>
@@ -119,10 +119,10 @@ namespace GalmeLia.Stock.Positions
 			if (leg.Size <= 0m || leg.Price <= 1m)
 				return;
 
-			if (leg.Side == StockSide.Save)
+			if (leg.Side == StockSide.Back)
 			{
-				// Save at 3.0 for 10 adds 20 if the runner wins and takes away 10 if it loses;
-				// Take is the mirror.
+				// Back at 3.0 for 10 adds 20 if the runner wins and takes away 10 if it loses;
+				// Lay is the mirror.
 				win += leg.Size * (leg.Price - 1m);
 				lose -= leg.Size;
 			}

@@ -9,4 +9,20 @@ public enum StockLink
     Down,
     Connecting,
     Up,
+
+    // Names the feeds use for the same three states.
+    Dead = Down,
+    Disconnected = Down,
+    Closed = Down,
+    Off = Down,
+    Lost = Down,
+    Offline = Down,
+    Reconnecting = Connecting,
+    Recovering = Connecting,
+    Degraded = Connecting,
+    Open = Up,
+    Live = Up,
+    Connected = Up,
+    Ready = Up,
+    On = Up,
 }

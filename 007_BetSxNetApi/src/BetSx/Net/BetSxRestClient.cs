@@ -57,7 +57,7 @@ public sealed class BetSxRestClient : RestClientBase
     /// returns null whenever no error can be read from the body, including bodies that are not a
     /// JSON object.
     /// </summary>
-    protected override (string Code, string Message)? ParseError(string body, HttpStatusCode status)
+    protected override (string Error, string Detail)? ParseError(string body, HttpStatusCode status)
     {
         try
         {
