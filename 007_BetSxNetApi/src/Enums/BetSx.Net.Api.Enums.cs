@@ -61,8 +61,8 @@ namespace BetSx.Net.Api.Enums {
         PostOnlyWouldCross = 9,
         /// <summary>A system-side removal.</summary>
         System = 10,
-        /// <summary>Cancelled.</summary>
-        Cancelled = 11
+        /// <summary>Cancelled: the name 014 reads for a maker's cancel.</summary>
+        Cancelled = UserRequested
     }
 
     /// <summary>The envelope status of a response.</summary>
