@@ -42,7 +42,7 @@ public sealed partial class PolymarketStock : BetStock, IStock, IDisposable
 
     public StockLink Link { get; private set; } = StockLink.Live;
 
-    public StockType Type => StockType.Order;
+    public StockType Type => StockType.Polymarket;
 
     #endregion
 
@@ -236,7 +236,7 @@ public sealed partial class PolymarketStock : BetStock, IStock, IDisposable
             Elapsed = m.Elapsed is { Length: > 0 } ? m.Elapsed : null,
             IsLive = m.Live ?? false,
             HasEnded = m.Ended ?? false,
-            FinishedAt = (m.FinishedAt ?? m.FinishedTimestamp)?.ToUnixTimeMilliseconds()
+            FinishedAt = m.FinishedAt ?? m.FinishedTimestamp
         });
     }
 
@@ -408,7 +408,7 @@ public sealed partial class PolymarketStock : BetStock, IStock, IDisposable
             query.Add((k, v));
 
         if (filter.From is { } low)
-            query.Add(("start_date_min", DateTimeOffset.FromUnixTimeMilliseconds(low).UtcDateTime.ToString("o")));
+            query.Add(("start_date_min", low.UtcDateTime.ToString("o")));
 
         var result = await _gamma!.FetchEventsAsync(query, ct);
 
@@ -421,10 +421,10 @@ public sealed partial class PolymarketStock : BetStock, IStock, IDisposable
         var nodes = events.MergeGames().Select(x => ToNode(x, filter));
 
         if (filter.To is { } high)
-            nodes = nodes.Where(n => n.Kickoff == null || n.Kickoff <= high);
+            nodes = nodes.Where(n => n.StartAt == null || n.StartAt <= high.ToUnixTimeMilliseconds());
 
         if (filter.InPlayOnly)
-            nodes = nodes.Where(static n => n.IsLive);
+            nodes = nodes.Where(static n => n.InPlay);
 
         return nodes.ToList();
     }

@@ -106,6 +106,7 @@ namespace Polymarket.Stock
                 this.Account = new StockAccount { Address = this._funder, Kind = PolyAccountKinds.Name(this._accountType) };
                 this.Logger.LogInformation("Polymarket logged in with a session key: signer={Signer} wallet={Wallet}",
                     this._sessionSigner, this._funder);
+                this.EnsureUserStream();
                 return true;
             }
 
@@ -129,6 +130,8 @@ namespace Polymarket.Stock
                     "This is an older Polymarket account (" + this.Account.Kind + "). Polymarket only accepts orders from deposit wallets, which accounts created on or after 4 May 2026 use. Log in with such an account to trade here.");
             }
 
+            // Own order and trade updates come from here on.
+            this.EnsureUserStream();
             return true;
         }
 
@@ -289,24 +292,24 @@ namespace Polymarket.Stock
             return monitors;
         }
 
-        public Task<IReadOnlyList<StockTrade>> GetTradeHistoryAsync(int limit = 100, CancellationToken ct = default)
+        public Task<IReadOnlyList<GalmeLia.Stock.Account.StockTrade>> GetTradeHistoryAsync(int limit = 100, CancellationToken ct = default)
         {
             return this.ReadTradesAsync(limit, null, null, ct);
         }
 
         /// <summary>The shared trade read, optionally narrowed to one market or one outcome token.</summary>
 
-        private async Task<IReadOnlyList<StockTrade>> ReadTradesAsync(int limit, string? onlyMarket,
+        private async Task<IReadOnlyList<GalmeLia.Stock.Account.StockTrade>> ReadTradesAsync(int limit, string? onlyMarket,
             string? onlyAsset, CancellationToken ct)
 
         {
             // Before login this returns an empty list instead of throwing.
             if (!this._clob.IsAuthenticated)
             {
-                return Array.Empty<StockTrade>();
+                return Array.Empty<GalmeLia.Stock.Account.StockTrade>();
             }
 
-            List<StockTrade> trades = [];
+            List<GalmeLia.Stock.Account.StockTrade> trades = [];
 
             foreach (var fill in await this.ReadFillsAsync(limit, onlyMarket, onlyAsset, ct))
             {

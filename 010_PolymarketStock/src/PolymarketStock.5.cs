@@ -37,7 +37,7 @@ public sealed partial class PolymarketStock : BetStock
         return e.ToStockEvent();
     }
 
-    private async Task<StockNodePage> GetNodesAsync(StockMarketFilter filter, PolyBrowse browse, CancellationToken ct)
+    public async Task<StockNodePage> GetNodesAsync(StockMarketFilter filter, PolyBrowse browse, CancellationToken ct = default)
     {
         // The parse result is ignored, so an unparsable or empty ParentId leaves tier unequal to
         // "t" and yields the root category listing.

@@ -6,23 +6,15 @@ using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Text.Json;
 using Microsoft.Extensions.Logging;
-using Polymarket.Net.Api.Clients;
 using Polymarket.Net.Api.Data;
 using Polymarket.Net.Api.Enums;
 using Polymarket.Net.Api.Models;
 using Polymarket.Net.Api.Sessions;
-using Polymarket.Net.Api.Signing;
-using Polymarket.Net.Api.Websockets;
-using Polymarket.Net.Client;
 using Polymarket.Net.Signing;
-using GalmeLia.Net.Errors;
-using GalmeLia.Net.Http;
 using GalmeLia.Net.Models;
 using GalmeLia.Stock;
 using GalmeLia.Stock.Account;
-using GalmeLia.Stock.Data;
 using GalmeLia.Stock.Discovery;
-using GalmeLia.Stock.Order;
 
 namespace Polymarket.Stock;
 
@@ -68,7 +60,7 @@ public sealed partial class PolymarketStock : BetStock
             return StockRedeem.Of(StockRedeemStatus.Failed, "positions could not be read");
         // The relayer is only called when some position on this condition is redeemable with a
         // positive size.
-        if (!positions.Any(position => position.Redeemable && position.Size > 0 && position.ConditionId == marketId))
+        if (!positions.Any(position => position.Redeemable && position.CurrentSize > 0 && position.ConditionId == marketId))
         {
             Logger.LogInformation(
                 "Polymarket redeem {Market}: nothing redeemable on {Wallet}",

@@ -56,7 +56,7 @@ public sealed partial class PolymarketStock : BetStock
             // observe the exception.
             try
             {
-                await _clob.RefreshConditionalAllowanceAsync(tokenId, v2: v2);
+                await _clob.RefreshConditionalAllowanceAsync(tokenId, _accountType, v2: v2);
             }
             catch (Exception ex)
             {
@@ -170,7 +170,7 @@ public sealed partial class PolymarketStock : BetStock
         StockMarketFilter filter,
         CancellationToken ct = default)
     {
-        var browse = new PolyBrowse();
+        var browse = new PolyBrowse { Sort = PolySort.Volume24h, Scope = PolyScope.All, Dates = PolyDates.All };
         var events = await FetchEventsAsync(filter, "",
             browse, 0, ct);
         var markets = new List<StockEvent>();
@@ -180,7 +180,7 @@ public sealed partial class PolymarketStock : BetStock
             var stock = e.ToStockEvent();
             // With To set, events without a start or starting at or after To are dropped.
             if (filter.To is { } until
-                && (stock.StartAt is not { } at || at >= until))
+                && (stock.StartAt is not { } at || at >= until.ToUnixTimeMilliseconds()))
                 continue;
             markets.Add(stock);
         }
@@ -237,7 +237,10 @@ public sealed partial class PolymarketStock : BetStock
     private string? _funder;
     private string? _sessionSigner;
     private bool _isSessionLogin;
-    private const string OurBuilderCode = "YOUR_BUILDER_CODE";
+    /// <summary>The builder code (bytes32 hex) given at build time as PolymarketBuilderCode; the zero code while none is.</summary>
+    private static readonly string OurBuilderCode = typeof(PolymarketStock).Assembly
+        .GetCustomAttributes(typeof(System.Reflection.AssemblyMetadataAttribute), false).OfType<System.Reflection.AssemblyMetadataAttribute>()
+        .FirstOrDefault(a => a.Key == "PolymarketBuilderCode")?.Value is { Length: > 0 } code ? code : "0x" + new string('0', 64);
 
     /// The live source.
     public const string SportsStreamUri =
@@ -306,7 +309,9 @@ public sealed partial class PolymarketStock : BetStock
         {
             Sort = filter.Sort == StockNodeSort.Volume
                 ? PolySort.Volume
-                : PolySort.Start
+                : PolySort.Start,
+            Scope = PolyScope.All,
+            Dates = PolyDates.All
         }, ct);
 
     /// <summary>

@@ -51,7 +51,7 @@ public sealed class PolymarketClobClient : RestClientBase
     /// its own handling. A missing or empty "code" reads as "REFUSED", so a refusal always carries
     /// some error code.
     /// </summary>
-    protected override (string Reason, string? ErrorCode)? ParseError(string body, HttpStatusCode status)
+    protected override (string Error, string? Detail)? ParseError(string body, HttpStatusCode status)
     {
         try
         {
@@ -76,7 +76,7 @@ public sealed class PolymarketClobClient : RestClientBase
     /// <summary>Fetch the live order book for one outcome token (<c>GET /book?token_id=…</c>).</summary>
     public Task<ApiResponse<ClobBook>> FetchBookAsync(string tokenId, CancellationToken ct = default) =>
         SendAsync<ClobBook>(HttpMethod.Get, "/book",
-            query: [new("token_id", tokenId)],
+            filters: [new("token_id", tokenId)],
             ct: ct);
 
     // ---- L1 auth: EIP-712 signature → L2 credentials ------------------------
@@ -141,7 +141,7 @@ public sealed class PolymarketClobClient : RestClientBase
     {
         if (_creds is null || _signerAddress is null) return null;
         var answer = await SendAsync<PolyBalanceResponse>(HttpMethod.Get, "/balance-allowance",
-            query: [new("asset_type", "COLLATERAL"), new("signature_type", signatureType.ToString())],
+            filters: [new("asset_type", "COLLATERAL"), new("signature_type", signatureType.ToString())],
             extraHeaders: L2Headers("GET", "/balance-allowance", null),
             ct: ct);
         // Log the failure, not just return it to every caller.
@@ -236,7 +236,7 @@ public sealed class PolymarketClobClient : RestClientBase
         // amounts, not the size or price.
         var (makerAmount, takerAmount) = PolyOrderMath.Amounts(side, sizeShares, priceProb);
         return PolyOrderBuilder.Build(privateKey, maker, tokenId, side, makerAmount, takerAmount,
-            signatureType, network, negRisk, builderCode, v2: v2, signingKey: sessionSigner);
+            signatureType, network, negRisk, builderCode, v2: v2, sessionSigner: sessionSigner);
     }
 
     /// <summary>The order hash (EIP-712 digest of the signed struct) of a signed order, as lower-case
@@ -316,7 +316,7 @@ public sealed class PolymarketClobClient : RestClientBase
         if (!string.IsNullOrEmpty(market)) query.Add(("market", market));
 
         var answer = await SendAsync<PolyOrdersPage>(HttpMethod.Get, "/data/orders",
-            query: query,
+            filters: query,
             extraHeaders: L2Headers("GET", "/data/orders"),
             ct: ct);
         if (!answer.IsSuccess)
@@ -341,7 +341,7 @@ public sealed class PolymarketClobClient : RestClientBase
         if (!string.IsNullOrEmpty(assetId)) query.Add(("asset_id", assetId));
 
         var answer = await SendAsync<PolyTradesPage>(HttpMethod.Get, "/data/trades",
-            query: query,
+            filters: query,
             extraHeaders: L2Headers("GET", "/data/trades"),
             ct: ct);
         if (!answer.IsSuccess)

@@ -33,7 +33,7 @@ public sealed class PolymarketDataClient : RestClientBase
     /// Tries "error" first, then "message". The error code is always null, and a body with neither
     /// field, or one that is not JSON, gives null.
     /// </summary>
-    protected override (string Reason, string? ErrorCode)? ParseError(string body, HttpStatusCode status)
+    protected override (string Error, string? Detail)? ParseError(string body, HttpStatusCode status)
     {
         try
         {
@@ -56,7 +56,7 @@ public sealed class PolymarketDataClient : RestClientBase
         var query = new List<(string, string)> { ("condition", conditionId), ("limit", limit.ToString()), ("taker_only", "true") };
         // Only a null cursor is omitted. An empty string is still sent as "cursor=".
         if (cursor is not null) query.Add(("cursor", cursor));
-        return SendAsync<PolyDataTradesPage>(HttpMethod.Get, "/v2/trades", query: query, ct: ct);
+        return SendAsync<PolyDataTradesPage>(HttpMethod.Get, "/v2/trades", filters: query, ct: ct);
     }
 
     /// <summary>
@@ -68,6 +68,6 @@ public sealed class PolymarketDataClient : RestClientBase
         // Same paging rule as the trade tape: the cursor is added only when non-null.
         var query = new List<(string, string)> { ("user", wallet), ("limit", limit.ToString()) };
         if (cursor is not null) query.Add(("cursor", cursor));
-        return SendAsync<PolyDataPositionsPage>(HttpMethod.Get, "/v2/positions", query: query, ct: ct);
+        return SendAsync<PolyDataPositionsPage>(HttpMethod.Get, "/v2/positions", filters: query, ct: ct);
     }
 }

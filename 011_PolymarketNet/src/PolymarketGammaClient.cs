@@ -1,7 +1,6 @@
 using Microsoft.Extensions.Logging;
 using Polymarket.Net.Api;
 using Polymarket.Net.Api.Models;
-using GalmeLia.Net.JSON;
 using GalmeLia.Net.Models;
 using GalmeLia.Net.RestClients;
 using System.Net;
@@ -35,7 +34,7 @@ public sealed class PolymarketGammaClient : RestClientBase
     /// "error" is checked before "message", so a body carrying both reports "error". Non-string
     /// values are skipped, and the message slot is always left null.
     /// </summary>
-    protected override (string Code, string? Message)? ParseError(string body, HttpStatusCode status)
+    protected override (string Error, string? Detail)? ParseError(string body, HttpStatusCode status)
     {
         // Polymarket error body: { "error": "..." } or { "message": "..." }.
         // Unknown shape returns null and is left to the base class.

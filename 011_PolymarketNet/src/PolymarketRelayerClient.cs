@@ -3,9 +3,7 @@ using Polymarket.Net.Api;
 using Polymarket.Net.Api.Enums;
 using Polymarket.Net.Api.Models;
 using Polymarket.Net.Api.Sessions;
-using Polymarket.Net.Auth;
 using Polymarket.Net.Signing;
-using GalmeLia.Net.JSON;
 using GalmeLia.Net.Models;
 using GalmeLia.Net.RestClients;
 using System.Net;
@@ -42,7 +40,7 @@ public sealed class PolymarketRelayerClient : RestClientBase
         // onto an unsigned endpoint.
     }
 
-    protected override (string Code, string? Message)? ParseError(string body, HttpStatusCode status)
+    protected override (string Error, string? Detail)? ParseError(string body, HttpStatusCode status)
     {
         // Polymarket error body: { "error": "..." }.
         // Unknown shape returns null and is left to the base class.

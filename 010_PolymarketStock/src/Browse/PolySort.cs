@@ -5,10 +5,12 @@ namespace Polymarket.Stock.Browse;
 /// </summary>
 public enum PolySort
 {
-    Volume24Hr,
+    Volume24h,
     Volume,
     Liquidity,
     Newest,
     EndingSoon,
-    Competitive
+    Competitive,
+    /// <summary>Earliest start first.</summary>
+    Start
 }

@@ -1,7 +1,7 @@
 namespace Polymarket.Stock.Browse;
 
 /// <summary>
-/// Only EndingSoon sorts ascending; any value not listed, including Volume24Hr, goes to volume24hr.
+/// Only EndingSoon sorts ascending; any value not listed, including Volume24h, goes to volume24hr.
 /// </summary>
 public static class PolySorts
 {
@@ -13,6 +13,7 @@ public static class PolySorts
         PolySort.Newest => ("startDate", false),
         PolySort.EndingSoon => ("endDate", true),
         PolySort.Competitive => ("competitive", false),
+        PolySort.Start => ("startDate", true),
         _ => ("volume24hr", false)
     };
 }

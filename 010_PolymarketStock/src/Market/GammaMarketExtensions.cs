@@ -1,4 +1,5 @@
 using Polymarket.Net.Api.Models;
+using GalmeLia.Stock.Markets;
 
 namespace Polymarket.Stock.Market;
 

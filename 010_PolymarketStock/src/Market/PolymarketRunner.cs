@@ -1,5 +1,6 @@
 using Polymarket.Stock.Orders;
 using GalmeLia.Stock.Markets;
+using GalmeLia.Stock.Orders;
 using GalmeLia.Stock.Stream;
 
 namespace Polymarket.Stock.Market;

@@ -49,7 +49,7 @@ public sealed record PolyFill
     /// <summary>
     /// the fill as a stock trade; null without a match time, an order id or a runner id
     /// </summary>
-   public StockTrade? ToTrade()
+   public GalmeLia.Stock.Account.StockTrade? ToTrade()
     {
         // A fill missing any of these three gives no trade at all rather than a partial one.
         if (MatchedAt == null ||
@@ -58,20 +58,23 @@ public sealed record PolyFill
             return null;
         
         var time = MatchedAt.Value;
-        // Fee goes out as null when the market terms were unknown, so the estimate is not passed
-        // on as if it were real.
-        return new StockTrade
+        // FeeKnown goes out with the fee, so an estimate from unknown market terms is not taken as
+        // real.
+        return new GalmeLia.Stock.Account.StockTrade
         {
             TradeId = TradeId,
             OrderId = OrderId,
             MarketId = MarketId,
             RunnerId = RunnerId,
+            OutcomeTitle = OutcomeTitle,
             Side = Side,
             Price = Price,
             Size = Size,
-            Fee = FeeKnown ? Fee : null,
+            Shares = Shares,
+            Fee = Fee,
+            FeeKnown = FeeKnown,
             IsMaker = IsMaker,
-            MatchedAt = time.ToUnixTimeMilliseconds()
+            MatchedAt = time
         };
     }
 

@@ -31,7 +31,12 @@ public enum PolyOpenOrderStatus
     /// Matched
     /// </summary>
     [JsonStringEnumMemberName("MATCHED")]
-    Matched
+    Matched,
+    /// <summary>
+    /// Unmatched
+    /// </summary>
+    [JsonStringEnumMemberName("UNMATCHED")]
+    Unmatched
 }
 
 /// <summary>
@@ -90,7 +95,17 @@ public enum PolyOrderStatus
     /// Invalid
     /// </summary>
     [JsonStringEnumMemberName("INVALID")]
-    Invalid
+    Invalid,
+    /// <summary>
+    /// New
+    /// </summary>
+    [JsonStringEnumMemberName("NEW")]
+    New,
+    /// <summary>
+    /// Cancelled (the other spelling of Canceled)
+    /// </summary>
+    [JsonStringEnumMemberName("CANCELLED")]
+    Cancelled
 }
 
 /// <summary>
@@ -144,7 +159,12 @@ public enum PolyPlaceOrderStatus
     /// Unmatched
     /// </summary>
     [JsonStringEnumMemberName("unmatched")]
-    Unmatched
+    Unmatched,
+    /// <summary>
+    /// New
+    /// </summary>
+    [JsonStringEnumMemberName("new")]
+    New
 }
 
 /// <summary>

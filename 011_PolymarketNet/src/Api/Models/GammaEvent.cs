@@ -48,4 +48,8 @@ public sealed class GammaEvent
     public GammaEventMetadata? EventMetadata { get; init; }
 }
 
-public sealed class GammaEventMetadata;
+/// <summary>Sports events' metadata; League prefixes the event and market titles.</summary>
+public sealed class GammaEventMetadata
+{
+    public string? League { get; init; }
+}

@@ -1,6 +1,6 @@
 using System;
 using System.Text.Json.Serialization;
-using Polymarket.Net.Converters;
+using Polymarket.Net.Api;
 
 namespace Polymarket.Net.Api.Models;
 

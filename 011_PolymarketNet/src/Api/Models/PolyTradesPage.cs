@@ -10,6 +10,7 @@ public sealed class PolyTradesPage
     /// Stays empty when data is absent. Limit and Count also accept numbers sent as quoted text.
     /// </summary>
     public List<PolyUserTrade> Data { get; init; } = [];
+    [System.Text.Json.Serialization.JsonPropertyName("next_cursor")]
     public string? NextCursor { get; init; }
     public int Limit { get; init; }
     public int Count { get; init; }
