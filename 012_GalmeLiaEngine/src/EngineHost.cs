@@ -1,5 +1,4 @@
 using Microsoft.Extensions.Logging;
-using GalmeLia.Api;
 using GalmeLia.Engine.Actions;
 using GalmeLia.Engine.Catalog;
 using GalmeLia.Engine.Executors;
@@ -47,7 +46,7 @@ public sealed class EngineHost : IAsyncDisposable
         _account = stock.Account?.Address ?? throw new InvalidOperationException("The engine needs a logged-in account");
         _store = store;
         _logger = logger;
-        Runtime = runtime ?? EngineRuntime.CreateSystem();
+        Runtime = runtime ?? EngineRuntime.CreateSystem(new StockMarketManager(stock, logger));
         Catalog = catalog ?? EngineCatalog.CreateDefault();
         _markets = new InstrumentManager(store, stockType, Runtime, logger);
         _feed = new MarketFeed(stock, _markets, Runtime, logger);
@@ -143,14 +142,14 @@ public sealed class EngineHost : IAsyncDisposable
         await worker.InitAsync().ConfigureAwait(false);
         instrument.Subscribe(worker);
         worker.Start();
-        await _feed.WatchAsync(market.Id, ct).ConfigureAwait(false);
+        await _feed.WatchAsync(market, ct).ConfigureAwait(false);
         worker.Wake();
         return worker;
     }
 
     private async Task ResumeAsync(EngineWorker worker, CancellationToken ct)
     {
-        var market = await _stock.GetMarketAsync(worker.MarketId, ct).ConfigureAwait(false);
+        var market = await Runtime.Markets.GetMarketAsync(worker.MarketId, ct).ConfigureAwait(false);
         // Executors are reconciled before the market check, so this also runs for workers on
         // closed markets.
         await worker.ReconcileExecutorsAsync(ct).ConfigureAwait(false);
@@ -171,7 +170,7 @@ public sealed class EngineHost : IAsyncDisposable
         worker.StartExecutors();
         instrument.Subscribe(worker);
         worker.Start();
-        await _feed.WatchAsync(market.Id, ct).ConfigureAwait(false);
+        await _feed.WatchAsync(market, ct).ConfigureAwait(false);
         worker.Wake();
     }
 

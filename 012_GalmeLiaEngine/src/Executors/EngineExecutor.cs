@@ -445,7 +445,7 @@ public abstract class EngineExecutor
         if (order.BetId.Length is 0)
             throw new InvalidOperationException($"{Tag()} order {order.Id} is not on the exchange");
 
-        Context.Journal.RecordOrder(this, order, EngineOrderStatus.Canceling);
+        Context.Journal.RecordOrder(this, order, EngineOrderStatus.Cancelling);
 
         try
         {

@@ -4,7 +4,6 @@ using GalmeLia.Engine.Runtime;
 using GalmeLia.Engine.Scores;
 using GalmeLia.Engine.Storage;
 using GalmeLia.Stock;
-using GalmeLia.Stock.Extensions;
 using GalmeLia.Stock.Markets;
 using GalmeLia.Stock.Orders;
 using GalmeLia.Stock.Stream;

@@ -2,7 +2,6 @@ using Microsoft.Extensions.Logging;
 using GalmeLia.Engine.Runtime;
 using GalmeLia.Engine.Scores;
 using GalmeLia.Stock;
-using GalmeLia.Stock.Extensions;
 using GalmeLia.Stock.Markets;
 using GalmeLia.Stock.Orders;
 using GalmeLia.Stock.Stream;

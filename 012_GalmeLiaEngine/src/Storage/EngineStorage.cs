@@ -1,12 +1,9 @@
 using Microsoft.Extensions.Logging;
 
-using GalmeLia.Api;
-using GalmeLia.Engine.Execution;
 using GalmeLia.Engine.Executors;
-using GalmeLia.Stock.Execution;
+using GalmeLia.Stock;
 using GalmeLia.Stock.Markets;
 using GalmeLia.Stock.Orders;
-using GalmeLia.Stock.Strategies;
 
 
 namespace GalmeLia.Engine.Storage;
@@ -143,7 +140,7 @@ public sealed record StoredExecutor
     public decimal? SizeMatched { get; init; }
 
     /// <summary>The status.</summary>
-    public EngineExecutorStatus Status { get; init; } = EngineExecutorStatus.NotStarted;
+    public EngineExecutorStatus Status { get; init; } = EngineExecutorStatus.Pending;
 
     /// <summary>The reason for the state.</summary>
     public EngineExecutorReason Reason { get; init; } = EngineExecutorReason.Ok;

@@ -1,4 +1,4 @@
-using GalmeLia.Api;
+using GalmeLia.Stock;
 using GalmeLia.Engine.Orders;
 using GalmeLia.Engine.Tasks;
 

@@ -1,4 +1,4 @@
-using GalmeLia.Api;
+using GalmeLia.Stock;
 using GalmeLia.Engine.Orders;
 using GalmeLia.Engine.Workers;
 using GalmeLia.Stock.Orders;
@@ -29,10 +29,10 @@ internal static class StorageMapping
             EventName = market.EventName ?? string.Empty,
             SportId = market.SportId,
             SportName = market.SportName,
-            GameId = market.GameId,
+            GameId = market.Event.GameId ?? string.Empty,
             State = market.State,
             InPlay = market.InPlay,
-            StartAt = market.StartAt?.UtcDateTime,
+            StartAt = market.StartAt is long start ? DateTimeOffset.FromUnixTimeMilliseconds(start).UtcDateTime : null,
             LiveAt = instrument.LiveAt,
             Runners = market.Runners
                 .Select((runner, index) => new StoredRunner

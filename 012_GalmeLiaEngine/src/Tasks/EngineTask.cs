@@ -76,7 +76,7 @@ public abstract class EngineTask
     /// Open a worker through the host. Null = no worker was opened; see
     /// <see cref="EngineHost.OpenWorkerAsync"/>.
     /// </summary>
-    protected Task<EngineWorker> OpenWorkerAsync(EngineHost host, Stock.Markets.StockMarket market, EngineRunnerScope scope, CancellationToken ct)
+    protected Task<EngineWorker?> OpenWorkerAsync(EngineHost host, Stock.Markets.StockMarket market, EngineRunnerScope scope, CancellationToken ct)
         => host.OpenWorkerAsync(this, market, scope, ct);
 
     internal event Action<EngineTask>? Finished;

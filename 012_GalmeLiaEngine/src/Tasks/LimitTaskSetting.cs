@@ -10,6 +10,14 @@ namespace GalmeLia.Engine.Tasks;
 public sealed class LimitTaskSetting : EngineTaskSetting
 {
     /// <summary>
+    /// Event the target market belongs to.
+    /// </summary>
+    [Category("Setting_Category_Market")]
+    [DisplayName("Setting_EventId")]
+    [ReadOnly(true)]
+    public string EventId { get; set; } = string.Empty;
+
+    /// <summary>
     /// Target market identifier.
     /// </summary>
     [Category("Setting_Category_Market")]

@@ -399,8 +399,8 @@ public sealed class ReplayStock : BetStock, IStock, IDisposable
     public Task<IReadOnlyList<StockPosition>> GetPositionsAsync(CancellationToken ct = default) =>
         Task.FromResult<IReadOnlyList<StockPosition>>([]);
 
-    public Task<IReadOnlyList<StockTrade>> GetTradeHistoryAsync(int limit = 100, CancellationToken ct = default) =>
-        Task.FromResult<IReadOnlyList<StockTrade>>([]);
+    public Task<IReadOnlyList<Stock.Account.StockTrade>> GetTradeHistoryAsync(int limit = 100, CancellationToken ct = default) =>
+        Task.FromResult<IReadOnlyList<Stock.Account.StockTrade>>([]);
 
     public Task<bool> LoginAsync(CancellationToken ct = default) => Task.FromResult(true);
 
