@@ -1,5 +1,6 @@
 using Betfair.Net;
 using Betfair.Net.Api;
+using Betfair.Net.Jurisdictions;
 using Betfair.Net.Licensing;
 using Betfair.Net.Score;
 using Betfair.Net.Telemetry;
@@ -11,6 +12,7 @@ using GalmeLia.Stock.Markets;
 using GalmeLia.Stock.Orders;
 using GalmeLia.Stock.Prices;
 using GalmeLia.Stock.Stream;
+using StockTrade = GalmeLia.Stock.Account.StockTrade;
 using Betfair.Stock.Account;
 using Betfair.Stock.Discovery;
 using Betfair.Stock.Games;
@@ -28,7 +30,7 @@ namespace Betfair.Stock;
 /// <summary>
 /// Betfair Exchange as a <see cref="GalmeLia.Stock.IStock"/>.
 /// </summary>
-public sealed class BetfairStock : BetStock, IStock, IDisposable
+public sealed partial class BetfairStock : BetStock, IStock, IDisposable
 {
     private const int CatalogueLimit = 1000;
     private const int BookChunk = 100;
@@ -97,7 +99,7 @@ public sealed class BetfairStock : BetStock, IStock, IDisposable
         _password = apiKey;
         _jurisdiction = Enum.TryParse(walletId, ignoreCase: true, out BetfairJurisdiction j)
             ? j
-            : BetfairJurisdiction.Uk;
+            : BetfairJurisdiction.Global;
         Wire(new BetfairRestClient(new HttpClient(), BetfairAppKey.Value, Logger));
     }
 
@@ -266,7 +268,7 @@ public sealed class BetfairStock : BetStock, IStock, IDisposable
         {
             Logger.LogInformation("LICENCE issued: status={Status} expires={Expires}", reply.Status, reply.ExpiresAt);
             Run?.Step(RunStage.Issue);
-            return new BetfairLicenseResult(reply.Token, BetfairLicenseRefusal.None);
+            return new BetfairLicenseResult(reply.Token, BetfairLicenseRefusal.None, null);
         }
         Logger.LogWarning("Betfair licence refused: {Refusal} {Error}", reply.Refusal, reply.Error);
         Run?.Step(RunStage.Issue, reply.Refusal ?? "Other");
@@ -692,7 +694,7 @@ public sealed class BetfairStock : BetStock, IStock, IDisposable
                     Name = m.Name,
                     Level = StockNodeLevel.Market,
                     ParentId = filter.ParentId,
-                    StartAt = m.StartAt,
+                    StartAt = m.StartAt?.ToUnixTimeMilliseconds(),
                     Market = Summary(m),
                 }).ToList(),
             };
@@ -710,7 +712,7 @@ public sealed class BetfairStock : BetStock, IStock, IDisposable
                     Level = StockNodeLevel.Event,
                     ParentId = filter.ParentId,
                     HasChildren = true,
-                    StartAt = e.OpenDate,
+                    StartAt = e.OpenDate?.ToUnixTimeMilliseconds(),
                     Country = e.CountryCode,
                 }).ToList(),
             };
@@ -766,20 +768,21 @@ public sealed class BetfairStock : BetStock, IStock, IDisposable
     }
 
     /// <summary>The summary a tree row carries for one market.</summary>
-    static StockMarket Summary(BetfairMarket m) => new()
+    static StockMarket Summary(BetfairMarket m) => new(new StockEvent
+    {
+        Id = m.EventId,
+        GameId = m.EventId,
+        Name = m.EventName,
+        StartAt = m.StartAt?.ToUnixTimeMilliseconds(),
+    })
     {
         Id = m.Id,
         Name = m.Name,
-        EventId = m.EventId,
-        GameId = m.EventId,
-        EventName = m.EventName,
-        StartAt = m.StartAt,
         State = StockMarketState.Active,
-        Runners = [],
     };
 
     /// <summary>One market: catalogue plus its runners' current state.</summary>
-    public async Task<StockMarket?> GetMarketAsync(string marketId, CancellationToken ct = default)
+    public override async Task<StockMarket?> GetMarketAsync(string marketId, CancellationToken ct = default)
     {
         // Exchange market ids contain a dot; any other id is answered with null without a call.
         if (!marketId.Contains('.'))
@@ -800,28 +803,34 @@ public sealed class BetfairStock : BetStock, IStock, IDisposable
 
     private static StockMarket ToStockMarket(MarketCatalogue m) => ToStockMarket(m, null);
 
-    private static StockMarket ToStockMarket(MarketCatalogue m, MarketBook? book) => new()
+    private static StockMarket ToStockMarket(MarketCatalogue m, MarketBook? book)
     {
-        Id = m.MarketId!,
-        Name = m.MarketName,
-        EventId = m.Event?.Id,
-        GameId = m.Event?.Id,
-        EventName = m.Event?.Name,
-        SportId = m.EventType?.Id,
-        SportName = m.EventType?.Name,
-        StartAt = m.MarketStartTime,
-        State = book is null ? StockMarketState.Active : ToState(book.Status),
-        InPlay = book?.Inplay ?? false,
-        BetDelaySeconds = book?.BetDelay,
-        Runners = (m.Runners ?? [])
-            .OrderBy(r => r.SortPriority)
-            .Select(r => new StockRunner
+        StockMarket market = new(new StockEvent
+        {
+            Id = m.Event?.Id ?? string.Empty,
+            GameId = m.Event?.Id,
+            Name = m.Event?.Name,
+            SportId = m.EventType?.Id,
+            SportName = m.EventType?.Name,
+            StartAt = m.MarketStartTime?.ToUnixTimeMilliseconds(),
+        })
+        {
+            Id = m.MarketId!,
+            Name = m.MarketName,
+            State = book is null ? StockMarketState.Active : ToState(book.Status),
+            InPlay = book?.Inplay ?? false,
+            BetDelay = book?.BetDelay,
+        };
+        // AddRunners keeps them in SortPriority order.
+        market.AddRunners((m.Runners ?? [])
+            .Select(r => new StockRunner(market)
             {
                 Id = BetfairOrderMap.RunnerId(m.MarketId!, r.SelectionId),
                 Title = r.RunnerName,
-            })
-            .ToList(),
-    };
+                SortPriority = r.SortPriority,
+            }));
+        return market;
+    }
 
     /// <summary>
     /// Every status other than OPEN and SUSPENDED, null included, is shown as Closed.
@@ -870,10 +879,11 @@ public sealed class BetfairStock : BetStock, IStock, IDisposable
         return new StockPriceUpdate
         {
             MarketId = marketId,
+            ReceivedTime = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(),
             IsSnapshot = true,
             State = ToState(book.Status),
             InPlay = book.Inplay,
-            BetDelaySeconds = book.BetDelay,
+            BetDelay = book.BetDelay,
             Levels = levels,
         };
     }
@@ -939,7 +949,7 @@ public sealed class BetfairStock : BetStock, IStock, IDisposable
                     Price = order.Price,
                     Size = order.Size,
                     SizeRemaining = order.SizeRemaining ?? 0m,
-                    Trades = trades,
+                    Trades = trades.Select(t => Trade(t, side)).ToList(),
                 });
             }
         }
@@ -968,7 +978,7 @@ public sealed class BetfairStock : BetStock, IStock, IDisposable
             .ToList();
     }
 
-    public async Task<StockOrder> PlaceOrderAsync(StockOrderRequest request, CancellationToken ct = default)
+    public async Task<StockOrderResult> PlaceOrderAsync(StockOrderRequest request, CancellationToken ct = default)
     {
         if (!BetfairOrderMap.TryParseRunner(request.RunnerId, out _, out long selection))
             throw new ArgumentException("Betfair: '" + request.RunnerId + "' is not a Betfair runner.", nameof(request));
@@ -1011,17 +1021,7 @@ public sealed class BetfairStock : BetStock, IStock, IDisposable
         {
             string? code = one?.ErrorCode ?? report.ErrorCode ?? report.Status;
             Logger.LogWarning("ORDER Betfair refused {Code} ({Report})", code, report.ErrorCode);
-            return new StockOrder
-            {
-                MarketId = request.MarketId,
-                RunnerId = request.RunnerId,
-                Side = request.Side,
-                Price = request.Price,
-                Size = request.Size,
-                Status = StockOrderStatus.Rejected,
-                RejectCode = code,
-                Error = code,
-            };
+            return new StockOrderResult { Reason = StockRejectReason.Refused, Code = code };
         }
         _fills.Remember(one.BetId, request.MarketId);
         decimal matched = one.SizeMatched ?? 0m;
@@ -1030,23 +1030,24 @@ public sealed class BetfairStock : BetStock, IStock, IDisposable
         decimal asked = instruction.LimitOrder.Size;
         Logger.LogInformation("ORDER Betfair placed {BetId} {Status} matched {Matched}",
             one.BetId, one.OrderStatus, matched);
-        return new StockOrder
+        return new StockOrderResult { Order = new StockOrderUpdate
         {
-            BetId = one.BetId,
-            MarketId = request.MarketId,
-            RunnerId = request.RunnerId,
-            PlacedAt = one.PlacedDate,
+            OrderId = one.BetId,
+            CustomOrderId = reference,
+            MarketId = request.MarketId!,
+            RunnerId = request.RunnerId!,
+            PlacedAt = one.PlacedDate?.ToUnixTimeMilliseconds(),
             Side = request.Side,
             Price = request.Price,
             Size = asked,
-            AvgPriceMatched = one.AveragePriceMatched is > 0 ? one.AveragePriceMatched : null,
-            SizeMatched = matched,
+            AveragePrice = one.AveragePriceMatched is > 0 ? one.AveragePriceMatched : null,
+            Matched = matched,
             SizeRemaining = one.OrderStatus == "EXECUTION_COMPLETE" ? 0 : Math.Max(0, asked - matched),
             Status = BetfairOrderMap.Status(one.OrderStatus == "EXECUTION_COMPLETE", asked, matched, 0m),
-        };
+        } };
     }
 
-    public async Task<StockOrder> CancelOrderAsync(string orderId, CancellationToken ct = default)
+    public async Task<StockOrderResult> CancelOrderAsync(string orderId, CancellationToken ct = default)
     {
         // The market comes from the local cache first and from a REST lookup only on a miss.
         string? marketId = _fills.MarketOf(orderId) ?? (await FindOrderAsync(orderId, ct))?.MarketId;
@@ -1074,22 +1075,21 @@ public sealed class BetfairStock : BetStock, IStock, IDisposable
         decimal matched = _fills.MatchedOf(orderId);
         Logger.LogInformation("ORDER Betfair cancelled {BetId}: {Status} {Code} cancelled {Size}",
             orderId, one?.Status, one?.ErrorCode, one?.SizeCancelled);
-        return new StockOrder
+        return new StockOrderResult { Order = new StockOrderUpdate
         {
-            BetId = orderId,
+            OrderId = orderId,
             MarketId = marketId,
             Status = matched > 0 ? StockOrderStatus.Filled : StockOrderStatus.Cancelled,
-            SizeMatched = matched,
+            Matched = matched,
             SizeRemaining = 0,
-            SizeCancelled = one?.SizeCancelled,
-        };
+        } };
     }
 
-    public async Task<StockOrder> GetOrderAsync(string orderId, CancellationToken ct = default)
+    public async Task<StockOrderUpdate> GetOrderAsync(string orderId, CancellationToken ct = default)
         => await FindOrderAsync(orderId, ct)
             ?? throw new InvalidOperationException("Betfair: bet " + orderId + " is not among current orders");
 
-    private async Task<StockOrder?> FindOrderAsync(string orderId, CancellationToken ct)
+    private async Task<StockOrderUpdate?> FindOrderAsync(string orderId, CancellationToken ct)
     {
         // betIds works on matched and voided bets too, where executable
         // filtering would answer nothing for a fully matched order.
@@ -1105,9 +1105,9 @@ public sealed class BetfairStock : BetStock, IStock, IDisposable
         return BetfairOrderMap.ToOrder(current);
     }
 
-    public async Task<IReadOnlyList<StockOrder>> GetOpenOrdersAsync(CancellationToken ct = default)
+    public async Task<IReadOnlyList<StockOrderUpdate>> GetOpenOrdersAsync(CancellationToken ct = default)
     {
-        List<StockOrder> all = [];
+        List<StockOrderUpdate> all = [];
         // Every page is read here, not just the first.
         List<CurrentOrderSummary> page = await CurrentOrdersAsync("EXECUTABLE", null, ct);
         all.AddRange(page.Select(BetfairOrderMap.ToOrder));
@@ -1191,7 +1191,7 @@ public sealed class BetfairStock : BetStock, IStock, IDisposable
                 EventName = name?.Event,
                 SportId = name?.SportId,
                 SportName = name?.SportName,
-                EndAt = name?.StartAt,
+                EndAt = name?.StartAt?.ToUnixTimeSeconds(),
                 Size = total,
                 Cost = total,
                 ValueKnown = false,
@@ -1380,15 +1380,15 @@ public sealed class BetfairStock : BetStock, IStock, IDisposable
                 if (order.Id is not { Length: > 0 } betId)
                     continue;
                 _fills.Remember(betId, marketId);
-                StockOrder snapshot = BetfairOrderMap.ToOrder(order, marketId, runner.Id);
+                StockOrderUpdate snapshot = BetfairOrderMap.ToOrder(order, marketId, runner.Id);
                 // The stream's matched time is in Unix milliseconds; without one, the message time
                 // stands in.
                 DateTimeOffset? matchedAt = order.Md is long ms
                     ? DateTimeOffset.FromUnixTimeMilliseconds(ms) : time;
                 StockOrderTrade? trade = _fills.Advance(
-                    betId, snapshot.Side, snapshot.SizeMatched ?? 0m, order.Avp, matchedAt);
+                    betId, snapshot.Side, snapshot.Matched ?? 0m, order.Avp, matchedAt);
                 Logger.LogInformation("ORDER Betfair stream {BetId} {Status} matched {Matched} remaining {Remaining}",
-                    betId, snapshot.Status, snapshot.SizeMatched, snapshot.SizeRemaining);
+                    betId, snapshot.Status, snapshot.Matched, snapshot.SizeRemaining);
                 OrderUpdated?.Invoke(new StockOrderUpdate
                 {
                     OrderId = betId,
@@ -1398,8 +1398,8 @@ public sealed class BetfairStock : BetStock, IStock, IDisposable
                     Status = snapshot.Status,
                     Price = snapshot.Price,
                     Size = snapshot.Size,
-                    SizeRemaining = snapshot.SizeRemaining ?? 0m,
-                    Trades = trade is null ? [] : [trade],
+                    SizeRemaining = snapshot.SizeRemaining,
+                    Trades = trade is null ? [] : [Trade(trade, snapshot.Side)],
                 });
             }
         }
@@ -1567,11 +1567,11 @@ public sealed class BetfairStock : BetStock, IStock, IDisposable
             IsSnapshot = change.Img ?? false,
             State = change.MarketDefinition?.Status is { } status ? ToState(status) : null,
             InPlay = change.MarketDefinition?.InPlay,
-            BetDelaySeconds = change.MarketDefinition?.BetDelay,
-            Time = time,
+            BetDelay = change.MarketDefinition?.BetDelay,
+            StockTime = time?.ToUnixTimeMilliseconds(),
+            ReceivedTime = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(),
             Levels = levels,
-            Traded = traded,
-            LastTrade = last,
+            Trades = traded,
         };
     }
 

@@ -1,5 +1,6 @@
 using System.Diagnostics.CodeAnalysis;
 using Betfair.Net.Api;
+using Betfair.Net.Jurisdictions;
 using Microsoft.Extensions.Logging;
 using GalmeLia.Net.Models;
 using GalmeLia.Net.RestClients;

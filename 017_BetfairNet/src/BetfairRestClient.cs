@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Betfair.Net.Api;
+using Betfair.Net.Jurisdictions;
 using Microsoft.Extensions.Logging;
 using GalmeLia.Net.Models;
 using GalmeLia.Net.RestClients;
@@ -88,7 +89,7 @@ public sealed class BetfairRestClient : RestClientBase
     //   {"detail":{"AccountAPINGException":{"requestUUID":"xyz",
     //      "errorCode":"INVALID_INPUT_DATA","errorDetails":"..."}},
     //    "faultcode":"Client","faultstring":"SERVICE_ERROR"}
-    protected override (string Message, string Code)? ParseError(string body, System.Net.HttpStatusCode status)
+    protected override (string Error, string Detail)? ParseError(string body, System.Net.HttpStatusCode status)
     {
         // Null means no Betfair error could be read from the body.
         if (string.IsNullOrWhiteSpace(body)) return null;
@@ -254,7 +255,7 @@ public sealed class BetfairRestClient : RestClientBase
     public Task<ApiResponse<List<MarketCatalogue>>> ListMarketCatalogueAsync(
         MarketFilter filter,
         IEnumerable<string> projections,
-        string sort, int maxResults,
+        string? sort = null, int maxResults = 1000,
         CancellationToken ct = default)
         => SendAsync<List<MarketCatalogue>>(HttpMethod.Post, Betting + "listMarketCatalogue/",
             new ListMarketCatalogueRequest
@@ -339,7 +340,7 @@ public sealed class BetfairRestClient : RestClientBase
     public Task<ApiResponse<string>> GetVendorClientIdAsync(CancellationToken ct = default)
         => SendAsync<string>(HttpMethod.Post, Account + "getVendorClientId/",
             new EmptyRequest(),
-            withAuth: false,
+            auth: false,
             extraHeaders: [("X-Authentication", _session ?? string.Empty)],
             ct: ct);
 
@@ -350,7 +351,7 @@ public sealed class BetfairRestClient : RestClientBase
         string subscriptionToken, CancellationToken ct = default)
         => SendAsync<string>(HttpMethod.Post, Account + "activateApplicationSubscription/",
             new SubscriptionTokenRequest { SubscriptionToken = subscriptionToken },
-            withAuth: false,
+            auth: false,
             extraHeaders: [("X-Authentication", _session ?? string.Empty)],
             ct: ct);
 

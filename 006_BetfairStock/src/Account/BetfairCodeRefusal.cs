@@ -18,5 +18,10 @@ public enum BetfairCodeRefusal
     TooManyAttempts,
     WrongCode,
     Unreachable,
-    Other
+    Other,
+
+    // The names the licence card (005) uses for the refusals above.
+    TooSoon = Throttled,
+    InvalidEmail = InvalidAddress,
+    NoPendingRequest = AskFirst,
 }

@@ -18,7 +18,12 @@ public enum BetfairLicenseRefusal
     /// <summary>
     /// A refusal with no named reason; Error carries the detail.
     /// </summary>
-    Other
+    Other,
+
+    // The names the licence card (005) uses for the refusals above.
+    EmailUnverified = EmailNotConfirmed,
+    VendorUnavailable = VendorDown,
+    BetfairError = BetfairRefused,
 }
 
 /// <summary>

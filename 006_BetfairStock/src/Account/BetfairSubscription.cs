@@ -25,12 +25,12 @@ public enum BetfairSubscriptionStatus
 /// </summary>
 public sealed record BetfairSubscription(
     BetfairSubscriptionStatus Status,
-    DateTimeOffset? ExpiresAt,
+    DateTimeOffset? ExpiresAt = null,
     string? Error = null)
 {
     /// <summary>
     /// A subscription whose state wasn't known, saying why.
     /// </summary>
-    public static BetfairSubscription Unknown(string error) =>
+    public static BetfairSubscription Unknown(string? error = null) =>
         new(BetfairSubscriptionStatus.Unknown, default, error);
 }

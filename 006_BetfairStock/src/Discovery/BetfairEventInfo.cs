@@ -1,7 +1,7 @@
 namespace Betfair.Stock.Discovery;
 
 /// <summary>One Betfair event.</summary>
-public sealed record BetfairEventInfo(
+public sealed record BetfairEvent(
     string Id,
     string Name,
     string? CountryCode,

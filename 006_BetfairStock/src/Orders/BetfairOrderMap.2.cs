@@ -5,6 +5,7 @@ using Betfair.Net.Api;
 using Betfair.Stock.Stream;
 
 using GalmeLia.Stock.Orders;
+using GalmeLia.Stock.Stream;
 
 namespace Betfair.Stock.Orders;
 
@@ -83,27 +84,28 @@ public static class BetfairOrderMap
     }
 
     /// <summary>Maps a REST <c>listCurrentOrders</c> row to a stock order.</summary>
-    public static StockOrder ToOrder(CurrentOrderSummary o)
+    public static StockOrderUpdate ToOrder(CurrentOrderSummary o)
     {
         // A row without price and size maps to size zero, which with no void reads as
         // CancelledUnmatched once complete.
         decimal size = o.PriceSize?.Size ?? 0;
         decimal matched = o.SizeMatched ?? 0;
 
-        return new StockOrder
+        return new StockOrderUpdate
         {
-            BetId = o.BetId ?? string.Empty,
-            MarketId = o.MarketId,
+            OrderId = o.BetId ?? string.Empty,
+            CustomOrderId = o.CustomerOrderRef,
+            MarketId = o.MarketId ?? string.Empty,
             RunnerId = RunnerId(o.MarketId ?? string.Empty, o.SelectionId),
-            PlacedAt = o.PlacedDate,
+            PlacedAt = o.PlacedDate?.ToUnixTimeMilliseconds(),
             Status = Status(o.Status == "EXECUTION_COMPLETE", size, matched, o.SizeVoided ?? 0),
             Side = Side(o.Side),
             Price = o.PriceSize?.Price ?? 0,
             Size = size,
-            AvgPriceMatched = o.AveragePriceMatched is > 0 ? o.AveragePriceMatched : null,
-            SizeMatched = matched,
+            AveragePrice = o.AveragePriceMatched is > 0 ? o.AveragePriceMatched : null,
+            Matched = matched,
+            MatchedAt = o.MatchedDate?.ToUnixTimeMilliseconds(),
             SizeRemaining = o.SizeRemaining ?? 0,
-            SizeCancelled = (o.SizeCancelled ?? 0) + (o.SizeLapsed ?? 0),
         };
     }
 
@@ -111,24 +113,24 @@ public static class BetfairOrderMap
     /// Maps an OCM order-stream entry; the market and selection are supplied
     /// by the caller from the enclosing market wrapper.
     /// </summary>
-    public static StockOrder ToOrder(UnmatchedOrder o, string marketId, long selectionId)
+    public static StockOrderUpdate ToOrder(UnmatchedOrder o, string marketId, long selectionId)
     {
         decimal matched = o.Sm ?? 0;
 
-        return new StockOrder
+        return new StockOrderUpdate
         {
-            BetId = o.Id ?? string.Empty,
+            OrderId = o.Id ?? string.Empty,
             MarketId = marketId,
             RunnerId = RunnerId(marketId, selectionId),
-            PlacedAt = o.Pd is { } p ? DateTimeOffset.FromUnixTimeMilliseconds(p) : null,
+            PlacedAt = o.Pd,
             Status = Status(o.Status == "EC", o.S, matched, o.Sv ?? 0),
             Side = Side(o.Side),
             Price = o.P,
             Size = o.S,
-            AvgPriceMatched = o.Avp is > 0 ? o.Avp : null,
-            SizeMatched = matched,
+            AveragePrice = o.Avp is > 0 ? o.Avp : null,
+            Matched = matched,
+            MatchedAt = o.Md,
             SizeRemaining = o.Sr ?? 0,
-            SizeCancelled = (o.Sc ?? 0) + (o.Sl ?? 0),
         };
     }
 }

@@ -1,4 +1,3 @@
-using GalmeLia.Api;
 using System.Text.Json.Serialization;
 
 namespace Betfair.Net.Api;

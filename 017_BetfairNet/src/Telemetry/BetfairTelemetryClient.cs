@@ -12,6 +12,11 @@ namespace Betfair.Net.Telemetry;
 /// </summary>
 public sealed class BetfairTelemetryClient : RestClientBase
 {
+    public BetfairTelemetryClient(HttpClient http, string baseUri, ILogger logger, TimeSpan? timeout = null)
+        : base(http, baseUri, logger, timeout)
+    {
+    }
+
     protected override IJsonTypeInfoResolver TypeInfoResolver => RunJsonContext.Default;
 
     // Telemetry signs nothing and presents no key.

@@ -18,7 +18,16 @@ public enum RunStage
     CodeConfirmed,
     TokenIssued,
     TokenActivated,
-    Ready
+    Ready,
+    // The steps BetfairStock reports, each with its outcome as the reason.
+    Connect,
+    Subscription,
+    Account,
+    RequestCode,
+    EnterCode,
+    ConfirmCode,
+    Issue,
+    Activate
 }
 
 /// <summary>
@@ -32,5 +41,7 @@ public enum RunFaultKind
     /// <summary>An unhandled exception bubbled to AppDomain.UnhandledException (non-terminating session crash).</summary>
     Unhandled,
     /// <summary>The whole process crashed (FatalExit / ProcessExit).</summary>
-    Crash
+    Crash,
+    /// <summary>A step of a session (stream, balance or score loop) failed and went on.</summary>
+    Step
 }
