@@ -30,6 +30,7 @@ namespace SyvoBex.Net.Api;
 #endregion
 #region Request
 [JsonSerializable(typeof(CreateSessionRequest))]
+[JsonSerializable(typeof(RefreshSessionRequest))]
 [JsonSerializable(typeof(CreateOrderRequest))]
 #endregion
 public partial class BetDexJsonContext : JsonSerializerContext

@@ -1,4 +1,4 @@
-namespace SyvoBex.Net.Api;
+namespace SyvoBex.Net.Api.Enums;
 
 /// <summary>
 /// Whether the unmatched remainder of an order stays or is cancelled.

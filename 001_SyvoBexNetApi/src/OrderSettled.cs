@@ -1,4 +1,5 @@
 using System.Text.Json.Serialization;
+using SyvoBex.Net.Api.Enums;
 
 namespace SyvoBex.Net.Api;
 

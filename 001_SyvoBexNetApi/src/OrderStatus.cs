@@ -1,4 +1,4 @@
-namespace SyvoBex.Net.Api;
+namespace SyvoBex.Net.Api.Enums;
 
 /// <summary>
 /// Order states; the numeric values are not a lifecycle order.

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text.Json.Serialization;
+using SyvoBex.Net.Api.Enums;
 
 namespace SyvoBex.Net.Api;
 

@@ -1,4 +1,4 @@
-namespace SyvoBex.Net.Api;
+namespace SyvoBex.Net.Api.Enums;
 
 /// <summary>
 /// Which side of an outcome a trade takes.

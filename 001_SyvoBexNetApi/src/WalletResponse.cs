@@ -1,4 +1,3 @@
-using GalmeLia.Net.Util;
 using System.Text.Json.Serialization;
 
 namespace SyvoBex.Net.Api;

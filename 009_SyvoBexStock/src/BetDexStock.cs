@@ -8,7 +8,6 @@ using SyvoBex.Stock.Discovery;
 using SyvoBex.Stock.Games;
 using SyvoBex.Stock.Markets;
 using SyvoBex.Stock.Orders;
-using SyvoBex.Stock.Prices;
 using SyvoBex.Stock.Stream;
 using Microsoft.Extensions.Logging;
 using GalmeLia.Net.Sockets.Models;
@@ -19,7 +18,7 @@ using GalmeLia.Stock.Orders;
 using GalmeLia.Stock.Prices;
 using GalmeLia.Stock.Stream;
 using GalmeLia.Stock.Markets;
-using GalmeLia.Stock.Prediction;
+using StockTrade = GalmeLia.Stock.Account.StockTrade;
 
 namespace SyvoBex.Stock;
 
@@ -72,6 +71,7 @@ public sealed class BetDexStock : BetStock, IStock, IDisposable
 	private void Wire(BetDexRestClient rest, BetDexStreamClient stream, string appId, string apiKey, string walletId)
 	{
 		_rest = rest;
+		_rest.LogRaw = LogRaw;
 		_stream = stream;
 		_appId = appId;
 		_apiKey = apiKey;
@@ -259,11 +259,11 @@ public sealed class BetDexStock : BetStock, IStock, IDisposable
 		// From and To treat a missing start differently. An event with no start passes From but
 		// never passes To. To is exclusive: with To = 1000, a start at 999 passes, while one at
 		// 1000 or with no start is dropped.
-		if (filter.From.HasValue && node.StartAt.HasValue && node.StartAt < filter.From)
+		if (filter.From.HasValue && node.StartAt.HasValue && node.StartAt < filter.From.Value.ToUnixTimeMilliseconds())
 		{
 			return false;
 		}
-		if (filter.To is { } to && !(node.StartAt is { } startAt && startAt < to))
+		if (filter.To is { } to && !(node.StartAt is { } startAt && startAt < to.ToUnixTimeMilliseconds()))
 		{
 			return false;
 		}
@@ -346,7 +346,7 @@ public sealed class BetDexStock : BetStock, IStock, IDisposable
 			{
 				continue;
 			}
-			if (!BetDexDateWindows.Holds(browse.Dates, info))
+			if (!BetDexDateWindows.Holds(browse.Dates ?? BetDexDates.All, info))
 			{
 				continue;
 			}
@@ -1017,10 +1017,10 @@ public sealed class BetDexStock : BetStock, IStock, IDisposable
 
 	public async Task<StockOrderResult> PlaceOrderAsync(StockRunner runner, StockOrderRequest request, CancellationToken ct = default)
 	{
-		// CancelUnmatched picks LimitOrCancel; otherwise CompleteOrCancel is sent.
+		// CancelUnmatched cancels what does not match at once; otherwise the remainder is kept.
 		var behavior = request.CancelUnmatched
-			? MatchBehavior.LimitOrCancel
-			: MatchBehavior.CompleteOrCancel;
+			? MatchBehavior.CancelUnmatched
+			: MatchBehavior.RetainUnmatched;
 		var body = new CreateOrderRequest
 		{
 			WalletId = _walletId,
@@ -1075,9 +1075,9 @@ public sealed class BetDexStock : BetStock, IStock, IDisposable
 		// repeated parameter.
 		var filters = new List<(string, string)>
 		{
-			("statuses", Status.Pending.ToString()),
-			("statuses", Status.Unmatched.ToString()),
-			("statuses", Status.PartiallyMatched.ToString())
+			("statuses", OrderStatus.Pending.ToString()),
+			("statuses", OrderStatus.Unmatched.ToString()),
+			("statuses", OrderStatus.PartiallyMatched.ToString())
 		};
 		var orders = await OrdersAsync(filters, ct);
 		var result = new List<StockOrderUpdate>();
@@ -1366,6 +1366,9 @@ public sealed class BetDexStock : BetStock, IStock, IDisposable
 		}
 		// Outcomes without an ordering go last.
 		outcomes.Sort((a, b) => (a.Ordering ?? int.MaxValue).CompareTo(b.Ordering ?? int.MaxValue));
+		// Each position carries the market's exposure on every runner, and the market's sport.
+		var exposures = outcomes.Select(o => new BetDexExposure(o.Id!, o.Title ?? o.Id!, amounts.GetValueOrDefault(o.Id!))).ToList();
+		var sport = FirstOrNull(response.Data.Subcategories);
 		foreach (var outcome in outcomes)
 		{
 			// Zero and negative exposures give no position.
@@ -1373,8 +1376,11 @@ public sealed class BetDexStock : BetStock, IStock, IDisposable
 			{
 				continue;
 			}
-			result.Add(new StockPosition
+			result.Add(new BetDexPosition
 			{
+				Exposures = exposures,
+				SportId = sport?.Id,
+				SportName = sport?.Name,
 				MarketId = marketId,
 				RunnerId = outcome.Id!,
 				MarketName = market.Name,
@@ -1893,12 +1899,12 @@ public sealed class BetDexStock : BetStock, IStock, IDisposable
 					Side = BetDexSides.ToStockSide(value.Side),
 					Price = value.Price ?? 0m,
 					Size = value.Stake ?? 0m,
-					MatchedAt = matchedAt.ToUnixTimeMilliseconds()
+					MatchedAt = matchedAt
 				});
 			}
 		}
 		// Newest first, by matched time.
-		result.Sort((a, b) => b.MatchedAt.CompareTo(a.MatchedAt));
+		result.Sort((a, b) => Nullable.Compare(b.MatchedAt, a.MatchedAt));
 		return result;
 	}
 

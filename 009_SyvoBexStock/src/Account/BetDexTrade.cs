@@ -1,5 +1,5 @@
 using SyvoBex.Net.Api;
-using GalmeLia.Stock.Orders;
+using GalmeLia.Stock.Account;
 
 namespace SyvoBex.Stock.Account;
 

@@ -14,16 +14,13 @@ internal static class BetDexOrderStatuses
     public static StockOrderStatus ToStockStatus(this OrderStatus? status) => status switch
     {
         OrderStatus.Pending => StockOrderStatus.Submitted,
-        OrderStatus.Placed => StockOrderStatus.Unmatched,
-        OrderStatus.Activated => StockOrderStatus.Unmatched,
-        OrderStatus.Nested => StockOrderStatus.Settled,
-        OrderStatus.Settled => StockOrderStatus.Matched,
+        OrderStatus.Unmatched => StockOrderStatus.Unmatched,
+        OrderStatus.PartiallyMatched => StockOrderStatus.Unmatched,
+        OrderStatus.Matched => StockOrderStatus.Matched,
+        OrderStatus.Cancelled => StockOrderStatus.Cancelled,
         OrderStatus.Voided => StockOrderStatus.Cancelled,
         OrderStatus.Won => StockOrderStatus.Settled,
         OrderStatus.Lost => StockOrderStatus.Settled,
-        OrderStatus.HalfWon => StockOrderStatus.Settled,
-        OrderStatus.HalfLost => StockOrderStatus.Settled,
-        OrderStatus.Push => StockOrderStatus.Settled,
         OrderStatus.Failed => StockOrderStatus.Expired,
         _ => StockOrderStatus.Submitted,
     };

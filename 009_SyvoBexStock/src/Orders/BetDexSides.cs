@@ -14,10 +14,10 @@ internal static class BetDexSides
     /// Anything but Back becomes Lay here, while the reverse direction turns a null or unknown side
     /// into Back.
     /// </summary>
-    public static Side ToApiSide(this StockSide side) => side == StockSide.Back ? Side.Back : Side.Lay;
+    public static Side ToApiSide(this StockSide side) => side == StockSide.Back ? Side.For : Side.Against;
 
     public static StockSide ToStockSide(this Side? side) =>
-        side == Side.Lay ? StockSide.Lay : StockSide.Back;
+        side == Side.Against ? StockSide.Lay : StockSide.Back;
 
     /// <summary>The side a stream frame carries: Back or Against.</summary>
     public static StockSide FromStream(string side) =>

@@ -6,7 +6,7 @@ namespace SyvoBex.Stock.Stream;
 [JsonSerializable(typeof(OrderUpdateMessage))]
 [JsonSerializable(typeof(WalletUpdateMessage))]
 [JsonSerializable(typeof(MarketStatusUpdateMessage))]
-[JsonSerializable(typeof(SyvoBexSubscribeFrame))]
-[JsonSerializable(typeof(SyvoBexAuthFrame))]
+[JsonSerializable(typeof(BetDexSubscribeFrame))]
+[JsonSerializable(typeof(BetDexAuthFrame))]
 [JsonSourceGenerationOptions(PropertyNameCaseInsensitive = true)]
-public partial class SyvoBexStreamJsonContext : JsonSerializerContext;
+public partial class BetDexStreamJsonContext : JsonSerializerContext;

@@ -46,6 +46,17 @@ public sealed class BetDexRestClient : RestClientBase
 
     public void SetAccessToken(string token) => _accessToken = token;
 
+    /// The held refresh token and its expiry, so a caller can keep the session between runs.
+    public string? RefreshToken => _refreshToken;
+    public DateTimeOffset? RefreshExpiresAt => _refreshExpiresAt;
+
+    /// Takes a token kept from an earlier session and hands it on to the stream.
+    public void UseAccessToken(string token)
+    {
+        _accessToken = token;
+        AccessTokenChanged?.Invoke(token);
+    }
+
     protected override void ApplyAuth(HttpRequestMessage request)
     {
         // With no token held, requests go out without an Authorization header.
@@ -55,7 +66,7 @@ public sealed class BetDexRestClient : RestClientBase
 
     /// Surfaces BetDEX's error bodies: domain failures carry a title and
     /// details, platform ones an errorCode.
-    protected override (string Text, string? Code)? ParseError(string body, System.Net.HttpStatusCode status)
+    protected override (string Error, string Detail)? ParseError(string body, System.Net.HttpStatusCode status)
     {
         if (string.IsNullOrWhiteSpace(body))
             return null;
@@ -96,15 +107,17 @@ public sealed class BetDexRestClient : RestClientBase
         return null;
     }
 
+    // Session calls go unauthenticated: renewal makes them while it holds its gate, so they must not
+    // prepare or renew auth themselves.
     public async Task<ApiResponse<Session>> CreateSessionAsync(CreateSessionRequest req, CancellationToken ct = default)
     {
-        var r = await SendAsync<SessionResponse>(HttpMethod.Post, "/sessions", req, ct: ct);
+        var r = await SendAsync<SessionResponse>(HttpMethod.Post, "/sessions", req, auth: false, ct: ct);
         return First(r, x => x.Sessions, "session");
     }
 
     public async Task<ApiResponse<Session>> RefreshSessionAsync(RefreshSessionRequest req, CancellationToken ct = default)
     {
-        var r = await SendAsync<SessionResponse>(HttpMethod.Post, "/sessions/refresh", req, ct: ct);
+        var r = await SendAsync<SessionResponse>(HttpMethod.Post, "/sessions/refresh", req, auth: false, ct: ct);
         return First(r, x => x.Sessions, "session");
     }
 
