@@ -22,7 +22,7 @@ public class StockFactory
         };
     }
 
-    public IStock GetStock(StockType stockType, string? appId, string? apiKey, string? walletId, bool useSandbox,
+    public IStock GetStock(StockType stockType, string? appId, string? apiKey, string? walletId, bool useSandbox = false,
         Microsoft.Extensions.Logging.ILogger? logger = null, bool logRaw = false)
     {
         var stock = GetStock(stockType);

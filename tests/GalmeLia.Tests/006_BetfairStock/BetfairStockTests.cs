@@ -31,15 +31,8 @@ public sealed class BetfairStockTests
     static CancellationToken Ct => TestContext.Current.CancellationToken;
 
     /// <summary>As StockFactory.GetStock(StockType.Betfair, appId, apiKey, walletId, useSandbox: false).</summary>
-    static BetfairStock Make(string user, string password)
-    {
-        BetfairStock stock = new();
-        BetStock basic = stock;
-        basic.UseSandbox = false;
-        basic.LogRaw = false;
-        basic.SetCredentials(user, password, "Global");
-        return stock;
-    }
+    static BetfairStock Make(string user, string password) =>
+        (BetfairStock)new GalmeLia.Api.StockFactory().GetStock(StockType.Betfair, user, password, "Global", useSandbox: false);
 
     static async Task<BetfairStock> LoggedIn(string user)
     {

@@ -20,14 +20,7 @@ public sealed class BetDexStockTests
 
     // The calls StockFactory.GetStock(StockType.BetDex, appId, apiKey, walletId, useSandbox: false) makes.
     private static BetDexStock Create(string appId = "standin-app", string apiKey = "standin-api-key", string walletId = "w-standin")
-    {
-        var stock = new BetDexStock();
-        var basic = (BetStock)stock;
-        basic.UseSandbox = false;
-        basic.LogRaw = false;
-        basic.SetCredentials(appId, apiKey, walletId);
-        return stock;
-    }
+        => (BetDexStock)new GalmeLia.Api.StockFactory().GetStock(StockType.BetDex, appId, apiKey, walletId, useSandbox: false);
 
     private static async Task<BetDexStock> LoggedInAsync(string appId = "standin-app", string apiKey = "standin-api-key", string walletId = "w-standin")
     {

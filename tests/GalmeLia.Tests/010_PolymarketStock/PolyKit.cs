@@ -22,15 +22,7 @@ internal static class PolyKit
 
     /// <summary>The stock as 013's StockFactory.GetStock(StockType.Polymarket, appId, apiKey, walletId, false, logger, logRaw) makes it.</summary>
     public static PolymarketStock NewStock(string? key, ILogger? logger = null, string? appId = null, string? walletId = null)
-    {
-        var stock = new PolymarketStock();
-        var basic = (BetStock)stock;
-        basic.UseSandbox = false;
-        basic.LogRaw = logger is not null;
-        if (logger != null) basic.Logger = logger;
-        basic.SetCredentials(appId!, key!, walletId!);
-        return stock;
-    }
+        => (PolymarketStock)new GalmeLia.Api.StockFactory().GetStock(StockType.Polymarket, appId, key, walletId, false, logger, logger is not null);
 
     /// <summary>A fresh account, logged in, its user stream given a moment to subscribe.</summary>
     public static async Task<PolymarketStock> LoggedInAsync(ILogger? logger = null)

@@ -31,15 +31,8 @@ public sealed class BetSxStockTests
     static CancellationToken Ct => TestContext.Current.CancellationToken;
 
     /// <summary>As StockFactory.GetStock(StockType.BetSx, appId, apiKey, walletId, useSandbox: false).</summary>
-    static BetSxStock Make(string apiKey, string privateKey)
-    {
-        BetSxStock stock = new();
-        BetStock basic = stock;
-        basic.UseSandbox = false;
-        basic.LogRaw = false;
-        basic.SetCredentials(apiKey, privateKey, string.Empty);
-        return stock;
-    }
+    static BetSxStock Make(string apiKey, string privateKey) =>
+        (BetSxStock)new GalmeLia.Api.StockFactory().GetStock(StockType.BetSx, apiKey, privateKey, string.Empty, useSandbox: false);
 
     static async Task<BetSxStock> LoggedIn()
     {
