@@ -11,11 +11,11 @@ public class AppThemeBoolConverter : IValueConverter
     /// Anything other than AppTheme.Dark reads as unchecked, including null or a non-theme value.
     /// </summary>
     public object Convert(object? value, Type targetType, object? parameter, CultureInfo culture)
-        => value is GalmeLia.App.Settings.AppTheme t && t == GalmeLia.App.Settings.AppTheme.Dark;
+        => value is GalmeLia.App.Settings.General.AppTheme t && t == GalmeLia.App.Settings.General.AppTheme.Dark;
 
     /// <summary>
     /// Unchecked writes Light, so this only suits a two-way Dark/Light choice.
     /// </summary>
     public object ConvertBack(object? value, Type targetType, object? parameter, CultureInfo culture)
-        => value is true ? GalmeLia.App.Settings.AppTheme.Dark : GalmeLia.App.Settings.AppTheme.Light;
+        => value is true ? GalmeLia.App.Settings.General.AppTheme.Dark : GalmeLia.App.Settings.General.AppTheme.Light;
 }

@@ -1,6 +1,8 @@
 using System;
 using System.Globalization;
 using Avalonia.Data.Converters;
+using GalmeLia.App.Themes;
+using GalmeLia.App.Themes;
 
 namespace GalmeLia.App.Converters;
 

@@ -1,7 +1,8 @@
 using System.Globalization;
 using Avalonia.Data.Converters;
 using Avalonia.Media;
-using GalmeLia.App.Types.ObservableTypes;
+using GalmeLia.App.Themes;
+using GalmeLia.App.Windows.MainWindows.MarketsViews;
 using GalmeLia.Stock.Markets;
 
 namespace GalmeLia.App.Converters
@@ -24,7 +25,7 @@ namespace GalmeLia.App.Converters
             // Accepts either a MarketNode tree item or a raw StockMarketState.
             StockMarketState? state =
                 (value is MarketNode m ? m.State :
-                 (value is StockMarketState s ? s : null));
+                 (value is StockMarketState s ? s : (StockMarketState?)null));
             // Only a MarketNode carries in-play, so a raw StockMarketState never counts as in play
             // and Active then gets the theme price-text brush.
             var inPlay = value is MarketNode mn && mn.InPlay;

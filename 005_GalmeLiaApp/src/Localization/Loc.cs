@@ -10,7 +10,7 @@ namespace GalmeLia.App.Localization;
 /// <summary>
 /// Singleton; a lookup tries the selected language, then English, then returns the key itself.
 /// </summary>
-public sealed class Loc : ILocalization, INotifyPropertyChanged
+public sealed partial class Loc : ILocalization, INotifyPropertyChanged
 {
     public static readonly Loc Instance = new();
 

@@ -1,4 +1,6 @@
+using System.Text.Json.Serialization.Metadata;
 using Dock.Model.Controls;
+using Dock.Model.Core;
 using Dock.Serializer.SystemTextJson;
 using NLog;
 
@@ -28,7 +30,40 @@ public sealed class LayoutStore
 
     public string FilePath { get; }
 
-    private readonly DockSerializer _serializer = DockSystemTextJsonGenerated.CreateSerializer();
+    /// <summary>
+    /// The generated serializer, without the Owner back-links: InitLayout sets them again, and
+    /// written out they loop, since this serializer restarts its reference tracking for every
+    /// item of a list.
+    /// </summary>
+    private readonly DockSerializer _serializer = new(new DockSystemTextJsonResolver().WithAddedModifier(WithoutOwner));
+
+    private static void WithoutOwner(JsonTypeInfo info)
+    {
+        for (var i = info.Properties.Count - 1; i >= 0; i--)
+        {
+            if (info.Properties[i].Name == nameof(IDockable.Owner))
+                info.Properties.RemoveAt(i);
+        }
+    }
+
+    /// <summary>
+    /// The same reading also gives a dock's active, default and focused dockable as copies of
+    /// its visible ones: each is pointed back at the visible dockable with its id.
+    /// </summary>
+    private static void Relink(IDockable dockable)
+    {
+        if (dockable is not IDock { VisibleDockables: { } visible } dock)
+            return;
+
+        IDockable? Visible(IDockable? copy) =>
+            copy is null ? null : visible.FirstOrDefault(d => d.Id == copy.Id) ?? copy;
+
+        dock.ActiveDockable = Visible(dock.ActiveDockable);
+        dock.DefaultDockable = Visible(dock.DefaultDockable);
+        dock.FocusedDockable = Visible(dock.FocusedDockable);
+        foreach (var child in visible)
+            Relink(child);
+    }
 
     private static readonly Logger Logger = LogManager.GetCurrentClassLogger();
 
@@ -40,7 +75,10 @@ public sealed class LayoutStore
 
         try
         {
-            return _serializer.Deserialize<IRootDock>(File.ReadAllText(FilePath));
+            var root = _serializer.Deserialize<IRootDock>(File.ReadAllText(FilePath));
+            if (root is not null)
+                Relink(root);
+            return root;
         }
         catch (Exception ex)
         {

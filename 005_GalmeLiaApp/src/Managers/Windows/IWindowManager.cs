@@ -3,7 +3,6 @@ using GalmeLia.App.Notifications;
 using GalmeLia.App.Updates;
 using GalmeLia.App.Windows;
 using GalmeLia.App.Windows.ConnectionWindows;
-using GalmeLia.App.Windows.DockWindows;
 using GalmeLia.App.Windows.LadderWindows;
 using GalmeLia.App.Windows.MainWindows;
 using GalmeLia.App.Windows.MarketWindows;

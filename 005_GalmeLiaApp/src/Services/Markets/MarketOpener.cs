@@ -4,6 +4,7 @@ using GalmeLia.App.Localization;
 using GalmeLia.App.Managers.Sessions;
 using GalmeLia.App.Managers.Windows;
 using GalmeLia.App.Notifications;
+using GalmeLia.Stock;
 using GalmeLia.Stock.Markets;
 using GalmeLia.Stock.Prices;
 

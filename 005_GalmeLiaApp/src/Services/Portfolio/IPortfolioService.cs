@@ -1,5 +1,6 @@
 using GalmeLia.Stock.Account;
 using GalmeLia.Stock.Orders;
+using StockTrade = GalmeLia.Stock.Account.StockTrade;
 using GalmeLia.Stock.Stream;
 
 namespace GalmeLia.App.Services.Portfolio;

@@ -6,6 +6,7 @@ using GalmeLia.App.Settings;
 using GalmeLia.Stock;
 using GalmeLia.Stock.Account;
 using GalmeLia.Stock.Orders;
+using StockTrade = GalmeLia.Stock.Account.StockTrade;
 using GalmeLia.Stock.Stream;
 
 namespace GalmeLia.App.Services.Portfolio
@@ -87,18 +88,14 @@ namespace GalmeLia.App.Services.Portfolio
         {
             get
             {
-                // MatchedAt is Unix milliseconds, compared by local date. At UTC+2, a trade
+                // MatchedAt is compared by local date (an unknown time counts nowhere). At UTC+2, a trade
                 // matched at 23:30 UTC counts on the next local day.
                 DateTime today = DateTimeOffset.Now.Date;
                 int count = 0;
 
                 foreach (StockTrade trade in _trades)
                 {
-                    DateTimeOffset matched = DateTimeOffset
-                        .FromUnixTimeMilliseconds(trade.MatchedAt)
-                        .ToLocalTime();
-
-                    if (matched.Date == today) { count++; }
+                    if (trade.MatchedAt?.ToLocalTime().Date == today) { count++; }
                 }
 
                 return count;

@@ -85,6 +85,10 @@ public partial class OwnOrderViewModel : ObservableObject
         _ => string.Empty
     };
 
+    /// <summary>The matched part, shown in place of the state once there is one.</summary>
+    public bool IsMatched => Size - SizeRemaining > 0 && Status != StockOrderStatus.Pending;
+    public string MatchedText => (Size - SizeRemaining).ToString("0.##", CultureInfo.InvariantCulture) + " matched";
+
     public bool IsWorking => Status is StockOrderStatus.Sent or StockOrderStatus.WorkingOrder;
     public bool IsCurrent => Status == StockOrderStatus.WorkingOrder;
     public bool IsUnaccepted => Status is StockOrderStatus.Sent or StockOrderStatus.Rejected;
@@ -107,6 +111,8 @@ public partial class OwnOrderViewModel : ObservableObject
     partial void OnSizeRemainingChanged(decimal value)
     {
         OnPropertyChanged(nameof(CanCancel));
+        OnPropertyChanged(nameof(IsMatched));
+        OnPropertyChanged(nameof(MatchedText));
         RaiseRisk();
     }
     /// <summary>

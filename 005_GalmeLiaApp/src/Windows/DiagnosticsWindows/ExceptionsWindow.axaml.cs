@@ -3,7 +3,6 @@ using Avalonia.Controls;
 using Avalonia.Input.Platform;
 using Avalonia.Threading;
 using GalmeLia.App.Diagnostics;
-using GalmeLia.App.Windows.DiagnosticsWindows.ViewModels;
 
 namespace GalmeLia.App.Windows.DiagnosticsWindows;
 

@@ -26,7 +26,7 @@ namespace GalmeLia.App.Windows.MainWindows
         private readonly IWindowManager _windows;
         private readonly ITradingSession _tradingSession;
 
-        public string StockLogo { get; } = StockBrand.Logo();
+        public string StockLogo { get; } = StockBrand.Logo(null);
 
         [ObservableProperty] private bool _hasExceptions;
         [ObservableProperty] private bool _hasPositions;

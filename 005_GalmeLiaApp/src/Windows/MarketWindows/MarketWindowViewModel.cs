@@ -10,6 +10,7 @@ using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using NLog;
 using GalmeLia.App.Audio;
+using GalmeLia.App.Cloud;
 using GalmeLia.App.Favourites;
 using GalmeLia.App.Icons;
 using GalmeLia.App.Notifications;

@@ -1,14 +1,12 @@
 using Avalonia.Controls.Notifications;
 using Avalonia.Threading;
 using GalmeLia.App.Managers.Windows;
-using GalmeLia.App.Models.Assets;
 using GalmeLia.App.Notifications;
 using GalmeLia.App.Services.Markets;
 using GalmeLia.App.Services.Portfolio;
 using GalmeLia.App.Settings;
 using GalmeLia.App.Windows.MainWindows;
 using GalmeLia.Stock.Markets;
-using GalmeLia.Stock.Markets.OutcomeMarkets;
 using GalmeLia.Stock.Prices;
 
 namespace GalmeLia.App.Windows.MarketWindows;

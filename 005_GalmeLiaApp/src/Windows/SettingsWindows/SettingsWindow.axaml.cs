@@ -11,6 +11,7 @@ public partial class SettingsWindow : Window
 
         if (Design.IsDesignMode)
             return;
+        DataContext = new SettingsViews.SettingsViewModel(App.Services);
     }
 
     public static Task Open(Window owner)

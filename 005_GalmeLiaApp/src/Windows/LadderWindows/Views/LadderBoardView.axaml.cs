@@ -6,8 +6,8 @@ namespace GalmeLia.App.Windows.LadderWindows.Views;
 public partial class LadderBoardView : UserControl
 {
     /// <summary>
-    /// Needs an EventLadderViewModel DataContext; the board hides when Game.IsBoardVisible is
-    /// false.
+    /// Needs an EventLadderViewModel DataContext; the board hides while the selected tab has
+    /// no board.
     /// </summary>
     public LadderBoardView()
     {

@@ -5,7 +5,7 @@ namespace GalmeLia.App.Windows.LadderWindows.Views;
 public partial class LadderChartView : UserControl
 {
     /// <summary>
-    /// Needs an EventLadderViewModel; menu items pass their option to Chart.SelectOptionCommand.
+    /// Needs an EventLadderViewModel; menu items pass their runner to Chart.PickRunnerCommand.
     /// </summary>
     public LadderChartView()
     {

@@ -77,37 +77,61 @@ public partial class HistoryViewModel : ObservableObject
 		string opened = locked ? Loc.T("History_Locked") : (high / low + 1).ToString("0.##");
 		string profit = locked ? Money(Math.Min(win, lose)) : "$" + low.ToString("0.##");
 
-		HistoryRunnerViewModel row = new ();
-		row.MarketId = marketId;
-		row.RunnerId = runnerId;
-		row.RunnerTitle = market?.Runner(runnerId)?.Title ?? runnerId;
-		// The market name is shown only when it differs from the event name.
-		row.MarketTitle = market is not null && market.Name != market.Event.Name ? market.Name ?? string.Empty : string.Empty;
-		row.CanOpen = market is not null;
-		row.LastAt = trades.Max(t => t.MatchedAt);
-		row.Trades = trades.Select(Row).ToList();
-		row.WinText = Money(win);
-		row.WinUp = win >= 0;
-		row.LoseText = Money(lose);
-		row.LoseUp = lose >= 0;
-		row.HasBack = back.Count > 0;
-		row.BackPriceText = Average(back);
-		row.BackSizeText = "$" + back.Sum(t => t.Size).ToString("0.##");
-		row.BackFeeText = FeeOf(back);
-		row.HasLay = lay.Count > 0;
-		row.LayPriceText = Average(lay);
-		row.LaySizeText = "$" + lay.Sum(t => t.Size).ToString("0.##");
-		row.LayFeeText = FeeOf(lay);
-		row.IsLocked = locked;
-		row.IsTotalBack = beforeWin;
-		row.TotalPriceText = opened;
-		row.TotalSizeText = profit;
-		// Hedged rows always show as up. Locked rows are up only when the smaller outcome is not
-		// negative.
-		row.TotalUp = !locked || Math.Min(win, lose) >= 0;
-		row.TotalFeeText = FeeOf(trades);
+		HistoryRunnerViewModel row = new ()
+		{
+			MarketId = marketId,
+			RunnerId = runnerId,
+			RunnerTitle = market?.Runner(runnerId)?.Title ?? runnerId,
+			// The market name is shown only when it differs from the event name.
+			MarketTitle = market is not null && market.Name != market.Event.Name ? market.Name ?? string.Empty : string.Empty,
+			CanOpen = market is not null,
+			LastAt = trades.Max(t => t.MatchedAt),
+			Trades = trades.Select(Row).ToList(),
+			WinText = Money(win),
+			WinUp = win >= 0,
+			LoseText = Money(lose),
+			LoseUp = lose >= 0,
+			HasBack = back.Count > 0,
+			BackPriceText = Average(back),
+			BackSizeText = "$" + back.Sum(t => t.Size).ToString("0.##"),
+			BackFeeText = FeeOf(back),
+			HasLay = lay.Count > 0,
+			LayPriceText = Average(lay),
+			LaySizeText = "$" + lay.Sum(t => t.Size).ToString("0.##"),
+			LayFeeText = FeeOf(lay),
+			IsLocked = locked,
+			IsTotalBack = beforeWin,
+			TotalPriceText = opened,
+			TotalSizeText = profit,
+			// Hedged rows always show as up. Locked rows are up only when the smaller outcome is not
+			// negative.
+			TotalUp = !locked || Math.Min(win, lose) >= 0,
+			TotalFeeText = FeeOf(trades),
+		};
 		return row;
 	}
+
+	/// <summary>The account's fill as the page reads it: times in Unix milliseconds, an unknown fee as null.</summary>
+	internal static StockTrade Fill(GalmeLia.Stock.Account.StockTrade t) => new()
+	{
+		TradeId = t.TradeId, OrderId = t.OrderId ?? string.Empty, MarketId = t.MarketId, RunnerId = t.RunnerId ?? string.Empty,
+		Side = t.Side, Price = t.Price, Size = t.Size, Fee = t.FeeKnown ? t.Fee : null, IsMaker = t.IsMaker,
+		MatchedAt = t.MatchedAt?.ToUnixTimeMilliseconds() ?? 0,
+	};
+
+	/// <summary>One line of a runner's trade table.</summary>
+	private static HistoryTradeViewModel Row(StockTrade t) => new()
+	{
+		IsBack = t.Side == StockSide.Back,
+		IsMaker = t.IsMaker == true,
+		HasRole = t.IsMaker.HasValue,
+		HasFee = t.Fee is > 0,
+		TimeText = DateTimeOffset.FromUnixTimeMilliseconds(t.MatchedAt).ToLocalTime().ToString("dd.MM HH:mm"),
+		PriceText = t.Price.ToString("0.###"),
+		SizeText = "$" + t.Size.ToString("0.##"),
+		TypeText = t.Side == StockSide.Back ? "Back" : "Lay",
+		FeeText = FeeOf([t]),
+	};
 
 	/// <summary>Average matched price of the side, stake-weighted.</summary>
 	private static string Average(List<StockTrade> trades)
@@ -180,7 +204,7 @@ public partial class HistoryViewModel : ObservableObject
 	[ObservableProperty]
 	public partial bool IsLoading { get; set; }
 	[ObservableProperty]
-	public partial string TotalPnl { get; set; }
+	public partial string TotalPnl { get; set; } = string.Empty;
 	[ObservableProperty]
 	public partial bool TotalIsUp { get; set; }
 
@@ -190,7 +214,7 @@ public partial class HistoryViewModel : ObservableObject
 
 	/// <summary>Filters cards by event title or runner title.</summary>
 	[ObservableProperty]
-	public partial string Search { get; set; }
+	public partial string Search { get; set; } = string.Empty;
 
 	/// <summary>Local day filter — null shows every day.</summary>
 	[ObservableProperty]
@@ -216,7 +240,8 @@ public partial class HistoryViewModel : ObservableObject
 		DateTime? day = Day?.Date;
 		// Markets with at least one trade on the chosen day. All of their trades are kept below,
 		// so a row can include trades from other days.
-		HashSet<string> traded = _portfolio.Trades
+		List<StockTrade> fills = _portfolio.Trades.Select(Fill).ToList();
+		HashSet<string> traded = fills
 			.Where(t =>
 			{
 				if (!day.HasValue) return true;
@@ -224,7 +249,7 @@ public partial class HistoryViewModel : ObservableObject
 				return day is { } d && local == d;
 			}).Select(t => t.MarketId)
 			.ToHashSet(StringComparer.Ordinal);
-		List<IGrouping<string, StockTrade>> byMarket = _portfolio.Trades
+		List<IGrouping<string, StockTrade>> byMarket = fills
 			.Where(t => traded.Contains(t.MarketId))
 			.GroupBy(t => t.MarketId, StringComparer.Ordinal)
 			.ToList();
@@ -284,10 +309,10 @@ public partial class HistoryViewModel : ObservableObject
 		_opener = opener;
 		_logger = logger;
 		_view = view;
-		DepthFilters = new FilterItems(DepthItems(PickDepth), DepthLoop);
+		DepthFilters = new FilterItems(DepthItems(PickDepth), _portfolio.TradeDepth);
 	}
 
-	private void DepthLoop() => MainThread.Invoke(() =>
+	private void DepthLoop() => Avalonia.Threading.Dispatcher.UIThread.Invoke(() =>
 	{
 		// A depth outside DepthSteps gives -1, and (-1+1+5)%5 = 0 restarts at 100. 500 wraps back
 		// to 100 in the same way.

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using GalmeLia.Smart.Positions;
+using GalmeLia.Stock.Positions;
 using GalmeLia.Stock.Orders;
 namespace GalmeLia.App.Windows.MainWindows.OrdersViews;
 public sealed class MarketOutcomes
@@ -11,12 +11,12 @@ public sealed class MarketOutcomes
     private readonly Dictionary<string, decimal> _wins = new(StringComparer.Ordinal);
     public MarketOutcomes(IEnumerable<StockTrade> trades, int runnerCount)
     {
-        var positions = new SmartPositionBook();
-        var pnls = new Dictionary<string, SmartPnl>(StringComparer.Ordinal);
+        var positions = new StockPositionBook();
+        var pnls = new Dictionary<string, StockPnl>(StringComparer.Ordinal);
         foreach (var group in trades.GroupBy(t => t.RunnerId, StringComparer.Ordinal))
         {
             positions.SetMatched(group.Key, group
-                .Select(t => new SmartPositionLeg { Side = t.Side, Price = t.Price, Size = t.Size, Fee = t.Fee ?? 0m })
+                .Select(t => new StockPositionLeg { Side = t.Side, Price = t.Price, Size = t.Size, Fee = t.Fee ?? 0m })
                 .ToList());
             pnls[group.Key] = positions.Held(group.Key);
         }

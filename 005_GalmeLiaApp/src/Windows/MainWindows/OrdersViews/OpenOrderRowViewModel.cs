@@ -9,7 +9,7 @@ namespace GalmeLia.App.Windows.MainWindows.OrdersViews;
 /// field keeps the XAML a single `{Binding}` per column, and the Back/Lay highlight keys off
 /// one reliable `IsBack` property.
 /// </summary>
-public class OpenOrderRowViewModel : ObservableObject
+public partial class OpenOrderRowViewModel : ObservableObject
 {
     /// <summary>Exchange's provider-prefixed id - the key for refresh diffing + retried cancel.</summary>
     public required string OrderId { get; init; }

@@ -9,7 +9,7 @@ public partial class TennisChartView : UserControl
     /// <summary>Build the page — nothing else</summary>
     public TennisChartView()
     {
-        // ChartData and MarkTime are bound in markup, checked at compile time.
+        // Chart and MarkTime are bound in markup, checked at compile time.
         InitializeComponent();
     }
 }

@@ -101,7 +101,8 @@ namespace GalmeLia.App.Windows.UpdateWindows.UpdateViews
             {
                 Program.Logger.Error(ex, "[UVM][Install] Update install failed.");
                 Busy = false;
-                Status = Loc.T("Update_InstallFailed_Body");
+                // The text carries what the platform said, e.g. that this OS has no update path.
+                Status = Loc.T("Update_InstallFailed_Body", ex.Message);
                 // Postponing is allowed again after a failure only when the update is not
                 // mandatory.
                 CanPostpone = !MustUpdate;

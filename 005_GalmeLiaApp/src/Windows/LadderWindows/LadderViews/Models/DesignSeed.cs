@@ -44,8 +44,8 @@ namespace GalmeLia.App.Windows.LadderWindows.LadderViews.Models
             // probability.
             market.AddRunners(new StockRunner[]
             {
-                new DesignSeedRunner(market) { Id = YesToken, Title = "Yes", SortPriority = 0 },
-                new DesignSeedRunner(market) { Id = NoToken, Title = "No", SortPriority = 1 }
+                new StockRunner(market) { Id = YesToken, Title = "Yes", SortPriority = 0 },
+                new StockRunner(market) { Id = NoToken, Title = "No", SortPriority = 1 }
             });
             // The market now links both ways. It holds ev through its constructor, and ev holds
             // the market through Add.

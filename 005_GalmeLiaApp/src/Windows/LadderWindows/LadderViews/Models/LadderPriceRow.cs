@@ -179,6 +179,9 @@ namespace GalmeLia.App.Windows.LadderWindows.LadderViews.Models
             OnPropertyChanged(nameof(GreenBrush));
         }
 
+        /// <summary>True while the row has a profit figure to show.</summary>
+        public bool HasGreen => Green.HasValue;
+
         /// <summary>The positive palette for zero, positive or missing profit, the
         /// negative palette below zero.</summary>
         public IBrush GreenBrush => ThemeBrush.Get(Green.GetValueOrDefault() >= 0m ? "Ladder.GreenPos" : "Ladder.GreenNeg");

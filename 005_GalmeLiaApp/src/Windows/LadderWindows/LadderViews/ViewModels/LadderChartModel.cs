@@ -139,8 +139,8 @@ public sealed partial class LadderChartModel : ObservableObject, IDisposable
 		// 5001, so the span is never zero or negative.
 		Chart = new TennisChartData(
 			ticks, trades, [],
-			FirstEven: null, Opened: opened, Now: Math.Max(now, opened + 1),
-			PlayerOne: Runner?.Title, null, null, [],
+			Kickoff: null, From: opened, To: Math.Max(now, opened + 1),
+			Favourite: Runner?.Title, null, null, [],
 			Fills: fills, Orders: orders);
 	}
 

@@ -10,25 +10,16 @@ using GalmeLia.App.Managers.Sessions;
 using GalmeLia.App.Managers.Settings;
 using GalmeLia.App.Managers.Windows;
 using GalmeLia.App.Notifications;
-using GalmeLia.App.Orders;
 using GalmeLia.App.Services.Balances;
-using GalmeLia.App.Services.Extensions;
-using GalmeLia.App.Streams.Last;
 using GalmeLia.App.Views.TradeViews;
 using GalmeLia.App.Views.OwnOrderViews;
 using GalmeLia.App.Windows.LadderWindows.LadderViews.Models;
 using GalmeLia.App.Windows.MarketWindows;
-using GalmeLia.Smart.Positions;
-using GalmeLia.Stock.Events;
-using GalmeLia.Stock.Json.Extensions;
+using GalmeLia.Stock.Positions;
 using GalmeLia.Stock.Markets;
 using GalmeLia.Stock.Orders;
 using GalmeLia.Stock.Prices;
-using GalmeLia.Stock.Settings;
 using GalmeLia.Stock.Stream;
-using GalmeLia.Stock.Triggers;
-using GalmeLia.Stock.Triggers.Actions;
-using GalmeLia.Stock.Triggers.Conditions;
 using System.Text.Json;
 
 namespace GalmeLia.App.Windows.LadderWindows.LadderViews.ViewModels;
@@ -317,7 +308,7 @@ public partial class LadderViewModel : MarketWindowViewModel
             // A column counts as working if it has a draft or a live order with an unmatched
             // remainder.
             var working = outcome.Drafts.Count > 0 || outcome.Orders.Any(o => o.Status.IsLive() && o.Size - o.Matched > 0);
-            column.SetExpected(working, new SmartPnl(outcome.ExpectedIfWin, outcome.ExpectedIfLose));
+            column.SetExpected(working, outcome.Expected);
         }
     }
 

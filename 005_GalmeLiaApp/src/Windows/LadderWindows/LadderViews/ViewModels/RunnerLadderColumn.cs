@@ -16,7 +16,7 @@ using GalmeLia.App.Views.OrderViews;
 using GalmeLia.App.Views.OwnOrderViews;
 using GalmeLia.App.Views.TradeViews;
 using GalmeLia.Smart.Behaviours;
-using GalmeLia.Smart.Positions;
+using GalmeLia.Stock.Positions;
 using GalmeLia.Stock.Markets;
 using GalmeLia.Stock.Orders;
 using GalmeLia.Stock.Prices;
@@ -220,7 +220,7 @@ namespace GalmeLia.App.Windows.LadderWindows.LadderViews.ViewModels
         LadderViewModel? Ladder => _owner as LadderViewModel;
 
         /// <summary>Every runner of the ladder, for the per-column menu.</summary>
-        public IReadOnlyList<RunnerLadderColumn> Siblings => Ladder?.AllColumns ?? Array.Empty<RunnerLadderColumn>();
+        public IReadOnlyList<RunnerLadderColumn> Siblings => (IReadOnlyList<RunnerLadderColumn>?)Ladder?.AllColumns ?? Array.Empty<RunnerLadderColumn>();
 
         /// <summary>Put <paramref name="picked"/> in this column's place.</summary>
         [RelayCommand]
@@ -588,7 +588,7 @@ namespace GalmeLia.App.Windows.LadderWindows.LadderViews.ViewModels
         public event Action? DraftsChanged;
 
         /// <summary>Update the expected-profit footer from the outcome prices.</summary>
-        public void SetExpected(bool has, SmartPnl expected)
+        public void SetExpected(bool has, StockPnl expected)
         {
             ExpectedIfWin = expected.IfWin;
             ExpectedIfLose = expected.IfLose;

@@ -7,7 +7,7 @@ public partial class LadderTabView : UserControl
 {
     public LadderTabView()
     {
-        // Loads the XAML, which expects a LadderTabViewModel DataContext with Columns.
+        // Loads the XAML, which expects a LadderViewModel DataContext with Columns.
         InitializeComponent();
     }
 

@@ -2,8 +2,6 @@ namespace GalmeLia.App.Windows.LadderWindows.LadderViews.Views;
 
 using Avalonia.Controls;
 using Avalonia.Interactivity;
-using PropertyModels.Extensions;
-using Stock;
 using ViewModels;
 
 /// <summary>

@@ -20,7 +20,7 @@ public static class BetDexFavouriteRows
                     BetDexFavouriteItemViewModel>((_,
                                                    _) => new
                                                         BetDexFavouriteItemView(),
-                                                  _ => []);
+                                                  _ => Array.Empty<object>());
 
     /// <summary>
     /// The model a watched BetDex market lands as.

@@ -4,30 +4,22 @@ using Avalonia.Controls.Primitives;
 using Avalonia.Controls.Templates;
 using Avalonia.Data;
 using Avalonia.Data.Converters;
+using Avalonia.Input;
 using Avalonia.Interactivity;
 using Avalonia.Layout;
 using Avalonia.Media;
 using Avalonia.Styling;
 using Avalonia.VisualTree;
 using Lucide.Avalonia;
-using GalmeLia.App.Apis.Enums;
-using GalmeLia.App.Apis.ExchangeApis;
-using GalmeLia.App.Catalyst;
-using GalmeLia.App.Collections;
-using GalmeLia.App.Config;
+using Avalonia.Markup.Xaml;
 using GalmeLia.App.Localization;
-using GalmeLia.App.Localization.Enums;
-using GalmeLia.App.Managers;
-using GalmeLia.App.Types;
-using GalmeLia.App.Types.BigIntTypes;
-using GalmeLia.App.Types.Enums;
-using GalmeLia.App.Types.ExchangeTypes;
-using GalmeLia.App.Types.ObservableTypes;
-using GalmeLia.App.Windows.ExceptionNotificationWindows;
+using GalmeLia.App.Notifications;
 using System;
 using System.Collections.Concurrent;
 
 namespace GalmeLia.App.Windows.MainWindows.MarketsViews.PolymarketMarkets;
+
+using Dock = Avalonia.Controls.Dock;
 
 public partial class PolymarketMarketsView : UserControl, INotificationShow
 {
@@ -47,6 +39,8 @@ public partial class PolymarketMarketsView : UserControl, INotificationShow
     /// </summary>
     private void InitializeComponent()
     {
+        // The menus the drop-downs open are resources of the .axaml, loaded before they are looked up.
+        AvaloniaXamlLoader.Load(this);
         var nameScope = new NameScope();
         Classes.Add("marketsPanel");
 
@@ -60,7 +54,7 @@ public partial class PolymarketMarketsView : UserControl, INotificationShow
         root.Children.Add(CreateFilterBar());
 
         var searchBorder = CreateCardBorder(2, 30, new Thickness(4, 1, 4, 1));
-        searchBorder.Bind(Visual.IsVisibleProperty, new Binding("IsSearchVisible"));
+        searchBorder.Bind(Visual.IsVisibleProperty, new Binding("ShowSearch"));
         SearchBox = new TextBox
         {
             Name = "SearchBox",
@@ -101,7 +95,7 @@ public partial class PolymarketMarketsView : UserControl, INotificationShow
         MarketsTree.Resources.Add("TreeViewItemIndent", 12d);
         MarketsTree.DataTemplates.Add(new FuncTreeDataTemplate<MarketNode>(
             (node, _) => CreateMarketNodeItem(node),
-            node => node.Children));
+            node => node.Items));
         marketsPanel.Children.Add(MarketsTree);
 
         var emptyText = new TextBlock
@@ -109,7 +103,7 @@ public partial class PolymarketMarketsView : UserControl, INotificationShow
             HorizontalAlignment = HorizontalAlignment.Center,
             VerticalAlignment = VerticalAlignment.Center
         };
-        emptyText.Bind(TextBlock.TextProperty, LocBinding("NoMarkets"));
+        emptyText.Bind(TextBlock.TextProperty, LocBinding("[Markets_Empty]"));
         emptyText.Bind(Visual.IsVisibleProperty, new Binding("IsEmpty"));
         emptyText.Classes.Add("Secondary");
         marketsPanel.Children.Add(emptyText);
@@ -133,7 +127,7 @@ public partial class PolymarketMarketsView : UserControl, INotificationShow
         refreshButton.Bind(InputElement.IsEnabledProperty, new Binding("!IsBusy"));
         refreshButton.Bind(Button.CommandProperty, new Binding("RefreshCommand"));
         refreshButton.Theme = FindStaticResource("IconButton") as ControlTheme;
-        refreshButton.Bind(ToolTip.TipProperty, LocBinding("Refresh"));
+        refreshButton.Bind(ToolTip.TipProperty, LocBinding("[Common_Reload]"));
         refreshButton.Classes.Add("Tertiary");
         refreshButton.Content = new LucideIcon
         {
@@ -146,9 +140,9 @@ public partial class PolymarketMarketsView : UserControl, INotificationShow
 
         // The category menu is hidden while SelectedCategory is null. The out icon and label are
         // discarded because only the date menu restyles them.
-        var categoryDropDown = CreateFilterDropDown("CategoryMenu", "SelectedCategory", false, out _, out _);
+        var categoryDropDown = CreateFilterDropDown("CategoryMenu", "CategoryFilters", false, out _, out _);
         categoryDropDown.Bind(InputElement.IsEnabledProperty, new Binding("!IsBusy"));
-        categoryDropDown.Bind(Visual.IsVisibleProperty, new Binding("SelectedCategory") { Converter = ObjectConverters.IsNotNull });
+        categoryDropDown.Bind(Visual.IsVisibleProperty, new Binding("CategoryFilters") { Converter = ObjectConverters.IsNotNull });
         leftDock.Children.Add(categoryDropDown);
         topGrid.Children.Add(leftDock);
 
@@ -162,7 +156,7 @@ public partial class PolymarketMarketsView : UserControl, INotificationShow
         };
         DockPanel.SetDock(searchToggle, Dock.Right);
         searchToggle.Theme = FindStaticResource("IconToggleButton") as ControlTheme;
-        searchToggle.Bind(ToggleButton.IsCheckedProperty, new Binding("IsSearchVisible") { Mode = BindingMode.TwoWay });
+        searchToggle.Bind(ToggleButton.IsCheckedProperty, new Binding("ShowSearch") { Mode = BindingMode.TwoWay });
         searchToggle.Bind(ToolTip.TipProperty, LocBinding("Search"));
         searchToggle.Content = new LucideIcon
         {
@@ -179,9 +173,9 @@ public partial class PolymarketMarketsView : UserControl, INotificationShow
         // visible even when HasSubCategories is false.
         rightDock.Children.Add(CreateDivider(Dock.Left));
 
-        var subCategoryDropDown = CreateFilterDropDown("SubMenu", "SelectedSubCategory", false, out _, out _);
+        var subCategoryDropDown = CreateFilterDropDown("SubMenu", "SubFilters", false, out _, out _);
         subCategoryDropDown.Bind(InputElement.IsEnabledProperty, new Binding("!IsBusy"));
-        subCategoryDropDown.Bind(Visual.IsVisibleProperty, new Binding("HasSubCategories"));
+        subCategoryDropDown.Bind(Visual.IsVisibleProperty, new Binding("HasSubs"));
         rightDock.Children.Add(subCategoryDropDown);
         topGrid.Children.Add(rightDock);
 
@@ -201,36 +195,36 @@ public partial class PolymarketMarketsView : UserControl, INotificationShow
         var sortGrid = new Grid { ColumnDefinitions = new ColumnDefinitions("60*,40*") };
         Grid.SetColumn(sortGrid, 0);
 
-        var sortDropDown = CreateFilterDropDown("SortMenu", "SelectedSort", true, out _, out _);
+        var sortDropDown = CreateFilterDropDown("SortMenu", "SortFilters", true, out _, out _);
         Grid.SetColumn(sortDropDown, 0);
         sortGrid.Children.Add(sortDropDown);
 
         var pageDock = new DockPanel();
         Grid.SetColumn(pageDock, 1);
         pageDock.Children.Add(CreateDivider(Dock.Left));
-        pageDock.Children.Add(CreateFilterDropDown("PageMenu", "SelectedPage", true, out _, out _));
+        pageDock.Children.Add(CreateFilterDropDown("PageMenu", "PageFilters", true, out _, out _));
         sortGrid.Children.Add(pageDock);
         filterGrid.Children.Add(sortGrid);
 
         // With Rows = 1, the scope and date cells share equal widths while both are visible.
         var scopeGrid = new UniformGrid { Rows = 1 };
         Grid.SetColumn(scopeGrid, 1);
-        scopeGrid.Bind(Visual.IsVisibleProperty, new Binding("ShowScopeFilters"));
+        scopeGrid.Bind(Visual.IsVisibleProperty, new Binding("HasScopes"));
 
         var scopeDock = new DockPanel();
         scopeDock.Children.Add(CreateDivider(Dock.Left));
-        scopeDock.Children.Add(CreateFilterDropDown("ScopeMenu", "SelectedScope", true, out _, out _));
+        scopeDock.Children.Add(CreateFilterDropDown("ScopeMenu", "ScopeFilters", true, out _, out _));
         scopeGrid.Children.Add(scopeDock);
 
         var dateDock = new DockPanel();
-        dateDock.Bind(Visual.IsVisibleProperty, new Binding("ShowDateFilter"));
+        dateDock.Bind(Visual.IsVisibleProperty, new Binding("ShowDates"));
         dateDock.Children.Add(CreateDivider(Dock.Left));
         // The icon and label are taken out here so that IsLive can add the "live" class to them.
         // When IsLive is false the class is removed again.
-        var dateDropDown = CreateFilterDropDown("DateMenu", "SelectedDate", true, out var dateIcon, out var dateLabel);
+        var dateDropDown = CreateFilterDropDown("DateMenu", "DateFilters", true, out var dateIcon, out var dateLabel);
         dateIcon.Classes.Add("dateIcon");
-        dateIcon.BindClass("live", new Binding("IsLive"), null);
-        dateLabel.BindClass("live", new Binding("IsLive"), null);
+        dateIcon.BindClass("live", new Binding("LiveOn"), null);
+        dateLabel.BindClass("live", new Binding("LiveOn"), null);
         dateDock.Children.Add(dateDropDown);
         scopeGrid.Children.Add(dateDock);
         filterGrid.Children.Add(scopeGrid);

@@ -10,10 +10,12 @@ using Avalonia.Layout;
 using Avalonia.Media;
 using Lucide.Avalonia;
 using GalmeLia.App.Localization;
-using GalmeLia.App.Managers;
+using GalmeLia.App.Notifications;
 using SvgImage = Avalonia.Svg.Skia.Svg;
 
 namespace GalmeLia.App.Windows.MainWindows.MarketsViews.PolymarketMarkets;
+
+using Dock = Avalonia.Controls.Dock;
 
 public partial class PolymarketMarketsView : UserControl, INotificationShow
 {
@@ -37,8 +39,8 @@ public partial class PolymarketMarketsView : UserControl, INotificationShow
         };
         // Header and command both come from the row, so one menu shape serves every row kind; the
         // trash icon is fixed whatever the command does.
-        menuItem.Bind(MenuItem.HeaderProperty, new Binding("ContextMenuHeader"));
-        menuItem.Bind(MenuItem.CommandProperty, new Binding("ContextMenuCommand"));
+        menuItem.Bind(MenuItem.HeaderProperty, new Binding("FavouriteAction"));
+        menuItem.Bind(MenuItem.CommandProperty, new Binding("ToggleFavouriteCommand"));
         var contextMenu = new ContextMenu();
         contextMenu.Items.Add(menuItem);
         panel.ContextMenu = contextMenu;
@@ -51,9 +53,9 @@ public partial class PolymarketMarketsView : UserControl, INotificationShow
             Margin = new Thickness(0, 0, 5, 0)
         };
         DockPanel.SetDock(timeText, Dock.Left);
-        timeText.Bind(TextBlock.TextProperty, new Binding("TimeText"));
-        timeText.Bind(IsVisibleProperty, new Binding("ShowTime"));
-        timeText.Bind(ToolTip.TipProperty, new Binding("TimeToolTip"));
+        timeText.Bind(TextBlock.TextProperty, new Binding("Detail"));
+        timeText.Bind(IsVisibleProperty, new Binding("HasTime"));
+        timeText.Bind(ToolTip.TipProperty, new Binding("StartText"));
         timeText.Classes.Add("Secondary");
         UseResource(timeText, TextBlock.FontSizeProperty, "FontSizeSmall");
         panel.Children.Add(timeText);
@@ -68,9 +70,9 @@ public partial class PolymarketMarketsView : UserControl, INotificationShow
         // Shares TimeText and TimeToolTip with the plain label; ShowTime and ShowTimeHighlighted
         // decide which of the two shows, and if both were true the time would appear twice.
         DockPanel.SetDock(highlightedTimeText, Dock.Left);
-        highlightedTimeText.Bind(TextBlock.TextProperty, new Binding("TimeText"));
-        highlightedTimeText.Bind(IsVisibleProperty, new Binding("ShowTimeHighlighted"));
-        highlightedTimeText.Bind(ToolTip.TipProperty, new Binding("TimeToolTip"));
+        highlightedTimeText.Bind(TextBlock.TextProperty, new Binding("Detail"));
+        highlightedTimeText.Bind(IsVisibleProperty, new Binding("HasLiveTime"));
+        highlightedTimeText.Bind(ToolTip.TipProperty, new Binding("StartText"));
         UseResource(highlightedTimeText, TextBlock.ForegroundProperty, "Ladder.GreenPos");
         UseResource(highlightedTimeText, TextBlock.FontSizeProperty, "FontSizeSmall");
         panel.Children.Add(highlightedTimeText);
@@ -83,8 +85,8 @@ public partial class PolymarketMarketsView : UserControl, INotificationShow
             Margin = new Thickness(0, 0, 4, 0)
         };
         DockPanel.SetDock(icon, Dock.Left);
-        icon.Bind(LucideIcon.KindProperty, new Binding("IconKind"));
-        icon.Bind(IsVisibleProperty, new Binding("HasIcon"));
+        icon.Bind(LucideIcon.KindProperty, new Binding("Icon"));
+        icon.Bind(IsVisibleProperty, new Binding("ShowIcon"));
         panel.Children.Add(icon);
 
         var image = new Image
@@ -95,10 +97,10 @@ public partial class PolymarketMarketsView : UserControl, INotificationShow
             Margin = new Thickness(0, 0, 5, 0)
         };
         DockPanel.SetDock(image, Dock.Left);
-        image.Bind(Image.SourceProperty, new Binding("IconImage"));
+        image.Bind(Image.SourceProperty, new Binding("Logo"));
         // Hidden whenever IconImage is null, so an unset image leaves no blank 16 by 16 slot with
         // its margin.
-        image.Bind(IsVisibleProperty, new Binding("IconImage") { Converter = ObjectConverters.IsNotNull });
+        image.Bind(IsVisibleProperty, new Binding("Logo") { Converter = ObjectConverters.IsNotNull });
         panel.Children.Add(image);
 
         // The base URI lets the avares paths used below resolve against this assembly.
@@ -110,8 +112,8 @@ public partial class PolymarketMarketsView : UserControl, INotificationShow
             Margin = new Thickness(0, 0, 4, 0)
         };
         DockPanel.SetDock(svgIcon, Dock.Left);
-        svgIcon.Bind(SvgImage.PathProperty, new Binding("SvgIconPath"));
-        svgIcon.Bind(IsVisibleProperty, new Binding("HasSvgIcon"));
+        svgIcon.Bind(SvgImage.PathProperty, new Binding("IconPath"));
+        svgIcon.Bind(IsVisibleProperty, new Binding("ShowArt"));
         panel.Children.Add(svgIcon);
 
         var globeIcon = new SvgImage(new Uri("avares://GalmeLia.App/"))
@@ -135,7 +137,7 @@ public partial class PolymarketMarketsView : UserControl, INotificationShow
             Margin = new Thickness(0, 0, 5, 0)
         };
         DockPanel.SetDock(folderIcon, Dock.Left);
-        folderIcon.Bind(IsVisibleProperty, new Binding("IsFolder"));
+        folderIcon.Bind(IsVisibleProperty, new Binding("ShowFolder"));
         panel.Children.Add(folderIcon);
 
         var flagIcon = new SvgImage(new Uri("avares://GalmeLia.App/"))
@@ -197,7 +199,7 @@ public partial class PolymarketMarketsView : UserControl, INotificationShow
         volumeText.Bind(IsVisibleProperty, new Binding("VolumeText") { Converter = ObjectConverters.IsNotNull });
         // The tooltip binds to the localisation instance rather than the row, so it follows the
         // chosen language.
-        volumeText.Bind(ToolTip.TipProperty, new Binding("Volume") { Source = Loc.Instance });
+        volumeText.Bind(ToolTip.TipProperty, new Binding("[Volume]") { Source = Loc.Instance });
         volumeText.Classes.Add("Secondary");
         UseResource(volumeText, TextBlock.FontSizeProperty, "FontSizeSmall");
         panel.Children.Add(volumeText);
@@ -211,13 +213,13 @@ public partial class PolymarketMarketsView : UserControl, INotificationShow
             VerticalAlignment = VerticalAlignment.Center,
             Margin = new Thickness(2, 0, 2, 0)
         };
-        nameText.Bind(TextBlock.TextProperty, new Binding("Name"));
-        nameText.Bind(ToolTip.TipProperty, new Binding("Name"));
+        nameText.Bind(TextBlock.TextProperty, new Binding("DisplayName"));
+        nameText.Bind(ToolTip.TipProperty, new Binding("Tip"));
         // The "!" prefix negates IsHeader, so exactly one of the name and heading texts is shown
         // for any row.
-        nameText.Bind(IsVisibleProperty, new Binding("!IsHeader"));
+        nameText.Bind(IsVisibleProperty, new Binding("!IsGroup"));
         // Adds the class "type" when TypeClass is true, letting styles mark item kinds.
-        nameText.BindClass("type", new Binding("TypeClass"), null);
+        nameText.BindClass("type", new Binding("IsType"), null);
         UseResource(nameText, TextBlock.FontSizeProperty, "FontSizeSmall");
         panel.Children.Add(nameText);
 
@@ -231,8 +233,8 @@ public partial class PolymarketMarketsView : UserControl, INotificationShow
             VerticalAlignment = VerticalAlignment.Center,
             Margin = new Thickness(2, 6, 0, 2)
         };
-        headerText.Bind(TextBlock.TextProperty, new Binding("Name"));
-        headerText.Bind(IsVisibleProperty, new Binding("IsHeader"));
+        headerText.Bind(TextBlock.TextProperty, new Binding("DisplayName"));
+        headerText.Bind(IsVisibleProperty, new Binding("IsGroup"));
         headerText.Classes.Add("Secondary");
         UseResource(headerText, TextBlock.FontSizeProperty, "FontSizeMini");
         panel.Children.Add(headerText);

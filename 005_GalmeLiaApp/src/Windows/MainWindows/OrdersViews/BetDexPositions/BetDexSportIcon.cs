@@ -1,4 +1,4 @@
-using GalmeLia.App.Types;
+using ObservableTypes = GalmeLia.App.Types.ObservableTypes;
 
 namespace GalmeLia.App.Windows.MainWindows.OrdersViews.BetDexPositions
 {

@@ -1,33 +1,39 @@
 using System.Diagnostics;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
-using GalmeLia.Engine.Stock.Diagnostics;
 using GalmeLia.App.Localization;
+using GalmeLia.App.Logging;
+using GalmeLia.App.Managers.Settings;
 using GalmeLia.App.Settings;
-using GalmeLia.App.Updates;
+using GalmeLia.App.Telemetry;
 
 namespace GalmeLia.App.Windows.SettingsWindows.SettingsViews.DiagnosticsViews;
 
 /// <summary>
 /// Diagnostics tab — the opt-ins for anonymous crash/usage telemetry, the
 /// private local log and the local session log. The setting is the same
-/// <c>State.Telemetry</c> the bot runtime reads, so a change here is picked
-/// up on the next <c>Bot.Reload()</c> with no restart.
+/// telemetry setting the telemetry service reads, so a change here applies
+/// with no restart; each is kept in its settings file.
 /// </summary>
 public partial class DiagnosticsViewModel : ObservableObject
 {
-    /// <summary>
-    /// Assigning a stored true here runs the matching On…Changed handler, which saves the state and
-    /// starts telemetry or logging again. A false equals the default, so its handler does not run.
-    /// </summary>
-    public DiagnosticsViewModel()
-    {
-        CrashLog.Init();         // safe to call more than once
+    private readonly ISettingManager _settings;
+    private readonly ITelemetry _telemetry;
+    private bool _loading;
 
-        var settings = SettingsManagement.Instance.State;
-        TelemetryOn = settings.Telemetry;
-        TelemetryMine = TelMine.LoadMine();   // private, local-only, never synced
-        WriteLog = settings.WriteLog;
+    /// <summary>
+    /// The stored values are assigned while loading, so the On…Changed handlers neither save nor
+    /// apply them again.
+    /// </summary>
+    public DiagnosticsViewModel(ISettingManager settings, ITelemetry telemetry)
+    {
+        _settings = settings;
+        _telemetry = telemetry;
+        _loading = true;
+        TelemetryOn = telemetry.Enabled;
+        TelemetryMine = settings.Settings.Telemetry.Mine;   // private, local-only, never synced
+        WriteLog = settings.Settings.Logging.WriteLog;
+        _loading = false;
     }
 
     /// <summary>
@@ -55,52 +61,40 @@ public partial class DiagnosticsViewModel : ObservableObject
     public partial bool WriteLog { get; set; }
 
     [ObservableProperty]
-    [NotifyCanExecuteChangedFor(nameof(SaveReportCommand))]
     public partial string? Status { get; set; }
 
     /// <summary>
-    /// The flag is saved before the provider starts or stops, so the stored choice holds even if
-    /// Start or Stop throws.
+    /// The telemetry service saves the flag and stops or resumes sending at once.
     /// </summary>
     partial void OnTelemetryOnChanged(bool value)
     {
-        SettingsManagement.Instance.State.Telemetry = value;
-        SettingsManagement.Instance.State.Save();
-        if (value) Telemetry.Start();      // no restart; consent recorded
-        else Telemetry.Stop();             // stop + flush pending events
+        if (_loading) return;
+        _telemetry.Enabled = value;        // saved; no restart, consent recorded
         // The anonymous API report listens on the same opt-in, so it follows.
         GalmeLia.Net.Api.UsageApi.Instance.SetEnabled(value);
     }
 
     /// <summary>
-    /// Unlike the other two toggles, nothing is written to State here.
+    /// Kept in the telemetry settings file; the telemetry batches carry it.
     /// </summary>
     partial void OnTelemetryMineChanged(bool value)
     {
         // Private, local-only.
-        Telemetry.SetMine(value);
+        if (_loading) return;
+        _settings.Settings.Telemetry.Mine = value;
+        _settings.Save(AppSettingType.Telemetry);
     }
 
     partial void OnWriteLogChanged(bool value)
     {
-        // The value is saved first, so the next launch uses it even when ApplySetting cannot
-        // attach a logger yet.
-        SettingsManagement.Instance.State.WriteLog = value;
-        SettingsManagement.Instance.State.Save();
-        // Apply immediately (the logger attaches live, no restart) if Logging.Setup
-        // has already run; otherwise the next launch picks the saved setting up.
-        Logging.Logging.ApplySetting(value);
+        // The value is saved first, so the next launch uses it even when the logger cannot
+        // be set up now.
+        if (_loading) return;
+        _settings.Settings.Logging.WriteLog = value;
+        _settings.Save(AppSettingType.Logging);
+        // Apply immediately (the logger attaches live, no restart).
+        LogSetup.Apply(value);
     }
-
-    /// <summary>
-    /// Save diagnostic report — builds the FULL report (app, OS, display,
-    /// exchanges, integrity, recent Downloads/Moves/Updates/Messages) into an
-    /// in-app previewable window where the user can remove sections and redact
-    /// names before saving. No network, no exchange connection.
-    /// </summary>
-    [RelayCommand]
-    public void SaveReport()
-        => new Windows.DiagnosticWindows.DiagnosticWindow().ShowWindow();
 
     /// <summary>Open the local log folders in the platform file manager —
     /// where the opt-in session log is written. The folder is created on
@@ -110,18 +104,18 @@ public partial class DiagnosticsViewModel : ObservableObject
     {
         try
         {
-            var dir = LocalStore.LogsDir;
+            var dir = LogSetup.Folder;
             // Also creates any missing parent folders, so the root opened below exists. An
             // existing folder is left as it is.
             Directory.CreateDirectory(dir);
             // The root is opened, not the Logs folder itself.
-            OpenFolder(LocalStore.RootDir);    // logs: root/Logs + Downloads/Moves/Updates
+            OpenFolder(Path.GetDirectoryName(dir)!);    // logs: root/logs
         }
         catch (Exception ex)
         {
             // Failures from creating the folder or starting the file manager appear as the status
             // text instead of being thrown.
-            Status = Loc.Instance.Format("Diagnostics_Error_OpenFolder", ex.Message);
+            Status = Loc.T("Diagnostics_Error_OpenFolder", ex.Message);
         }
     }
 

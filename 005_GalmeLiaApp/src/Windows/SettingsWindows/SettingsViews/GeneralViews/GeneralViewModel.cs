@@ -1,6 +1,5 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using GalmeLia.App.Localization;
-using GalmeLia.App.Managers.AppManager;
 using GalmeLia.App.Managers.Settings;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,47 +1,67 @@
+using System.Globalization;
 using System.Linq;
 using CommunityToolkit.Mvvm.ComponentModel;
-using Core = GalmeLia.Engine.Stock.Bot.Core.State;
-using GalmeLia.Engine.Stock.Bot.Core.Extensions.Collections;
+using GalmeLia.App.Localization;
+using GalmeLia.App.Managers.Sessions;
+using GalmeLia.App.Managers.Settings;
+using GalmeLia.App.Settings;
+using GalmeLia.App.Settings.Stakes;
+using GalmeLia.Stock;
 
 namespace GalmeLia.App.Windows.SettingsWindows.SettingsViews.LadderViews;
 
 /// <summary>
-/// One ladder's settings — price depth, show-traded, and the stake quick-button
-/// preset. Binds to one <see cref="Core.YouState"/> (a synthetic one for the
-/// General Settings editor, a user's own for their per-user Ladder view, or
-/// the logged-in account's for the in-bot ladder).
+/// The ladder's settings — weight depth, show-traded, and the stake quick-button
+/// preset of the connected stock, kept in the Ladder and Stakes settings files.
 /// </summary>
 public partial class LadderSettingsViewModel : ObservableObject
 {
     /// <summary>
     /// The need field initializer runs before this body, so the loop always sees all seven depths.
     /// </summary>
-    public LadderSettingsViewModel(Core.YouState you)
+    public LadderSettingsViewModel(ISettingManager settings, IStockSession session)
     {
-        _you = you;
+        _settings = settings;
+        // The presets belong to the connected stock; with none, to the last one used (null shows as Polymarket).
+        _stock = session.LoggedInTo ?? settings.Settings.General.LastStock ?? StockType.Polymarket;
+        _loading = true;
 
         var depths = new List<DepthOption>();
         foreach (var value in need)
-            depths.Add(new DepthOption(value, value.ToString()));
+            depths.Add(new DepthOption(value, value.ToString()) { Title = Loc.T(value.ToString()) });
         Depths = depths;
 
         // Snap a persisted depth onto the nearest supported option.
         SelectedDepth = Depths
-            .OrderBy(o => Math.Abs(o.Value - (_you.LadderPriceCount ?? 8)))
+            .OrderBy(o => Math.Abs(o.Value - settings.Settings.Ladder.WeightDepth))
             .FirstOrDefault() ?? Depths[0];
 
-        ShowTraded = _you.LadderShowTradedChance ?? false;
+        ShowTraded = settings.Settings.Ladder.ShowTraded;
         // The stake values are joined with three spaces: [2, 5, 10] becomes "2   5   10". A null
         // list gives "".
-        Stakes = string.Join("   ", _you.LadderStakeValues ?? []);
+        Stakes = string.Join("   ", Option.Presets?.Select(p => p.ToString(CultureInfo.InvariantCulture)) ?? []);
+        _loading = false;
     }
 
-    private readonly Core.YouState _you;
+    private readonly ISettingManager _settings;
+    private readonly StockType _stock;
+    private bool _loading;
     private readonly int[] need = [ 4, 6, 8, 12, 16, 32, 64 ];
 
     public IReadOnlyList<DepthOption> Depths { get; }
 
-    /// <summary>How many prices the ladder renders.</summary>
+    private StakeOption Option
+    {
+        get
+        {
+            var stocks = _settings.Settings.Stakes.Stocks;
+            if (!stocks.TryGetValue(_stock, out var option))
+                stocks[_stock] = option = new StakeOption();
+            return option;
+        }
+    }
+
+    /// <summary>How many price levels of liquidity weight the best price.</summary>
     [ObservableProperty]
     public partial DepthOption SelectedDepth { get; set; } = null!;
 
@@ -63,6 +83,41 @@ public partial class LadderSettingsViewModel : ObservableObject
     public partial string? StakesError { get; set; }
 
     public bool HasStakesError => !string.IsNullOrEmpty(StakesError);
+
+    partial void OnSelectedDepthChanged(DepthOption value)
+    {
+        if (_loading || value == null) return;
+        _settings.Settings.Ladder.WeightDepth = value.Value;
+        _settings.Save(AppSettingType.Ladder);
+    }
+
+    partial void OnShowTradedChanged(bool value)
+    {
+        if (_loading) return;
+        _settings.Settings.Ladder.ShowTraded = value;
+        _settings.Save(AppSettingType.Ladder);
+    }
+
+    /// <summary>A preset is kept only when every value is a positive number; otherwise the
+    /// stored one stays and <see cref="StakesError"/> says why.</summary>
+    partial void OnStakesChanged(string value)
+    {
+        if (_loading) return;
+        var presets = new List<decimal>();
+        foreach (var part in (value ?? "").Split(' ', StringSplitOptions.RemoveEmptyEntries))
+        {
+            if (!decimal.TryParse(part, NumberStyles.Number, CultureInfo.InvariantCulture, out var stake) || stake <= 0)
+            {
+                StakesError = Loc.T(L.Ladder_StakeButtons_Hint);
+                return;
+            }
+            presets.Add(stake);
+        }
+
+        StakesError = null;
+        Option.Presets = presets;
+        _settings.Save(AppSettingType.Stakes);
+    }
 }
 
 public partial class DepthOption : ObservableObject

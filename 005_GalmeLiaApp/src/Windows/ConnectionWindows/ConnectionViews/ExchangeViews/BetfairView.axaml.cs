@@ -1,0 +1,31 @@
+using Avalonia;
+using Avalonia.Controls;
+using Avalonia.Controls.Notifications;
+using Microsoft.Extensions.DependencyInjection;
+using GalmeLia.App.Notifications;
+
+namespace GalmeLia.App.Windows.ConnectionWindows.ConnectionViews.ExchangeViews;
+
+/// <summary>
+/// The Betfair connect card: user name and password, then the licence card when the account has no subscription. Notices go to the window it sits in.
+/// </summary>
+public partial class BetfairView : UserControl, INotificationShow
+{
+    private INotificationShow? _notification;
+
+    public BetfairView()
+    {
+        InitializeComponent();
+        if (Design.IsDesignMode)
+            return;
+        DataContext = ActivatorUtilities.CreateInstance<BetfairViewModel>(App.Services, this);
+    }
+
+    protected override void OnAttachedToVisualTree(VisualTreeAttachmentEventArgs e)
+    {
+        base.OnAttachedToVisualTree(e);
+        _notification = TopLevel.GetTopLevel(this) as INotificationShow;
+    }
+
+    public void Show(NotificationType type, string title, string message) => _notification?.Show(type, title, message);
+}
