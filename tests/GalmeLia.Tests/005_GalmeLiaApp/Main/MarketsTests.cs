@@ -1,0 +1,96 @@
+using Avalonia;
+using Avalonia.Controls;
+using Avalonia.Controls.Primitives;
+using Avalonia.Headless;
+using Avalonia.Headless.XUnit;
+using Avalonia.Input;
+using GalmeLia.App.Windows.LadderWindows;
+using GalmeLia.App.Windows.MainWindows;
+using GalmeLia.App.Windows.MainWindows.FavouritesViews;
+using GalmeLia.App.Windows.MainWindows.MarketsViews;
+using GalmeLia.App.Windows.MainWindows.MarketsViews.PolymarketMarkets;
+using Xunit;
+
+namespace GalmeLia.Tests.Main;
+
+/// <summary>The Markets and Favourites tabs of the main window, on the Polymarket stand-in.</summary>
+[Collection(nameof(MainCollection))]
+public class MarketsTests
+{
+    /// <summary>A real double-click on the row that shows the item.</summary>
+    internal static void DoubleClick(Window window, object item)
+    {
+        var row = window.Find<TreeViewItem>(i => i.DataContext == item);
+        row.BringIntoView();
+        var at = row.TranslatePoint(new Point(20, 8), window)!.Value;
+        for (var i = 0; i < 2; i++)
+        {
+            window.MouseDown(at, MouseButton.Left);
+            window.MouseUp(at, MouseButton.Left);
+        }
+    }
+
+    /// <summary>Expands rows until a market row shows, and returns it.</summary>
+    private static async Task<MarketNode> FirstMarket(IEnumerable<MarketNode> level)
+    {
+        foreach (var node in level.ToList())
+        {
+            if (node.IsMarket) return node;
+            node.IsExpanded = true;
+            await Ui.Until(() => node.Items.All(c => c.DisplayName != "…"));
+            if (node.Items.Count > 0) return await FirstMarket(node.Items);
+        }
+        throw new InvalidOperationException("no market in the tree");
+    }
+
+    [AvaloniaFact]
+    public async Task Markets_are_browsed_searched_and_a_market_opens_on_double_click()
+    {
+        var main = await Ui.PolymarketMain();
+        var view = main.Find<PolymarketMarketsView>();
+        var vm = Assert.IsType<PolymarketMarketsViewModel>(view.DataContext);
+        await Ui.Until(() => !vm.IsLoading && vm.CategoryFilters is not null);
+        var sports = vm.CategoryFilters.Items.First(c => c.Name == "Sports");
+        sports.SetCommand.Execute(sports.Type);
+        await Ui.Until(() => !vm.IsLoading && vm.Markets.Count > 1);
+
+        var market = await FirstMarket(vm.Markets);
+        var opened = Ui.Opened.Count;
+        DoubleClick(main, market);
+        await Ui.Until(() => Ui.Opened.Skip(opened).OfType<LadderWindow>().Any());
+
+        view.Find<ToggleButton>(t => t.IsChecked == vm.ShowSearch && ToolTip.GetTip(t) is not null).IsChecked = true;
+        var shown = vm.Markets.Count;
+        var word = market.Market!.Event.Name!.Split(' ').OrderByDescending(w => w.Length).First();
+        view.Find<TextBox>(t => t.Name == "SearchBox").Text = word;
+        await Ui.Until(() => !vm.IsLoading && vm.Markets.Count is > 0 && vm.Markets.Count < shown && vm.Markets.All(n => n.Tip.Contains(word)));
+        view.Find<TextBox>(t => t.Name == "SearchBox").Text = string.Empty;
+        Ui.NoBindingErrors();
+        Ui.Leave();
+    }
+
+    [AvaloniaFact]
+    public async Task A_market_added_to_favourites_is_listed_there_and_opens_from_there()
+    {
+        var main = await Ui.PolymarketMain();
+        var vm = Assert.IsType<PolymarketMarketsViewModel>(main.Find<PolymarketMarketsView>().DataContext);
+        await Ui.Until(() => !vm.IsLoading && vm.Markets.Count > 0);
+        var market = await FirstMarket(vm.Markets);
+        if (!market.IsFavourite) market.ToggleFavouriteCommand.Execute(null);
+        Assert.True(market.IsFavourite);
+
+        Assert.IsType<MainViewModel>(main.Find<MainView>().DataContext).SectionIndex = (int)MainSection.Favourites;
+        var favourites = Assert.IsType<FavouritesViewModel>(main.Find<FavouritesView>().DataContext);
+        await Ui.Until(() => !favourites.IsLoading && favourites.Items.Any(f => f.MarketId == market.Market!.Id && f.Market is not null));
+        var row = favourites.Items.First(f => f.MarketId == market.Market!.Id);
+
+        var opened = Ui.Opened.Count;
+        DoubleClick(main, row);
+        await Ui.Until(() => Ui.Opened.Skip(opened).OfType<LadderWindow>().Any());
+
+        favourites.RemoveFavouriteCommand.Execute(row);
+        await Ui.Until(() => favourites.Items.All(f => f.MarketId != row.MarketId));
+        Ui.NoBindingErrors();
+        Ui.Leave();
+    }
+}

@@ -1,0 +1,73 @@
+using Avalonia.Threading;
+using Microsoft.Extensions.DependencyInjection;
+using GalmeLia.App.Managers.Orders;
+using GalmeLia.App.Managers.Sessions;
+using GalmeLia.App.Managers.Settings;
+using GalmeLia.App.Settings;
+using GalmeLia.App.Settings.Stakes;
+using GalmeLia.Stock;
+using GalmeLia.Stock.Markets;
+using Xunit;
+using AppHost = GalmeLia.App.App;
+
+namespace GalmeLia.Tests.Markets;
+
+/// <summary>
+/// The program's own services (App.Services) logged in to a venue stand-in (stubs/standin) the way the
+/// connection window does it: login, activate, and the trading session's Smart Order manager started.
+/// </summary>
+internal static class MarketKit
+{
+    public static T Get<T>() where T : notnull => AppHost.Services.GetRequiredService<T>();
+
+    public static CancellationToken Ct => TestContext.Current.CancellationToken;
+
+    /// <summary>Logs in to the venue and makes it the session's current one.</summary>
+    public static async Task<IStockSession> LoginAsync(StockType type, string appId, string apiKey, string walletId)
+    {
+        var session = Get<IStockSession>();
+        var stock = await session.LoginAsync(type, appId, apiKey, walletId);
+        Assert.NotNull(stock);
+        Assert.True(session.Activate(type));
+        var smart = Get<SmartManager>();
+        smart.Stop();
+        smart.Start(stock, session.Markets);
+        return session;
+    }
+
+    /// <summary>The BetDEX stand-in's account (stubs/StandIn/BetDex/seed.json).</summary>
+    public static Task<IStockSession> BetDexAsync() => LoginAsync(StockType.BetDex, "standin-app", "standin-api-key", "w-standin");
+
+    /// <summary>Orders an earlier run left working on the venue are cancelled, so each test starts flat.</summary>
+    public static async Task CancelOpenOrdersAsync(IStockSession session)
+    {
+        foreach (var order in await session.Current!.GetOpenOrdersAsync(Ct))
+            await session.Current.CancelOrderAsync(order.OrderId, Ct);
+    }
+
+    /// <summary>Stake presets and default stake of a venue, as the settings window saves them.</summary>
+    public static void Stakes(StockType type, decimal stake, params decimal[] presets)
+    {
+        var settings = Get<ISettingManager>();
+        settings.Settings.Stakes.Stocks[type] = new StakeOption { DefaultStake = stake, Presets = [.. presets] };
+        settings.Settings.Ladder.OneClick = false;
+        settings.Save(AppSettingType.Stakes);
+    }
+
+    public static async Task<StockMarket> MarketAsync(IStockSession session, string marketId) =>
+        await session.Markets!.GetMarketAsync(marketId, Ct) ?? throw new InvalidOperationException("no market " + marketId);
+
+    /// <summary>Runs the UI until the condition holds, or fails after 20 seconds.</summary>
+    public static async Task Until(Func<bool> condition, string what, Func<string>? state = null)
+    {
+        for (var end = DateTime.UtcNow.AddSeconds(20); DateTime.UtcNow < end;)
+        {
+            Dispatcher.UIThread.RunJobs();
+            if (condition())
+                return;
+            await Task.Delay(50, Ct);
+        }
+
+        Assert.Fail("timed out waiting for " + what + (state is null ? string.Empty : ": " + state()));
+    }
+}
