@@ -747,11 +747,11 @@ public partial class PolymarketMarketsViewModel : ObservableObject
     }
 
     /// <summary>
-    /// Opens a market on top of the session as a Markets-view tab. The ladder flag
-    /// sets which tab is shown first.
+    /// Opens a market on top of the session. The ladder flag sets which window is shown:
+    /// the ladder, or without it the tennis window with its scoreboard first.
     /// </summary>
     public Task OpenMarket(StockMarket market, bool ladder) =>
-        _opener.OpenAsync(market, ladder, _view);
+        ladder ? _opener.OpenAsync(market, ladder, _view) : OpenTennis(market);
 
     /// <summary>Opens a tennis event with its scoreboard tab first.</summary>
     public Task OpenTennis(StockMarket market) => _opener.OpenTennisAsync(market, _view);
