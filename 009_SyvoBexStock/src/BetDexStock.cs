@@ -1732,10 +1732,10 @@ public sealed class BetDexStock : BetStock, IStock, IDisposable
 		{
 			now = StockLink.Up;
 		}
-		else if (status == FastWebStatus.Reconnecting)
+		else if (status == FastWebStatus.Connecting)
 		{
-			// A reconnect attempt only shows as Reconnecting when the link was down. From Up it
-			// keeps Up, so no event is raised. Any status other than Connected or Reconnecting is
+			// A reconnect attempt (the socket connecting) only shows as Reconnecting when the link was down. From Up it
+			// keeps Up, so no event is raised. Any status other than Connected or Connecting is
 			// Down.
 			now = previous == StockLink.Down ? StockLink.Reconnecting : previous;
 		}

@@ -9,9 +9,6 @@ public enum FastWebStatus
     Disconnected,
     Connecting,
     Connected,
-    // Named by the venue stocks' link mapping (009, 010, 014); FastWebCoreSocket itself raises only the three above.
-    Reconnecting,
-    Dropped,
-    Opened,
+    // Named by 010's link mapping; FastWebCoreSocket itself raises only the three above.
     Live
 }
