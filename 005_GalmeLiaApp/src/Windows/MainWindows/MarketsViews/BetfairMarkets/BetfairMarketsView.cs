@@ -9,11 +9,13 @@ using Avalonia.Layout;
 using Avalonia.Media;
 using Lucide.Avalonia;
 using GalmeLia.App.Localization;
-using GalmeLia.App.Managers;
+using GalmeLia.App.Notifications;
 using SvgImage = Avalonia.Svg.Skia.Svg;
 
 
 namespace GalmeLia.App.Windows.MainWindows.MarketsViews.BetfairMarkets;
+
+using Dock = Avalonia.Controls.Dock;
 
 public partial class BetfairMarketsView : UserControl, INotificationShow
 {
@@ -139,7 +141,7 @@ public partial class BetfairMarketsView : UserControl, INotificationShow
         matched.Bind(TextBlock.TextProperty, new Binding("MatchedText"));
         // The tooltip binds to the shared localization instance instead of the row's data context,
         // so it shows the label text and switches with the language.
-        matched.Bind(ToolTip.TipProperty, new Binding("TotalMatched") { Source = Loc.Instance });
+        matched.Bind(ToolTip.TipProperty, new Binding("[" + L.Markets_Matched + "]") { Source = Loc.Instance });
         matched.Classes.Add("Secondary");
         matched.Bind(TextBlock.FontSizeProperty, matched.GetResourceObservable("FontSizeMini"));
         row.Children.Add(matched);
