@@ -1281,16 +1281,16 @@ public sealed class BetSxStock : BetStock, IStock, IDisposable
         if (outcomeOne != outcomeTwo)
             staked = position.TotalStake / BaseUnitScale();
 
-        if (outcomeOne) positions.Add(ToPosition(market, true, market.OutcomeOneName, staked));
-        if (outcomeTwo) positions.Add(ToPosition(market, false, market.OutcomeTwoName, staked));
+        if (outcomeOne) positions.Add(ToPosition(market, true, market.OutcomeOneName, staked, SxOdds.Price(position.Odds!.OutcomeOne!.Value)));
+        if (outcomeTwo) positions.Add(ToPosition(market, false, market.OutcomeTwoName, staked, SxOdds.Price(position.Odds!.OutcomeTwo!.Value)));
 
         return positions;
     }
 
     /// <summary>
-    /// Size and cost are both the stake. Value and profit are marked unknown.
+    /// Size and cost are both the stake, bought at the outcome's average odds. Value and profit are marked unknown.
     /// </summary>
-    static StockPosition ToPosition(SxMarket market, bool outcomeOne, string outcomeName, decimal stake) => new()
+    static StockPosition ToPosition(SxMarket market, bool outcomeOne, string outcomeName, decimal stake, decimal price) => new()
     {
         MarketId = market.MarketHash,
         RunnerId = SxIds.RunnerId(market.MarketHash, outcomeOne),
@@ -1300,6 +1300,7 @@ public sealed class BetSxStock : BetStock, IStock, IDisposable
         EndAt = market.GameTime is { } seconds ? seconds * 1000L : null,
         Size = stake,
         Cost = stake,
+        AvgPrice = price,
         ValueKnown = false,
         PnlKnown = false
     };
