@@ -4,8 +4,14 @@ using Microsoft.Extensions.DependencyInjection;
 using GalmeLia.App.Managers.Orders;
 using GalmeLia.App.Managers.Sessions;
 using GalmeLia.App.Windows.MainWindows;
+using GalmeLia.App.Managers.Settings;
+using GalmeLia.App.Services.Portfolio;
 using GalmeLia.App.Windows.MainWindows.OrdersViews;
+using GalmeLia.App.Windows.MainWindows.OrdersViews.BetDexPositions;
+using GalmeLia.App.Windows.MainWindows.OrdersViews.BetfairPositions;
+using GalmeLia.Stock;
 using GalmeLia.Stock.Orders;
+using GalmeLia.Tests.Markets;
 using Xunit;
 using AppHost = GalmeLia.App.App;
 
@@ -57,4 +63,82 @@ public class OrdersTests
         Ui.NoBindingErrors();
         Ui.Leave();
     }
+
+    /// <summary>
+    /// The Positions page's rows, its view model made as its view makes it (services given override the program's),
+    /// read right after a fill: the account's trades are not read yet.
+    /// </summary>
+    static async Task<List<PositionRowViewModel>> Rows(params object[] services)
+    {
+        var positions = ActivatorUtilities.CreateInstance<PositionsViewModel>(AppHost.Services, services);
+        await positions.OnAttached();
+        await positions.ReloadCommand.ExecuteAsync(null);
+        positions.OnDetached();
+        return positions.Events.SelectMany(e => e.Rows).ToList();
+    }
+
+    [AvaloniaFact]
+    public async Task An_sx_position_shows_its_stake_at_its_odds_right_after_the_fill()
+    {
+        // Over 2.5 in the SX Bet stand-in's Home FC v Away FC total (d1), backed off the maker on Under.
+        var session = await MarketKit.LoginAsync(StockType.BetSx, ConnectTests.SxApiKey, ConnectTests.SxPrivateKey, string.Empty);
+        var market = await MarketKit.MarketAsync(session, "0x" + string.Concat(Enumerable.Repeat("d1", 32)));
+        var over = market.Runners.First();
+        session.Markets.PriceUpdate((await session.Current!.GetBookAsync(market.Id))!);
+        var price = over.Book.BestLay!.Value;
+        await MarketKit.Get<SmartManager>().PlaceAsync(over, new StockOrderRequest { Side = StockSide.Back, Price = price, Size = 5 });
+
+        // If it wins it pays the stake times the odds less one; if it loses, the stake.
+        var row = (await Rows()).Single(r => r.RunnerId == over.Id);
+        Assert.True(row.Win > 0);
+        Assert.Equal(Math.Round(-row.Lose * (price - 1m), 2), Math.Round(row.Win, 2));
+    }
+
+    [AvaloniaFact]
+    public async Task A_betdex_position_shows_each_outcome_right_after_the_fill()
+    {
+        // Team One in the BetDEX stand-in's mk-cs-1, where 5000 waits to be backed at 1.9.
+        var session = await MarketKit.BetDexAsync();
+        var market = await MarketKit.MarketAsync(session, "mk-cs-1");
+        await MarketKit.Get<SmartManager>().PlaceAsync(market.Runner("o-one")!, new StockOrderRequest { Side = StockSide.Back, Price = 1.9m, Size = 10 });
+
+        // It wins what its own outcome holds and loses what the other holds.
+        var row = Assert.IsType<BetDexPositionRowViewModel>((await Rows()).Single(r => r.RunnerId == "o-one"));
+        Assert.Equal(2, row.Exposures.Count);
+        Assert.Equal(row.Exposures.Single(e => e.Title == "Team One").Amount, row.Win);
+        Assert.Equal(row.Exposures.Single(e => e.Title == "Team Two").Amount, row.Lose);
+        Assert.True(row.Win > 0 && row.CanGreenUp);
+    }
+
+    [AvaloniaFact]
+    public async Task A_betfair_position_shows_one_figure_per_selection()
+    {
+        // dave backs Under 2.5 in Arsenal v Chelsea on the Betfair stand-in; without a licence Betfair reaches no
+        // main window, so its positions are read behind it, as the venue's own tests read them.
+        using var stock = (global::Betfair.Stock.BetfairStock)new GalmeLia.Api.StockFactory().GetStock(StockType.Betfair, "dave", "dave-pass", "Global", useSandbox: false);
+        Assert.True(await stock.LoginAsync());
+        var under = (await stock.GetMarketAsync("1.100000002"))!.Runners.Single(r => r.Id == "1.100000002/47972");
+        await stock.PlaceOrderAsync(under, new StockOrderRequest { Side = StockSide.Back, Price = 2.2m, Size = 4m });
+        var session = HeldSession.Of(stock);
+
+        var rows = await Rows(new PortfolioService(session, MarketKit.Get<ISettingManager>(), NLog.LogManager.GetLogger("Test")), session);
+        var row = Assert.IsType<BetfairPositionRowViewModel>(Assert.Single(rows, r => r.MarketId == "1.100000002"));
+        Assert.True(row.Exposures.Single(e => e.Title == "Under 2.5 Goals").Amount > 0);
+        Assert.True(row.Exposures.Single(e => e.Title == "Over 2.5 Goals").Amount < 0);
+    }
+}
+
+/// <summary>A stock session whose current venue is the given stock and nothing else (it is a proxy: the interface has more).</summary>
+public class HeldSession : System.Reflection.DispatchProxy
+{
+    private IStock? _stock;
+
+    public static IStockSession Of(IStock stock)
+    {
+        var session = Create<IStockSession, HeldSession>();
+        ((HeldSession)(object)session)._stock = stock;
+        return session;
+    }
+
+    protected override object? Invoke(System.Reflection.MethodInfo? method, object?[]? args) => method!.Name == "get_Current" ? _stock : null;
 }

@@ -9,6 +9,9 @@ using GalmeLia.App.Managers.Sessions;
 using GalmeLia.App.Notifications;
 using GalmeLia.App.Services.Markets;
 using GalmeLia.App.Services.Portfolio;
+using GalmeLia.App.Windows.MainWindows.OrdersViews.BetDexPositions;
+using GalmeLia.App.Windows.MainWindows.OrdersViews.BetfairPositions;
+using Betfair.Stock.Account;
 using GalmeLia.Stock;
 using GalmeLia.Stock.Account;
 using GalmeLia.Stock.Orders;
@@ -105,14 +108,30 @@ public partial class PositionsViewModel : ObservableObject
     }
 
     /// <summary>
-    /// The win and lose figures come from the account's trades on the market when they are loaded;
+    /// A venue whose position carries each outcome's figure gets its own row, filled from it. Otherwise
+    /// the win and lose figures come from the account's trades on the market when they are loaded;
     /// otherwise from the position's own cost at its average price.
     /// </summary>
     private PositionRowViewModel Row(StockPosition position)
     {
-        var row = new PositionRowViewModel { MarketId = position.MarketId, RunnerId = position.RunnerId };
+        var row = BetDexPositionRows.Create(position)
+                  ?? (position is BetfairPosition ? new BetfairPositionRowViewModel { MarketId = position.MarketId, RunnerId = position.RunnerId } : null)
+                  ?? new PositionRowViewModel { MarketId = position.MarketId, RunnerId = position.RunnerId };
         row.RunnerName = position.OutcomeTitle ?? position.RunnerId;
         row.MarketName = position.MarketName != position.EventName ? position.MarketName : null;
+        if (row is BetDexPositionRowViewModel)
+        {
+            BetDexPositionRows.Fill(row, position);
+            return row;
+        }
+        if (row is BetfairPositionRowViewModel betfairRow && position is BetfairPosition betfair)
+        {
+            // One market: its best and worst selection stand as the win and lose figures.
+            betfairRow.SetSport(betfair.SportId, betfair.SportName);
+            betfairRow.SetExposures(betfair.Exposures);
+            (row.Win, row.Lose) = (betfairRow.Best, betfairRow.Worst);
+            return row;
+        }
         var trades = _portfolio.Trades.Where(t => t.MarketId == position.MarketId).ToList();
         if (trades.Any(t => t.RunnerId == position.RunnerId))
         {

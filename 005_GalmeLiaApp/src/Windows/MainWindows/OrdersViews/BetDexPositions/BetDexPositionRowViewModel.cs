@@ -33,6 +33,10 @@ namespace GalmeLia.App.Windows.MainWindows.OrdersViews.BetDexPositions
                 .Select(e => new BetDexExposureRow { Title = e.Title, Amount = e.Amount })
                 .ToList();
 
+            // The row's own outcome is what it wins; the worst of the others is what it loses.
+            Win = exposures.Where(e => e.RunnerId == RunnerId).Sum(e => e.Amount);
+            Lose = exposures.Where(e => e.RunnerId != RunnerId).Select(e => e.Amount).DefaultIfEmpty().Min();
+
             // Rebuild only when a title or amount differs in order, so a refresh with unchanged
             // data leaves the bound list untouched.
             if (materialised

@@ -19,7 +19,7 @@ namespace GalmeLia.App.Windows.MainWindows.OrdersViews.BetDexPositions;
 public static class BetDexPositionRows
 {
 	/// <summary>Null for any other platform's position.</summary>
-	public static PositionRowViewModel Create(StockPosition position)
+	public static PositionRowViewModel? Create(StockPosition position)
 	{
 		// The new row carries the position's market and runner ids.
 		return position is BetDexPosition ? new BetDexPositionRowViewModel {MarketId = position.MarketId, RunnerId = position.RunnerId} : null;
