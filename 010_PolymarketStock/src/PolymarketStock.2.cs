@@ -458,9 +458,10 @@ public sealed partial class PolymarketStock : BetStock, IStock, IDisposable
 
         var current = status switch
         {
-            FastWebStatus.Live => StockLink.Live,
+            FastWebStatus.Connected => StockLink.Live,
 
-            FastWebStatus.Connected => previous is StockLink.Offline ? StockLink.Degraded : previous,
+            // A reconnect attempt (the socket connecting) shows as Degraded only when the link was down.
+            FastWebStatus.Connecting => previous is StockLink.Offline ? StockLink.Degraded : previous,
 
             _ => StockLink.Offline
         };

@@ -8,7 +8,5 @@ public enum FastWebStatus
 {
     Disconnected,
     Connecting,
-    Connected,
-    // Named by 010's link mapping; FastWebCoreSocket itself raises only the three above.
-    Live
+    Connected
 }

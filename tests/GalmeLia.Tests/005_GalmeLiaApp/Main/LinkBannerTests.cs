@@ -6,6 +6,8 @@ using GalmeLia.App.Views.LinkViews;
 using Microsoft.Extensions.DependencyInjection;
 using GalmeLia.App.Windows.ConnectionWindows.ConnectionViews.ExchangeViews;
 using GalmeLia.App.Services.Markets;
+using GalmeLia.App.Managers.Sessions;
+using GalmeLia.Tests.PolyStock;
 using Xunit;
 using AppHost = GalmeLia.App.App;
 
@@ -41,6 +43,19 @@ public class LinkBannerTests
         Assert.Equal(0, restart.ExitCode);
         await Ui.Until(() => !banner.IsVisible, 60);
         Ui.NoBindingErrors();
+        Ui.Leave();
+    }
+
+    [AvaloniaFact]
+    public async Task The_banner_goes_once_the_Polymarket_market_stream_is_up()
+    {
+        var main = await Ui.PolymarketMain();
+        var books = 0;
+        AppHost.Services.GetRequiredService<IStockSession>().Current!.PriceUpdated += u => { if (u.IsSnapshot) Interlocked.Increment(ref books); };
+        Assert.True(await AppHost.Services.GetRequiredService<IMarketOpener>().OpenByIdAsync(PolyKit.Arsenal, ladder: true));
+        // A book over the market socket means the socket is connected: the banner has gone.
+        await Ui.Until(() => books > 0);
+        Assert.False(main.Find<LinkBanner>().Find<Border>(b => b.Name == "Root").IsVisible);
         Ui.Leave();
     }
 }
