@@ -69,6 +69,36 @@ public class MarketsTests
         Ui.Leave();
     }
 
+    /// <summary>Every market row under the level, every row expanded.</summary>
+    private static async Task<List<MarketNode>> AllMarkets(IEnumerable<MarketNode> level)
+    {
+        var markets = new List<MarketNode>();
+        foreach (var node in level.ToList())
+        {
+            if (node.IsMarket) { markets.Add(node); continue; }
+            node.IsExpanded = true;
+            await Ui.Until(() => node.Items.All(c => c.DisplayName != "…"));
+            markets.AddRange(await AllMarkets(node.Items));
+        }
+        return markets;
+    }
+
+    [AvaloniaFact]
+    public async Task Sports_lists_every_match_the_venue_holds()
+    {
+        var main = await Ui.PolymarketMain();
+        var vm = Assert.IsType<PolymarketMarketsViewModel>(main.Find<PolymarketMarketsView>().DataContext);
+        await Ui.Until(() => !vm.IsLoading && vm.CategoryFilters is not null);
+        var sports = vm.CategoryFilters.Items.First(c => c.Name == "Sports");
+        sports.SetCommand.Execute(sports.Type);
+        await Ui.Until(() => !vm.IsLoading && vm.Markets.Count > 0);
+
+        // Sports opens on its matches: the stand-in's seed holds four (stubs/StandIn/Polymarket/seed.json).
+        var events = (await AllMarkets(vm.Markets)).Select(m => m.Market!.Event.Id).ToHashSet();
+        Assert.Superset(new HashSet<string> { "e-epl-1", "e-epl-2", "e-atp-1", "e-wta-1" }, events);
+        Ui.Leave();
+    }
+
     [AvaloniaFact]
     public async Task A_market_added_to_favourites_is_listed_there_and_opens_from_there()
     {

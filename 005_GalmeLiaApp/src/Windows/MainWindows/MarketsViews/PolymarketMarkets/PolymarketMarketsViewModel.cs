@@ -1118,5 +1118,6 @@ public partial class PolymarketMarketsViewModel : ObservableObject
             ?? _sub
             ?? (_category is null ? null : GalmeLia.Stock.Discovery.StockNodeId.Make("t", _category.Slug)),
         Search = IsSearching ? SearchText.Trim() : null,
+        Limit = 100,
     };
 }
