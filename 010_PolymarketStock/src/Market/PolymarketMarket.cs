@@ -10,8 +10,8 @@ public sealed class PolymarketMarket(PolymarketEvent stockEvent) : StockMarket(s
     /// <summary>Fee rate from the fee schedule, 0 for a toll-free market.</summary>
     public decimal FeeRate { get; init; }
 
-    /// <summary>The venue's minimum order size, when known.</summary>
-    public decimal? MinimumShares { get; init; }
+    /// <summary>The venue's minimum order size, when known: held as the market's MinStake, since a stake of that many always buys enough shares.</summary>
+    public decimal? MinimumShares { get => MinStake > 0 ? MinStake : null; init => MinStake = value ?? 0; }
 
     /// <summary>The venue's `sportsMarketType` token: "totals", "spreads", "moneyline".</summary>
     public string? MarketType { get; init; }

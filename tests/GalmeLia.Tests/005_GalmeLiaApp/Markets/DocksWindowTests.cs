@@ -7,6 +7,9 @@ using GalmeLia.App.Docks.Layout;
 using GalmeLia.App.Docks.Models;
 using GalmeLia.App.Docks.Panels;
 using GalmeLia.App.Managers.Windows;
+using GalmeLia.Stock;
+using GalmeLia.Stock.Stream;
+using GalmeLia.Tests.PolyStock;
 using Xunit;
 using static GalmeLia.Tests.Markets.MarketKit;
 
@@ -69,5 +72,36 @@ public sealed class DocksWindowTests
         var tasks = Assert.IsType<TasksPanel>(restored.Factory.FindDockable(restored.Layout!, d => d.Id == "Tasks"));
         Assert.Same(((DocksViewModel)again.DataContext!).Tasks, tasks.Table);
         again.Close();
+    }
+
+    [AvaloniaFact]
+    public async Task A_new_task_on_Polymarket_is_sized_to_the_venue_minimum_and_its_order_taken()
+    {
+        var session = await LoginAsync(StockType.Polymarket, string.Empty, PolyKit.NewKey(), string.Empty);
+        var automation = Get<IAutomationService>();
+        await Until(() => automation.Host is not null, "the engine");
+        var windows = Get<IWindowManager>();
+        windows.OpenLadder(await MarketAsync(session, PolyKit.Arsenal));
+        await Until(() => windows.LadderPick()?.Runner.Book.BestLay is not null, "the ladder's runner and its book");
+
+        var docks = new DocksViewModel(automation, windows.LadderPick);
+        try
+        {
+            docks.NewTaskCommand.Execute(null);
+            await docks.StartCommand.ExecuteAsync(null);
+            // The stand-in keeps each order it takes: the fresh account's only one on the market is the task's.
+            IReadOnlyList<StockOrderUpdate> taken = [];
+            for (var tries = 0; taken.Count == 0 && tries < 50; tries++)
+            {
+                await Task.Delay(200, Ct);
+                taken = await session.Current!.GetOrderHistoryAsync(PolyKit.Arsenal, Ct);
+            }
+            Assert.Single(taken);
+            await docks.StopCommand.ExecuteAsync(null);
+        }
+        finally
+        {
+            windows.CloseTradingWindows();
+        }
     }
 }
