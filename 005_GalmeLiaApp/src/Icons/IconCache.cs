@@ -24,7 +24,7 @@ public sealed class IconCache : IIconCache
     {
         _logger = logger;
         _http = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
-        _dir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
+        _dir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.Create),
             "GalmeLia.App", "icons");
     }
 

@@ -21,7 +21,7 @@ public static class LogSetup
 
     private static string Directory()
     {
-        var dataFolder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
+        var dataFolder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.Create);
         return Path.Combine(dataFolder, "GalmeLia.App", "logs");
     }
 

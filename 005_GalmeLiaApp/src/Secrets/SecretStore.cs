@@ -119,7 +119,7 @@ internal sealed class KeyringSecretStore : ISecretStore
 internal sealed class DpapiSecretStore : ISecretStore
 {
     private static readonly string File = Path.Combine(
-        Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "GalmeLia.App", "secrets.json");
+        Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.Create), "GalmeLia.App", "secrets.json");
 
     private readonly object _gate = new();
     private readonly ILogger _logger;

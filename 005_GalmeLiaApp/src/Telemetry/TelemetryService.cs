@@ -25,7 +25,7 @@ public sealed class TelemetryService : ITelemetry
     private const int MaxPending = 20;
 
     private static readonly string PendingFile = Path.Combine(
-        Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
+        Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.Create),
         "GalmeLia.App", "telemetry.json"
     );
 

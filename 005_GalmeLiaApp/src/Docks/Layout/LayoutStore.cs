@@ -22,7 +22,7 @@ public sealed class LayoutStore
         // Per-user application data folder, in the subfolder "GalmeLia.App.Docks". The default file
         // is layout.json.
         FilePath = Path.Combine(
-            Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
+            Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.Create),
             "GalmeLia.App.Docks", fileName);
     }
 

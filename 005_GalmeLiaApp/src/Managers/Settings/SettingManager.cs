@@ -15,7 +15,7 @@ namespace GalmeLia.App.Managers.Settings;
 public sealed class SettingManager : ISettingManager
 {
     private readonly string _folder = Path.Combine(
-        Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
+        Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.Create),
         "GalmeLia.App", "settings");
 
     private readonly AppSetting _settings = new();

@@ -60,7 +60,7 @@ public static class WindowStateStore
 
     private static readonly string ConfigDir =
         Path.Combine(
-            Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
+            Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.Create),
             "GalmeLia.App",
             "WindowStates"
         );

@@ -118,6 +118,20 @@ public class StartTests
     }
 
     [AvaloniaFact]
+    public void Settings_saved_under_a_fresh_home_without_its_config_folder_are_read_back()
+    {
+        var home = Directory.CreateTempSubdirectory("galmelia-home-").FullName;
+        using var run = new StartRun(Path.Combine(home, ".config"));
+        var manager = run.Services.GetRequiredService<ISettingManager>();
+
+        manager.Settings.General.Language = AppLanguage.Italian;
+        manager.Save(AppSettingType.General);
+
+        Assert.True(File.Exists(run.SettingsFile("general")));
+        Assert.Equal(AppLanguage.Italian, new SettingManager().Settings.General.Language);
+    }
+
+    [AvaloniaFact]
     public async Task The_start_event_reaches_the_stand_in_and_a_refused_batch_is_sent_by_a_later_flush()
     {
         using var run = new StartRun();
