@@ -55,7 +55,7 @@ public sealed class BetSxStandIn : IStandIn
         api.MapGet("/markets/active", (HttpContext ctx) =>
         {
             var sports = Q(ctx, "sportIds")?.Split(',');
-            string? league = Q(ctx, "leagueId"), eventId = Q(ctx, "eventId");
+            string? league = Q(ctx, "leagueId"), eventId = Q(ctx, "eventId"), group = Q(ctx, "betGroup");
             bool live = Q(ctx, "liveOnly") == "true", main = Q(ctx, "onlyMainLine") == "true";
             long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
             lock (_sx.Gate)
@@ -64,6 +64,7 @@ public sealed class BetSxStandIn : IStandIn
                     && (sports == null || sports.Contains(m["sportId"]!.ToString()))
                     && (league == null || m["leagueId"]!.ToString() == league)
                     && (eventId == null || (string?)m["sportXeventId"] == eventId)
+                    && (group == null || (string?)m["betGroup"] == group)
                     && (!live || (long)m["gameTime"]! <= now)
                     && (!main || (bool?)m["mainLine"] == true)).ToList();
                 var (page, next) = Page(rows, Q(ctx, "paginationKey"), int.TryParse(Q(ctx, "pageSize"), out int n) ? n : 100);
