@@ -7,13 +7,18 @@ using Avalonia.Input;
 using GalmeLia.App.Windows.LadderWindows;
 using GalmeLia.App.Windows.MainWindows;
 using GalmeLia.App.Windows.MainWindows.FavouritesViews;
+using GalmeLia.App.Windows.ConnectionWindows.ConnectionViews.ExchangeViews;
 using GalmeLia.App.Windows.MainWindows.MarketsViews;
+using GalmeLia.App.Windows.MainWindows.MarketsViews.BetSxMarkets;
+using GalmeLia.App.Windows.MainWindows.MarketsViews.Filters;
 using GalmeLia.App.Windows.MainWindows.MarketsViews.PolymarketMarkets;
+using Microsoft.Extensions.DependencyInjection;
 using Xunit;
+using AppHost = GalmeLia.App.App;
 
 namespace GalmeLia.Tests.Main;
 
-/// <summary>The Markets and Favourites tabs of the main window, on the Polymarket stand-in.</summary>
+/// <summary>The Markets and Favourites tabs of the main window, on the Polymarket and SX Bet stand-ins.</summary>
 [Collection(nameof(MainCollection))]
 public class MarketsTests
 {
@@ -90,6 +95,48 @@ public class MarketsTests
 
         favourites.RemoveFavouriteCommand.Execute(row);
         await Ui.Until(() => favourites.Items.All(f => f.MarketId != row.MarketId));
+        Ui.NoBindingErrors();
+        Ui.Leave();
+    }
+
+    /// <summary>Picks the named choice from the drop-down the view shows for these filters.</summary>
+    private static void Pick(Control view, FilterItems filters, string name)
+    {
+        Assert.True(view.Find<DropDownButton>(b => (b.Flyout as MenuFlyout)?.ItemsSource == filters.Items).IsEffectivelyVisible);
+        var item = filters.Items.First(i => i.Name == name);
+        item.SetCommand.Execute(item.Type);
+    }
+
+    private static async Task Shows(BetSxMarketsViewModel vm, params string[] events) =>
+        await Ui.Until(() => !vm.IsLoading && vm.Markets.Select(n => n.DisplayName).SequenceEqual(events));
+
+    [AvaloniaFact]
+    public async Task SX_league_and_group_picked_in_the_markets_tab_narrow_the_tree_and_are_kept()
+    {
+        var card = ConnectTests.Card<BetSxView>("BetSxTab");
+        var login = Assert.IsType<BetSxViewModel>(card.DataContext);
+        card.Find<TextBox>(t => t.Name == "ApiKeyBox").Text = ConnectTests.SxApiKey;
+        card.Find<TextBox>(t => t.Name == "PrivateKeyBox").Text = ConnectTests.SxPrivateKey;
+        await Ui.Until(() => login.Verified && login.LoginCommand.CanExecute(null));
+        await login.LoginCommand.ExecuteAsync(null);
+        await Ui.Until(() => Ui.Main is not null);
+        var view = Ui.Main!.Find<MarketsView>();
+        var vm = Assert.IsType<BetSxMarketsViewModel>(view.DataContext);
+        await Ui.Until(() => !vm.IsLoading && vm.SportFilters is not null);
+
+        Pick(view, vm.LiveFilters, vm.LiveFilters.Items[0].Name); // every start time, whatever an earlier run left
+        Pick(view, vm.SportFilters, "Soccer");
+        await Shows(vm, "North FC v South FC", "East FC v West FC", "Home FC v Away FC");
+        Pick(view, vm.LeagueFilters, "Stand-in Cup");
+        await Shows(vm, "North FC v South FC", "East FC v West FC");
+        Pick(view, vm.GroupFilters, "First Half Lines");
+        await Shows(vm, "North FC v South FC");
+
+        // the next start: a new view model over the same settings
+        var again = ActivatorUtilities.CreateInstance<BetSxMarketsViewModel>(AppHost.Services, view);
+        await again.OnAttached();
+        await Shows(again, "North FC v South FC");
+        Assert.Equal(("Stand-in Cup", "First Half Lines"), (again.LeagueFilters.Name, again.GroupFilters.Name));
         Ui.NoBindingErrors();
         Ui.Leave();
     }
