@@ -1,6 +1,7 @@
 // Stands in for the GalmeLia cloud service's tennis calls (api.cloud-service.example/v1/tennis/...): the live Betfair
-// tennis matches with their scores, and a market's history. Every call needs the app key (X-GalmeLia-Key). The
-// live matches play on: each runs one point every pointSeconds from the seeded number of points played.
+// tennis matches with their scores, and a market's history. Every call needs the app key (X-GalmeLia-Key). One match
+// is always in play, one point every pointSeconds: the seeded live match plays on from its seeded number of points,
+// and when it ends the next match of the seed starts from its own, and so on round the seed.
 using System.Text.Json;
 
 namespace StandIn.App;
@@ -8,6 +9,11 @@ namespace StandIn.App;
 public sealed class CloudTennis : IStandIn
 {
     static readonly JsonSerializerOptions Json = new(JsonSerializerDefaults.Web);
+
+    /// <summary>The points a whole match lasts: every match follows the same point pattern, so each lasts as long.</summary>
+    static readonly int Length;
+
+    static CloudTennis() => Score(int.MaxValue, 0, out Length);
 
     sealed record Match(string EventId, string Home, string Away, string Competition, bool Live, int PointsPlayed);
 
@@ -60,32 +66,53 @@ public sealed class CloudTennis : IStandIn
             .Select(m => new
             {
                 eventId = m.EventId, home = m.Home, away = m.Away, competition = m.Competition,
-                score = Score(m, Played(m, now), now.ToUnixTimeMilliseconds()),
+                score = Score(Turn(m, now)?.Points, now.ToUnixTimeMilliseconds(), out _),
             });
         return Results.Json(new { matches, ms = now.ToUnixTimeMilliseconds() }, Json);
     }
 
-    int Played(Match m, DateTimeOffset at) =>
-        m.Live ? m.PointsPlayed + (int)((at - _started).TotalSeconds / _pointSeconds) : 0;
+    /// <summary>
+    /// The points a match has played and when its turn began; null before its first turn. The seed's first live
+    /// match plays first, from its seeded points to the end; then the next match of the seed plays from its seeded
+    /// points, and after the last one the first again. A match waiting for its next turn stays finished.
+    /// </summary>
+    (int Points, DateTimeOffset From)? Turn(Match m, DateTimeOffset at)
+    {
+        var first = _matches.FindIndex(x => x.Live);
+        if (first < 0)
+            return null;
+        int count = _matches.Count, place = (_matches.IndexOf(m) - first + count) % count;
+        var turns = Enumerable.Range(0, count).Select(i => Length - _matches[(first + i) % count].PointsPlayed).ToList();
+        long round = turns.Sum(), start = turns.Take(place).Sum();
+        long since = (long)((at - _started).TotalSeconds / _pointSeconds) - start;
+        if (since < 0)
+            return null;
+        return (m.PointsPlayed + (int)Math.Min(since % round, turns[place]),
+            _started.AddSeconds((start + since / round * round) * _pointSeconds));
+    }
 
-    /// <summary>Every score of the match since the stand-in started, one per point.</summary>
+    /// <summary>Every score of the match's current (or last) turn, one per point.</summary>
     List<object> History(Match m)
     {
         var now = DateTimeOffset.UtcNow;
-        int from = m.PointsPlayed, to = Played(m, now);
+        if (Turn(m, now) is not { } turn)
+            return [Score(null, now.ToUnixTimeMilliseconds(), out _)];
+        var (to, from) = turn;
         var scores = new List<object>();
-        for (int n = from; n <= to; n++)
-            scores.Add(Score(m, n, _started.AddSeconds((n - from) * _pointSeconds).ToUnixTimeMilliseconds()));
+        for (int n = m.PointsPlayed; n <= to; n++)
+            scores.Add(Score(n, from.AddSeconds((n - m.PointsPlayed) * _pointSeconds).ToUnixTimeMilliseconds(), out _));
         return scores;
     }
 
     /// <summary>
-    /// The score after a number of points: best of three sets, a tiebreak at six games all. Who wins a point
-    /// follows a fixed pattern that favours the server, so every caller sees the same match.
+    /// The score after a number of points, and the points played, fewer when the match ends first: best of three
+    /// sets, a tiebreak at six games all. No points is a match not started yet. Who wins a point follows a fixed
+    /// pattern that favours the server, so every caller sees the same match.
     /// </summary>
-    static object Score(Match m, int points, long ms)
+    static object Score(int? points, long ms, out int played)
     {
-        if (!m.Live)
+        played = 0;
+        if (points is null)
             return new { ms, phase = "NotStarted", set = (int?)null, homeSets = 0, awaySets = 0, homeGames = 0, awayGames = 0,
                 homePoints = "0", awayPoints = "0", serve = (string?)null, home = Side([], 0), away = Side([], 0) };
 
@@ -93,10 +120,10 @@ public sealed class CloudTennis : IStandIn
         var setGames = new List<int>[] { [], [] };
         int server = 0, breaks0 = 0, breaks1 = 0;
         bool finished = false;
-        for (int n = 0; n < points && !finished; n++)
+        for (; played < points && !finished; played++)
         {
             bool tiebreak = games[0] == 6 && games[1] == 6;
-            int winner = (int)((uint)(n * 2654435761u) >> 7) % 100 < 62 ? server : 1 - server;
+            int winner = (int)((uint)(played * 2654435761u) >> 7) % 100 < 62 ? server : 1 - server;
             pts[winner]++;
             bool gameOver = tiebreak
                 ? pts[winner] >= 7 && pts[winner] - pts[1 - winner] >= 2
