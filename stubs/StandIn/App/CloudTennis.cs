@@ -43,11 +43,12 @@ public sealed class CloudTennis : IStandIn
         {
             var match = _matches.FirstOrDefault(m => m.EventId == request.BetfairEventId);
             var scores = match is null ? [] : History(match);
+            var (favourite, ticks, trades) = MarketHistory.Of(request.Stock, request.MarketId);
             return Results.Json(new
             {
-                favourite = (string?)null,
-                ticks = Array.Empty<object>(),
-                trades = Array.Empty<object>(),
+                favourite,
+                ticks,
+                trades,
                 scores = Array.Empty<object>(),
                 betfairScores = scores,
             }, Json);

@@ -99,6 +99,7 @@ public sealed class BetDexState
                     Id = NextId("house"), MarketId = m.Id, OutcomeId = l.OutcomeId, Side = Opposite(l.Side),
                     Price = l.Price, Stake = l.Amount, Unmatched = l.Amount, CreatedAt = Started, ModifiedAt = Started,
                 });
+        foreach (var m in Seed.Markets) App.MarketHistory.BetDex(this, m.Id);
     }
 
     public static string Opposite(string side) => side == "For" ? "Against" : "For";
@@ -218,6 +219,7 @@ public sealed class BetDexState
                 Fill(resting, resting.Price, amount, now, changes);
                 var rungs = Traded.TryGetValue(market.Id, out var t) ? t : Traded[market.Id] = new();
                 rungs[(order.OutcomeId, resting.Price)] = rungs.GetValueOrDefault((order.OutcomeId, resting.Price)) + amount;
+                App.MarketHistory.Trade("BetDex", market.Id, order.OutcomeId, order.Side == "For", resting.Price, amount);
             }
             if (order.Unmatched > 0m && order.MatchBehavior == "CancelUnmatched")
             {
@@ -229,6 +231,7 @@ public sealed class BetDexState
             if (!changes.Orders.Contains(order)) changes.Orders.Add(order);
             changes.Markets.Add(market.Id);
             changes.Wallets.Add(session.WalletId);
+            App.MarketHistory.BetDex(this, market.Id);
         }
         return (order, null);
     }
@@ -278,6 +281,7 @@ public sealed class BetDexState
             order.Unmatched = 0m;
             order.Status = StatusOf(order);
             order.ModifiedAt = DateTimeOffset.UtcNow;
+            App.MarketHistory.BetDex(this, order.MarketId);
             changes.Orders.Add(order);
             changes.Markets.Add(order.MarketId);
             changes.Wallets.Add(session.WalletId);

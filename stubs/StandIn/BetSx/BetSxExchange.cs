@@ -98,6 +98,7 @@ public sealed class BetSxExchange
             order.EventId = EventOf(order.MarketHash);
             Orders[order.Id] = order;
         }
+        foreach (var m in Markets) App.MarketHistory.BetSx(this, (string)m["marketHash"]!);
         foreach (var t in seed["trades"]!.AsArray())
         {
             var trade = t!.AsObject().DeepClone().AsObject();
@@ -135,6 +136,7 @@ public sealed class BetSxExchange
     void BookChanged(string hash)
     {
         _versions[hash] = _versions.GetValueOrDefault(hash) + 1;
+        App.MarketHistory.BetSx(this, hash);
         Published?.Invoke("orderbook_v3:" + hash, Book(hash));
     }
 
@@ -208,6 +210,7 @@ public sealed class BetSxExchange
                 ["isParlay"] = false, ["totalStake"] = take, ["totalReturn"] = take + give, ["weightedAverageOdds"] = takerOdds, ["betTime"] = at
             };
             Trades.Add(trade);
+            App.MarketHistory.BetSxTrade(this, hash, taker.IsBettingOutcomeOne, takerOdds, take);
             Published?.Invoke("recent_trades_v3:global", new { trade });
             OrderChanged(m);
         }

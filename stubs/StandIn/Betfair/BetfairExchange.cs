@@ -157,6 +157,7 @@ public sealed class BetfairExchange
                 m.Runners.Add(runner);
             }
             Markets[m.Id] = m;
+            App.MarketHistory.Betfair(m);
         }
     }
 
@@ -349,6 +350,7 @@ public sealed class BetfairExchange
             (back ? changes.Of(runner.Id).Lay : changes.Of(runner.Id).Back).Add(bet.Price);
         }
         market.Version++;
+        App.MarketHistory.Betfair(market);
     }
 
     static void Fill(BfMarket market, BfRunner runner, BfBet bet, BfBet? other, decimal price, decimal size, BfChanges changes)
@@ -366,6 +368,7 @@ public sealed class BetfairExchange
         runner.Ltp = price;
         market.LastMatch = now;
         changes.Of(runner.Id).Traded.Add(price);
+        App.MarketHistory.Trade("Betfair", market.Id, App.MarketHistory.Runner(market, runner), bet.Side == "BACK", price, size);
     }
 
     public JsonObject Cancel(string user, string marketId, JsonArray? instructions)
@@ -407,6 +410,7 @@ public sealed class BetfairExchange
                     (bet.Side == "BACK" ? changes.Of(runner.Id).Lay : changes.Of(runner.Id).Back).Add(bet.Price);
                     changes.Bets.Add(bet);
                     market.Version++;
+                    App.MarketHistory.Betfair(market);
                     one["status"] = "SUCCESS";
                     one["sizeCancelled"] = size;
                     one["cancelledDate"] = DateTimeOffset.UtcNow;

@@ -159,6 +159,7 @@ internal sealed class PolyExchange
                             p + (t - 1) * m.TickSize, now.AddMinutes(-30 + t).ToUnixTimeSeconds(), HouseKey, HouseWallet,
                             m.Outcomes[i], TxHash(), []));
                 }
+                App.MarketHistory.Polymarket(this, m);
             }
         }
         foreach (var legacy in Seed.LegacyAccounts)
@@ -331,6 +332,7 @@ internal sealed class PolyExchange
             var trade = new PolyTrade(NewId("t"), own.Id, market, token, side, matched, legs[0].Price, Now, account.ApiKey,
                 account.Wallet, own.Outcome, TxHash(), legs);
             Trades.Add(trade);
+            App.MarketHistory.Trade("Polymarket", market.ConditionId, token, side == "BUY", App.MarketHistory.Odds(trade.Price), matched * trade.Price);
             tradeIds.Add(trade.Id);
             own.Trades.Add(trade.Id);
             LastPrice[token] = trade.Price;
@@ -356,6 +358,7 @@ internal sealed class PolyExchange
         }
         push.User.Insert(0, (account.ApiKey, OrderFrame(own, "PLACEMENT")));
         if (touched.Count > 0) push.Market.Add((token, PriceChange(token, touched)));
+        App.MarketHistory.Polymarket(this, market);
 
         var filled = own.Matched;
         var spent = legs.Sum(l => l.Amount * l.Price);
@@ -392,6 +395,7 @@ internal sealed class PolyExchange
         if (o.Status != "LIVE") return "order is already canceled or matched";
         o.Status = "CANCELED";
         (o.Side == "BUY" ? Bids[o.Token] : Asks[o.Token]).Remove(o);
+        App.MarketHistory.Polymarket(this, o.Market);
         push.User.Add((account.ApiKey, OrderFrame(o, "CANCELLATION")));
         push.Market.Add((o.Token, PriceChange(o.Token, [(o.Side, o.Price)])));
         return null;
