@@ -947,7 +947,7 @@ public sealed class BetSxStock : BetStock, IStock, IDisposable
 
         StockOrderStatus? status = (outcome?.State) switch
         {
-            SxOutcomeState.Matched or SxOutcomeState.Resting => StockOrderStatus.Matched,
+            SxOutcomeState.Matched => StockOrderStatus.Matched,
             SxOutcomeState.PartiallyMatched => StockOrderStatus.PartiallyMatched,
             SxOutcomeState.Cancelled or SxOutcomeState.Closed => StockOrderStatus.Cancelled,
             _ => StockOrderStatus.Open

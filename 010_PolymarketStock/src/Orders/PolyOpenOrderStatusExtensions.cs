@@ -9,7 +9,7 @@ public static class PolyOpenOrderStatusExtensions
     /// <summary>Converts a Polymarket open-order status to the shared stock-order status.</summary>
     public static StockOrderStatus ToStockStatus(this PolyEnums.PolyOpenOrderStatus status) => status switch
     {
-        PolyEnums.PolyOpenOrderStatus.Live     => StockOrderStatus.Pending,
+        PolyEnums.PolyOpenOrderStatus.Live     => StockOrderStatus.Live,
         PolyEnums.PolyOpenOrderStatus.Matched  => StockOrderStatus.Filled,
         PolyEnums.PolyOpenOrderStatus.CanceledMarketResolved => StockOrderStatus.Canceled,
         PolyEnums.PolyOpenOrderStatus.Canceled => StockOrderStatus.Canceled,

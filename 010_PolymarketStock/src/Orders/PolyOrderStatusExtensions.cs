@@ -16,8 +16,8 @@ public static class PolyOrderStatusExtensions
     public static StockOrderStatus ToStockStatus(this PolyOrderStatus status) => status switch
     {
         PolyOrderStatus.New       => StockOrderStatus.Active,
-        PolyOrderStatus.Matched   => StockOrderStatus.Inactive,
-        PolyOrderStatus.Live      => StockOrderStatus.Pending,
+        PolyOrderStatus.Matched   => StockOrderStatus.Matched,
+        PolyOrderStatus.Live      => StockOrderStatus.Live,
         PolyOrderStatus.Delayed   => StockOrderStatus.Active,
         PolyOrderStatus.Cancelled => StockOrderStatus.Cancelled,
         PolyOrderStatus.Canceled  => StockOrderStatus.Cancelled,

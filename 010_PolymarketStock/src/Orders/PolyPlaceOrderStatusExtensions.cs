@@ -16,8 +16,8 @@ public static class PolyPlaceOrderStatusExtensions
     public static StockOrderStatus ToStockStatus(this PolyPlaceOrderStatus status) => status switch
     {
         PolyPlaceOrderStatus.New       => StockOrderStatus.Active,
-        PolyPlaceOrderStatus.Matched   => StockOrderStatus.Inactive,
-        PolyPlaceOrderStatus.Live      => StockOrderStatus.Pending,
+        PolyPlaceOrderStatus.Matched   => StockOrderStatus.Matched,
+        PolyPlaceOrderStatus.Live      => StockOrderStatus.Live,
         PolyPlaceOrderStatus.Delayed   => StockOrderStatus.Active,
         _ => throw new ArgumentOutOfRangeException(nameof(status), status, null)
     };

@@ -16,5 +16,6 @@ internal static class SxOrderExtensions
         order.Status == SxOrderStatus.Active ? StockOrderStatus.Active :
         order.Status == SxOrderStatus.Settled ? StockOrderStatus.Settled :
         order.InactiveReason == SxInactiveReason.Cancelled ? StockOrderStatus.Cancelled :
+        order.InactiveReason == SxInactiveReason.Filled ? StockOrderStatus.Filled :
         StockOrderStatus.Void;
 }

@@ -3,6 +3,7 @@ using GalmeLia.Engine.Workers;
 using GalmeLia.Stock.Games;
 using GalmeLia.Stock.Orders;
 using GalmeLia.Tests.Engine;
+using GalmeLia.Tests.PolyStock;
 using Polymarket.Engine.TennisPoint;
 using Xunit;
 
@@ -47,6 +48,33 @@ public sealed class TennisPointTests
         await engine.IdleAsync();
         Assert.Equal(5m * (1.50m / orders[1].Price - 1m), worker.Pnl);
         Assert.Equal(EngineWorkerPhase.Idle, worker.Phase);
+    }
+
+    [Fact]
+    public async Task AMakerEntryOnThePolymarketStandInIsCancelledWhenThePointEnds()
+    {
+        using var stock = await PolyKit.LoggedInAsync();
+        await using var engine = new TestEngine(stock, new TestStore());
+        // The stand-in's live ATP match; its house book is 0.59 bid, 0.69 offered, ten ticks apart.
+        string market = "0x" + string.Concat(Enumerable.Repeat("c1", 32));
+        EngineScore At(int homePoints) => new(market, "3301001", DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(), 1, 0, 3, 2, homePoints, 1, StockGameTeam.Home);
+        engine.Scores.Publish(At(1));
+        var task = await engine.Host.StartAsync(new TennisPointTaskSetting
+        {
+            Name = "tennis", EventId = "e-atp-1", MarketId = market, RunnerId = "3301001", Size = 6m, AsMaker = true, MaxSpreadTicks = 20,
+        }, TestContext.Current.CancellationToken);
+        var worker = task.Workers[market];
+        await TestEngine.UntilAsync(() => worker.PriceUpdate.BackPrice > 1m);
+
+        // The maker back rests at the best back price.
+        engine.Scores.Publish(At(2));
+        await engine.IdleAsync();
+        Assert.Single(await stock.GetOpenOrdersAsync(PolyKit.Ct));
+
+        // The next score ends the point: the entry is cancelled on the exchange.
+        engine.Scores.Publish(At(3));
+        await engine.IdleAsync();
+        Assert.Empty(await stock.GetOpenOrdersAsync(PolyKit.Ct));
     }
 
     [Fact]

@@ -111,7 +111,7 @@ public class PolymarketStockTests
         // 4 at odds 2.5 buys 10 shares at 0.40, below the best offer: it rests.
         var placed = await stock.PlaceOrderAsync(runner, new StockOrderRequest { Side = StockSide.Back, Price = 2.5m, Size = 4m }, Ct);
         var id = placed.Order!.OrderId;
-        Assert.Equal(StockOrderStatus.Pending, placed.Order.Status);
+        Assert.Equal(StockOrderStatus.Live, placed.Order.Status);
         Assert.Equal(4m, (await stock.GetOrderAsync(id, Ct))!.Size);
         Assert.Contains(await stock.GetOpenOrdersAsync(Ct), o => o.OrderId == id);
         await Until(orders, o => o.OrderId == id);
@@ -122,7 +122,7 @@ public class PolymarketStockTests
 
         // Up to 0.80 for 10 shares takes the house offer at 0.55 whole.
         var taken = (await stock.PlaceOrderAsync(runner, new StockOrderRequest { Side = StockSide.Back, Price = 1.25m, Size = 8m }, Ct)).Order!;
-        Assert.Equal(0m, taken.SizeRemaining);
+        Assert.Equal((StockOrderStatus.Matched, 0m), (taken.Status, taken.SizeRemaining));
         var fill = await Until(fills, f => f.OrderId == taken.OrderId);
         Assert.Equal(5.5m, fill.Trade.Size);
         Assert.Contains(await stock.GetTradeHistoryAsync(10, Ct), t => t.OrderId == taken.OrderId && t.Shares == 10m);

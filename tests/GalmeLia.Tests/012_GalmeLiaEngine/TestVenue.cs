@@ -229,7 +229,7 @@ public sealed class TestNotifier : IEngineNotifier
 /// <summary>The engine as the program builds it: one market cache and score feed, the Polymarket tasks registered.</summary>
 public sealed class TestEngine : IAsyncDisposable
 {
-    public TestEngine(TestVenue venue, TestStore store)
+    public TestEngine(IStock venue, TestStore store)
     {
         Venue = venue;
         Store = store;
@@ -238,7 +238,7 @@ public sealed class TestEngine : IAsyncDisposable
             PolymarketEngine.Register(EngineCatalog.CreateDefault()));
     }
 
-    public TestVenue Venue { get; }
+    public IStock Venue { get; }
     public TestStore Store { get; }
     public TestScores Scores { get; } = new();
     public EngineJournal Journal { get; } = new();

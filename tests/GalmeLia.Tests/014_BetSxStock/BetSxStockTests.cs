@@ -2,6 +2,9 @@ using BetSx.Stock;
 using BetSx.Stock.Account;
 using BetSx.Stock.Discovery;
 using BetSx.Stock.Market;
+using GalmeLia.Engine.Executors;
+using GalmeLia.Engine.Orders;
+using GalmeLia.Engine.Tasks;
 using GalmeLia.Stock;
 using GalmeLia.Stock.Account;
 using GalmeLia.Stock.Games;
@@ -9,6 +12,7 @@ using GalmeLia.Stock.Markets;
 using GalmeLia.Stock.Orders;
 using GalmeLia.Stock.Prices;
 using GalmeLia.Stock.Stream;
+using GalmeLia.Tests.Engine;
 using Xunit;
 
 namespace GalmeLia.Tests.BetSx;
@@ -184,6 +188,29 @@ public sealed class BetSxStockTests
     }
 
     [Fact]
+    public async Task A_limit_task_completes_once_its_order_is_filled()
+    {
+        using BetSxStock stock = await LoggedIn();
+        await using TestEngine engine = new(stock, new TestStore());
+        List<string> pushed = [];
+        stock.OrderUpdated += update => { lock (pushed) pushed.Add(update.OrderId); };
+
+        // Back Alpha at 2.2 for 1 crosses the maker on Bravo at 0.55 and fills at once.
+        EngineTask task = await engine.Host.StartAsync(new LimitTaskSetting
+        {
+            Name = "limit", EventId = "L_T1", MarketId = Winner, RunnerId = Winner + "/1", Side = StockSide.Back, Price = 2.2m, Size = 1m,
+        }, Ct);
+        await TestEngine.UntilAsync(() => task.Status.IsFinished());
+
+        Assert.Equal(EngineTaskStatus.Completed, task.Status);
+        EngineOrder order = Assert.Single(task.Workers[Winner].Executors[EngineExecutorRole.Entry].Orders);
+        Assert.Equal(EngineOrderStatus.Completed, order.Status);
+        // The venue's push of the filled order reads as matched too.
+        await TestEngine.UntilAsync(() => { lock (pushed) return pushed.Contains(order.BetId); });
+        Assert.Equal(StockOrderStatus.Matched, engine.Runtime.Markets.GetMarket(Winner)?.Runner(Winner + "/1")?.Order(order.BetId)?.Status);
+    }
+
+    [Fact]
     public async Task A_lay_is_signed_as_a_back_of_the_other_outcome_risking_the_liability()
     {
         using BetSxStock stock = await LoggedIn();
@@ -205,7 +232,7 @@ public sealed class BetSxStockTests
         StockOrderResult placed = await stock.PlaceOrderAsync(await Runner(stock, Live, 1),
             new StockOrderRequest { Side = StockSide.Back, Price = 2m, Size = 3m }, Ct);
         string id = Assert.IsType<StockOrderUpdate>(placed.Order).OrderId;
-        Assert.Equal(3m, placed.Order.SizeRemaining);
+        Assert.Equal((StockOrderStatus.Live, 3m), (placed.Order.Status, placed.Order.SizeRemaining));
         Assert.Contains(await stock.GetOpenOrdersAsync(Ct), o => o.OrderId == id);
 
         Assert.Null((await stock.CancelOrderAsync(id, Ct)).Reason);
