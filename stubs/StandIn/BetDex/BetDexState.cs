@@ -285,13 +285,13 @@ public sealed class BetDexState
         }
     }
 
-    /// <summary>The book as takers see it: (taker side, outcome, price) -> amount. Call under Gate.</summary>
+    /// <summary>The book by its resting orders' side, as on orders: (side, outcome, price) -> amount. Call under Gate.</summary>
     public Dictionary<(string Side, string Outcome, decimal Price), decimal> Liquidity(string marketId)
     {
         var levels = new Dictionary<(string, string, decimal), decimal>();
         foreach (var o in Orders.Where(o => o.MarketId == marketId && o.Unmatched > 0m))
         {
-            var key = (Opposite(o.Side), o.OutcomeId, o.Price);
+            var key = (o.Side, o.OutcomeId, o.Price);
             levels[key] = levels.GetValueOrDefault(key) + o.Unmatched;
         }
         return levels;

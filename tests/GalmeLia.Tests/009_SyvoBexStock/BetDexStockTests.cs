@@ -120,7 +120,7 @@ public sealed class BetDexStockTests
 
         var book = await venue.GetBookAsync("mk-cs-1", ct);
         Assert.True(book!.IsSnapshot);
-        Assert.Contains(book.Levels, l => l.RunnerId == "o-one" && l.Side == StockSide.Back && l.Price == 1.9m);
+        Assert.Contains(book.Levels, l => l.RunnerId == "o-one" && l.Side == StockSide.Lay && l.Price == 1.9m);
 
         Assert.Null(await venue.GetBookAsync("no-such-market", ct));
     }
@@ -143,7 +143,7 @@ public sealed class BetDexStockTests
 
         var snapshot = await Within(prices);
         Assert.True(snapshot.IsSnapshot);
-        Assert.Contains(snapshot.Levels, l => l.RunnerId == "o-draw" && l.Side == StockSide.Back && l.Price == 3.4m);
+        Assert.Contains(snapshot.Levels, l => l.RunnerId == "o-draw" && l.Side == StockSide.Lay && l.Price == 3.4m);
         var state = await Within(status);
         Assert.Equal(StockMarketState.Open, state.State);
         Assert.Equal(StockLink.Up, venue.Link);

@@ -66,7 +66,7 @@ public sealed partial class DocksViewModel : ObservableObject, IDisposable
 
     private TaskItem? Selected => Tasks.SelectedKey is long key ? _items.FirstOrDefault(i => i.Key == key) : null;
 
-    /// <summary>A draft Limit task on the runner of the current ladder: a back at its best lay price.</summary>
+    /// <summary>A draft Limit task on the runner of the current ladder: a back at its best back price.</summary>
     [RelayCommand]
     private void NewTask()
     {
@@ -76,9 +76,9 @@ public sealed partial class DocksViewModel : ObservableObject, IDisposable
             return;
         }
 
-        // The back waits at the best lay price, at the head of the book, rather than taking the best back.
+        // The back waits at the best back price, at the head of the book, rather than taking the best lay.
         var book = pick.Runner.Book;
-        if ((book.BestLay ?? book.BestBack) is not { } price)
+        if ((book.BestBack ?? book.BestLay) is not { } price)
         {
             Say($"{pick.Runner.Title ?? pick.Runner.Id} has no price yet");
             return;

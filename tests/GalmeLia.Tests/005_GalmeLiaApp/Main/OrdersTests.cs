@@ -3,6 +3,8 @@ using Avalonia.Headless.XUnit;
 using Microsoft.Extensions.DependencyInjection;
 using GalmeLia.App.Managers.Orders;
 using GalmeLia.App.Managers.Sessions;
+using GalmeLia.App.Services.Portfolio;
+using GalmeLia.App.Windows.ConnectionWindows.ConnectionViews.ExchangeViews;
 using GalmeLia.App.Windows.MainWindows;
 using GalmeLia.App.Windows.MainWindows.OrdersViews;
 using GalmeLia.Stock.Orders;
@@ -11,7 +13,7 @@ using AppHost = GalmeLia.App.App;
 
 namespace GalmeLia.Tests.Main;
 
-/// <summary>The Orders tab: positions, open orders and history of the Polymarket stand-in account.</summary>
+/// <summary>The Orders tab: positions, open orders and history of the Polymarket stand-in account; a BetDEX green-up.</summary>
 [Collection(nameof(MainCollection))]
 public class OrdersTests
 {
@@ -55,6 +57,35 @@ public class OrdersTests
         history.ReloadCommand.Execute(null);
         await Ui.Until(() => history.Events.SelectMany(e => e.Runners).Any(r => r.RunnerId == runner.Id && r.HasBack && r.HasLay));
         Ui.NoBindingErrors();
+        Ui.Leave();
+    }
+
+    [AvaloniaFact]
+    public async Task BetDex_position_greens_up_at_the_best_opposing_price()
+    {
+        var card = ConnectTests.Card<BetDexView>("BetDexTab");
+        card.Find<TextBox>(t => t.Name == "AppIdBox").Text = "standin-app";
+        card.Find<TextBox>(t => t.Name == "WalletIdBox").Text = "w-standin";
+        card.Find<TextBox>(t => t.Name == "ApiKeyBox").Text = "standin-api-key";
+        await ((BetDexViewModel)card.DataContext!).LoginCommand.ExecuteAsync(null);
+        await Ui.Until(() => Ui.Main is not null);
+        var session = AppHost.Services.GetRequiredService<IStockSession>();
+
+        // Beta Player of the stand-in's mk-tennis-1, laid at 2.2 and backed at 2.26: a back at 2.2, levelled from the Positions page.
+        var market = (await session.Markets!.GetMarketAsync("mk-tennis-1"))!;
+        var runner = market.Runner("o-beta")!;
+        // Subscribed as the market window does, so the stream brings the book and the account's fills.
+        await session.Current!.SubscribeMarketsAsync([market.Id]);
+        await Ui.Until(() => runner.Book.BestBack is not null);
+        await AppHost.Services.GetRequiredService<SmartManager>().PlaceAsync(runner,
+            new StockOrderRequest { Side = StockSide.Back, Price = 2.2m, Size = 10 });
+        Assert.IsType<MainViewModel>(Ui.Main!.Find<MainView>().DataContext).SectionIndex = (int)MainSection.Orders;
+        var positions = Assert.IsType<PositionsViewModel>(Ui.Main.Find<PositionsView>().DataContext);
+        await AppHost.Services.GetRequiredService<IPortfolioService>().RefreshAllAsync();
+        await Ui.Until(() => positions.Events.SelectMany(e => e.Rows).Any(r => r.RunnerId == runner.Id && r.CanGreenUp)
+                             && runner.IfWin - runner.IfLose > 1m);
+        await positions.GreenUpCommand.ExecuteAsync(positions.Events.SelectMany(e => e.Rows).First(r => r.RunnerId == runner.Id));
+        await Ui.Until(() => Math.Abs(runner.IfWin - runner.IfLose) < 0.1m);
         Ui.Leave();
     }
 }

@@ -24,7 +24,7 @@ public sealed class LadderWindowTests
         var ladder = (EventLadderViewModel)window.DataContext!;
         await Until(() => ladder.Selected?.Columns.Count == 2, "the two runner columns");
         var alpha = ladder.Selected!.Columns.Single(c => c.RunnerId == "o-alpha");
-        await Until(() => alpha.ByPrice[1.8m].BackSize > 0, "the book of Alpha");
+        await Until(() => alpha.ByPrice[1.8m].LaySize > 0, "the book of Alpha");
         try
         {
             // A stake preset sets the column's stake.
@@ -80,7 +80,7 @@ public sealed class LadderWindowTests
         var ladder = (EventLadderViewModel)window.DataContext!;
         await Until(() => ladder.Selected?.Columns.Count == 2, "the two runner columns");
         var alpha = ladder.Selected!.Columns.Single(c => c.RunnerId == "o-alpha");
-        await Until(() => alpha.ByPrice[1.8m].BackSize > 0 && alpha.ByPrice[1.84m].LaySize > 0, "the book of Alpha");
+        await Until(() => alpha.ByPrice[1.8m].LaySize > 0 && alpha.ByPrice[1.84m].BackSize > 0, "the book of Alpha");
         try
         {
             // Alpha is laid at 1.8, so a one-click back at 1.8 matches at once.
