@@ -197,9 +197,8 @@ public sealed class BetDexStandIn : IStandIn
         var steps = new (decimal Upto, decimal Step)[]
             { (2m, .01m), (3m, .02m), (4m, .05m), (6m, .1m), (10m, .2m), (20m, .5m), (30m, 1m), (50m, 2m), (100m, 5m), (1000m, 10m) };
         var prices = new List<decimal>();
-        var price = 1.01m;
         foreach (var (upto, step) in steps)
-            for (; price <= upto; price += step)
+            for (var price = prices.LastOrDefault(1m) + step; price <= upto; price += step)
                 prices.Add(price);
         return prices.ToArray();
     }

@@ -117,6 +117,7 @@ public sealed class BetDexStockTests
         var ladder = await venue.GetLadderAsync("mk-cs-1", ct);
         Assert.Equal(1.01m, ladder!.Prices[0]);
         Assert.Contains(1.9m, ladder.Prices);
+        Assert.Contains(2.26m, ladder.Prices);
 
         var book = await venue.GetBookAsync("mk-cs-1", ct);
         Assert.True(book!.IsSnapshot);

@@ -33,31 +33,31 @@ public sealed class LadderWindowTests
             Assert.Equal(5m, alpha.Stake);
             Assert.True(alpha.StakePresets[1].IsSelected);
 
-            // One click, stakes as stakes: a back at 50.01 and a lay at 1.5 rest unmatched, on the ladder and in the orders.
+            // One click, stakes as stakes: a back at 50 and a lay at 1.5 rest unmatched, on the ladder and in the orders.
             alpha.OneClick = true;
             alpha.UseStakeCommand.Execute(null);
-            var bookAt50 = alpha.ByPrice[50.01m].LaySize + alpha.ByPrice[50.01m].BackSize;
-            alpha.BackAtCommand.Execute(alpha.ByPrice[50.01m]);
+            var bookAt50 = alpha.ByPrice[50m].LaySize + alpha.ByPrice[50m].BackSize;
+            alpha.BackAtCommand.Execute(alpha.ByPrice[50m]);
             alpha.LayAtCommand.Execute(alpha.ByPrice[1.5m]);
-            await Until(() => alpha.ByPrice[50.01m].OwnBack == 5m && alpha.ByPrice[1.5m].OwnLay == 5m, "the two resting orders");
-            var back = Assert.Single(alpha.Orders, o => o.Price == 50.01m);
+            await Until(() => alpha.ByPrice[50m].OwnBack == 5m && alpha.ByPrice[1.5m].OwnLay == 5m, "the two resting orders");
+            var back = Assert.Single(alpha.Orders, o => o.Price == 50m);
             Assert.Equal(StockSide.Back, back.Side);
             // The stand-in's stream brings the resting back into the book.
-            await Until(() => alpha.ByPrice[50.01m].LaySize + alpha.ByPrice[50.01m].BackSize > bookAt50, "the book at 50.01");
+            await Until(() => alpha.ByPrice[50m].LaySize + alpha.ByPrice[50m].BackSize > bookAt50, "the book at 50");
 
             // Cancel from the order list; drag the lay from 1.5 to 1.45.
             alpha.CancelOrderCommand.Execute(back);
             alpha.MoveBet(alpha.ByPrice[1.5m], alpha.ByPrice[1.45m]);
-            await Until(() => alpha.ByPrice[50.01m].OwnBack == 0 && !alpha.Orders.Contains(back), "the cancel");
+            await Until(() => alpha.ByPrice[50m].OwnBack == 0 && !alpha.Orders.Contains(back), "the cancel");
             await Until(() => alpha.ByPrice[1.45m].OwnLay == 5m && alpha.ByPrice[1.5m].OwnLay == 0, "the move");
 
             // Without one click a click stages a draft, sent from its card.
             alpha.OneClick = false;
-            alpha.BackAtCommand.Execute(alpha.ByPrice[40.01m]);
+            alpha.BackAtCommand.Execute(alpha.ByPrice[40m]);
             var draft = Assert.Single(alpha.Drafts);
-            Assert.True(alpha.ByPrice[40.01m].HasDraft);
+            Assert.True(alpha.ByPrice[40m].HasDraft);
             draft.SendCommand.Execute(null);
-            await Until(() => alpha.ByPrice[40.01m].OwnBack == 5m && alpha.Drafts.Count == 0, "the sent draft");
+            await Until(() => alpha.ByPrice[40m].OwnBack == 5m && alpha.Drafts.Count == 0, "the sent draft");
         }
         finally
         {
