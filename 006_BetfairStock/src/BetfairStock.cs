@@ -872,9 +872,9 @@ public sealed partial class BetfairStock : BetStock, IStock, IDisposable
         {
             string rid = BetfairOrderMap.RunnerId(marketId, runner.SelectionId);
             foreach (PriceSize o in runner.Ex?.AvailableToBack ?? [])
-                levels.Add(new StockPriceLevel { RunnerId = rid, Side = StockSide.Buy, Price = o.Price, Size = o.Size });
-            foreach (PriceSize o in runner.Ex?.AvailableToLay ?? [])
                 levels.Add(new StockPriceLevel { RunnerId = rid, Side = StockSide.Sell, Price = o.Price, Size = o.Size });
+            foreach (PriceSize o in runner.Ex?.AvailableToLay ?? [])
+                levels.Add(new StockPriceLevel { RunnerId = rid, Side = StockSide.Buy, Price = o.Price, Size = o.Size });
         }
         return new StockPriceUpdate
         {
@@ -1551,9 +1551,9 @@ public sealed partial class BetfairStock : BetStock, IStock, IDisposable
         foreach (RunnerChange runner in change.Rc ?? [])
         {
             string rid = BetfairOrderMap.RunnerId(change.Id, runner.Id);
-            // Back offers map to Buy and lay offers to Sell, as in Snapshot.
-            Add(levels, rid, StockSide.Buy, runner.Atb, rate);
-            Add(levels, rid, StockSide.Sell, runner.Atl, rate);
+            // What a backer can take is resting lays, so it maps to Sell, and what a layer can take to Buy, as in Snapshot.
+            Add(levels, rid, StockSide.Sell, runner.Atb, rate);
+            Add(levels, rid, StockSide.Buy, runner.Atl, rate);
             // Each traded entry is [price, size]; shorter entries are skipped.
             foreach (decimal[] p in runner.Trd ?? [])
                 if (p.Length >= 2)

@@ -152,8 +152,8 @@ public sealed class BetfairStockTests
         StockPriceUpdate? book = await stock.GetBookAsync(MatchOdds, Ct);
         Assert.NotNull(book);
         Assert.True(book.IsSnapshot);
-        Assert.Contains(book.Levels, l => l.RunnerId == MatchOdds + "/101" && l.Side == StockSide.Back && l.Price == 2.1m && l.Size > 0);
-        Assert.Contains(book.Levels, l => l.RunnerId == MatchOdds + "/101" && l.Side == StockSide.Lay && l.Price == 2.12m);
+        Assert.Contains(book.Levels, l => l.RunnerId == MatchOdds + "/101" && l.Side == StockSide.Lay && l.Price == 2.1m && l.Size > 0);
+        Assert.Contains(book.Levels, l => l.RunnerId == MatchOdds + "/101" && l.Side == StockSide.Back && l.Price == 2.12m);
         IReadOnlyList<StockTradedLevel> traded = await stock.GetTradedAsync(MatchOdds, Ct);
         Assert.Contains(traded, t => t.RunnerId == MatchOdds + "/101" && t.Price == 2.1m && t.Size >= 1500m);
     }
@@ -177,7 +177,7 @@ public sealed class BetfairStockTests
         // A back at 5 on Chelsea finds no taker and rests where layers can take it.
         StockOrderResult placed = await Back(stock, await Runner(stock, MatchOdds, 102), 5m, 2m);
         StockPriceLevel rested = Assert.Single((await Within(change.Task)).Levels, l => l.Price == 5m);
-        Assert.Equal((MatchOdds + "/102", StockSide.Lay), (rested.RunnerId, rested.Side));
+        Assert.Equal((MatchOdds + "/102", StockSide.Back), (rested.RunnerId, rested.Side));
         Assert.True(rested.Size >= 2m);
         await stock.CancelOrderAsync(placed.Order!.OrderId, Ct);
     }
