@@ -1,4 +1,9 @@
+using Avalonia;
+using Avalonia.Controls;
+using Avalonia.Headless;
 using Avalonia.Headless.XUnit;
+using Avalonia.Input;
+using Avalonia.VisualTree;
 using GalmeLia.App.Windows.LadderWindows;
 using GalmeLia.App.Windows.LadderWindows.LadderViews.ViewModels;
 using GalmeLia.Stock;
@@ -33,6 +38,24 @@ public sealed class LadderWindowTests
             Assert.Equal(5m, alpha.Stake);
             Assert.True(alpha.StakePresets[1].IsSelected);
 
+            // Without one click a click on the Back cell by the spread stages a draft, sent from its card;
+            // its bet is dragged a rung up.
+            alpha.OneClick = false;
+            Click(window, await PointAsync(window, () => Cell(window, alpha, 1.83m, "Back")));
+            var draft = Assert.Single(alpha.Drafts);
+            Assert.True(alpha.ByPrice[1.83m].HasDraft);
+            // Every row, the draft's too, is the 20 px the ladder's scrolling centres in.
+            window.UpdateLayout();
+            Assert.All(window.GetVisualDescendants().OfType<TableViewRow>(), r => Assert.Equal(20, r.Bounds.Height));
+            Click(window, await PointAsync(window, () => window.GetVisualDescendants().OfType<Button>().Single(b => b.Command == draft.SendCommand)));
+            await Until(() => alpha.ByPrice[1.83m].OwnBack == 5m && alpha.Drafts.Count == 0, "the sent draft");
+            var from = await PointAsync(window, () => window.GetVisualDescendants().OfType<Border>()
+                .Single(b => b.Classes.Contains("bet") && b.DataContext == alpha.ByPrice[1.83m]), new Point(8, 10));
+            window.MouseDown(from, MouseButton.Left);
+            window.MouseMove(from.WithY(from.Y - 20));
+            window.MouseUp(from.WithY(from.Y - 20), MouseButton.Left);
+            await Until(() => alpha.ByPrice[1.84m].OwnBack == 5m && alpha.ByPrice[1.83m].OwnBack == 0, "the dragged bet");
+
             // One click, stakes as stakes: a back at 50.01 and a lay at 1.5 rest unmatched, on the ladder and in the orders.
             alpha.OneClick = true;
             alpha.UseStakeCommand.Execute(null);
@@ -50,14 +73,6 @@ public sealed class LadderWindowTests
             alpha.MoveBet(alpha.ByPrice[1.5m], alpha.ByPrice[1.45m]);
             await Until(() => alpha.ByPrice[50.01m].OwnBack == 0 && !alpha.Orders.Contains(back), "the cancel");
             await Until(() => alpha.ByPrice[1.45m].OwnLay == 5m && alpha.ByPrice[1.5m].OwnLay == 0, "the move");
-
-            // Without one click a click stages a draft, sent from its card.
-            alpha.OneClick = false;
-            alpha.BackAtCommand.Execute(alpha.ByPrice[40.01m]);
-            var draft = Assert.Single(alpha.Drafts);
-            Assert.True(alpha.ByPrice[40.01m].HasDraft);
-            draft.SendCommand.Execute(null);
-            await Until(() => alpha.ByPrice[40.01m].OwnBack == 5m && alpha.Drafts.Count == 0, "the sent draft");
         }
         finally
         {
@@ -91,7 +106,8 @@ public sealed class LadderWindowTests
             Assert.Equal(StockSide.Back, alpha.Trades[0].Side);
 
             // Green at 1.84: a lay that leaves the same profit whoever wins.
-            alpha.GreenAtCommand.Execute(alpha.ByPrice[1.84m]);
+            await Until(() => alpha.ByPrice[1.84m].HasGreen, "the green at 1.84");
+            Click(window, await PointAsync(window, () => Cell(window, alpha, 1.84m, "Green")));
             await Until(() => alpha.Trades.Count > trades + 1 && Math.Abs(alpha.ProfitIfWin - alpha.ProfitIfLose) < 0.1m,
                 "the green-up", () => $"{alpha.ProfitIfWin} / {alpha.ProfitIfLose}");
             Assert.Equal(StockSide.Lay, alpha.Trades[0].Side);

@@ -1,10 +1,16 @@
+using Avalonia;
+using Avalonia.Controls;
+using Avalonia.Headless;
+using Avalonia.Input;
 using Avalonia.Threading;
+using Avalonia.VisualTree;
 using Microsoft.Extensions.DependencyInjection;
 using GalmeLia.App.Managers.Orders;
 using GalmeLia.App.Managers.Sessions;
 using GalmeLia.App.Managers.Settings;
 using GalmeLia.App.Settings;
 using GalmeLia.App.Settings.Stakes;
+using GalmeLia.App.Windows.LadderWindows.LadderViews.ViewModels;
 using GalmeLia.Stock;
 using GalmeLia.Stock.Markets;
 using Xunit;
@@ -56,6 +62,39 @@ internal static class MarketKit
 
     public static async Task<StockMarket> MarketAsync(IStockSession session, string marketId) =>
         await session.Markets!.GetMarketAsync(marketId, Ct) ?? throw new InvalidOperationException("no market " + marketId);
+
+    /// <summary>A cell of the ladder ("Back", "Lay" or "Green") at a price, its row scrolled into view.</summary>
+    public static Control Cell(Window window, RunnerLadderColumn column, decimal price, string cell)
+    {
+        var table = window.GetVisualDescendants().OfType<TableView>().First(t => t.DataContext == column);
+        table.ScrollIntoView(column.ByPrice[price]);
+        window.UpdateLayout();
+        return table.GetVisualDescendants().OfType<Border>().First(b => b.Tag as string == cell && b.DataContext == column.ByPrice[price]);
+    }
+
+    /// <summary>
+    /// A point on the control (its middle unless given), once the frame drawn shows the control there: the
+    /// window's input hit-tests the frame last drawn, so frames are drawn until a press there would reach it.
+    /// </summary>
+    public static async Task<Point> PointAsync(Window window, Func<Control> find, Point? within = null)
+    {
+        var at = default(Point);
+        await Until(() =>
+        {
+            AvaloniaHeadlessPlatform.ForceRenderTimerTick();
+            var control = find();
+            at = control.TranslatePoint(within ?? new Point(control.Bounds.Width / 2, control.Bounds.Height / 2), window)!.Value;
+            return window.InputHitTest(at) is Visual hit && (hit == control || control.IsVisualAncestorOf(hit));
+        }, "the pointer over the control");
+        return at;
+    }
+
+    /// <summary>A left press and release at the point, through the window's input.</summary>
+    public static void Click(Window window, Point at)
+    {
+        window.MouseDown(at, MouseButton.Left);
+        window.MouseUp(at, MouseButton.Left);
+    }
 
     /// <summary>Runs the UI until the condition holds, or fails after 20 seconds.</summary>
     public static async Task Until(Func<bool> condition, string what, Func<string>? state = null)
