@@ -115,8 +115,9 @@ public partial class PositionsViewModel : ObservableObject
     private PositionRowViewModel Row(StockPosition position)
     {
         var row = BetDexPositionRows.Create(position)
-                  ?? (position is BetfairPosition ? new BetfairPositionRowViewModel { MarketId = position.MarketId, RunnerId = position.RunnerId } : null)
-                  ?? new PositionRowViewModel { MarketId = position.MarketId, RunnerId = position.RunnerId };
+                  ?? (position is BetfairPosition
+                      ? new BetfairPositionRowViewModel { MarketId = position.MarketId, RunnerId = position.RunnerId }
+                      : new PositionRowViewModel { MarketId = position.MarketId, RunnerId = position.RunnerId });
         row.RunnerName = position.OutcomeTitle ?? position.RunnerId;
         row.MarketName = position.MarketName != position.EventName ? position.MarketName : null;
         if (row is BetDexPositionRowViewModel)
