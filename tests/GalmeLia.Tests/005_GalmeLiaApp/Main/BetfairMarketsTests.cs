@@ -1,5 +1,6 @@
 using Avalonia.Controls;
 using Avalonia.Headless.XUnit;
+using GalmeLia.App.Managers.Settings;
 using GalmeLia.App.Windows.LadderWindows;
 using GalmeLia.App.Windows.LadderWindows.LadderViews.ViewModels;
 using GalmeLia.App.Windows.MainWindows.MarketsViews;
@@ -23,6 +24,8 @@ public class BetfairMarketsTests
     {
         Ui.Leave();
         await MarketKit.LoginAsync(StockType.Betfair, "carol", "carol-pass", "Global");
+        // Twelve hours ahead holds every seeded start, whatever the hour; the sports are read with the saved period.
+        MarketKit.Get<ISettingManager>().Settings.BetfairMarkets.Period = 4;
         var window = new Window { Width = 480, Height = 800, Content = new MarketsView() };
         window.Show();
         var view = window.Find<BetfairMarketsView>();
@@ -30,9 +33,7 @@ public class BetfairMarketsTests
         await Ui.Until(() => !vm.IsLoading && vm.SportFilters.Count > 0);
         Assert.Equal(["Horse Racing", "Soccer", "Tennis"], vm.SportFilters.Select(s => s.Name));
 
-        // Twelve hours ahead holds every seeded start, whatever the hour; then Soccer's competition.
-        var hours12 = vm.FilterClosePeriods[4];
-        hours12.SetCommand.Execute(hours12.Type);
+        // Then Soccer's competition.
         var soccer = vm.SportFilters.Single(s => s.Name == "Soccer");
         soccer.SetCommand.Execute(soccer.Type);
         await Ui.Until(() => !vm.IsLoading && vm.GroupFilters.Any(g => g.Name == "English Premier League"));
