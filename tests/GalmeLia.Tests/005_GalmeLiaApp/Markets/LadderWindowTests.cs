@@ -4,8 +4,10 @@ using Avalonia.Headless;
 using Avalonia.Headless.XUnit;
 using Avalonia.Input;
 using Avalonia.VisualTree;
+using GalmeLia.App.Views.OrderViews;
 using GalmeLia.App.Windows.LadderWindows;
 using GalmeLia.App.Windows.LadderWindows.LadderViews.ViewModels;
+using GalmeLia.App.Windows.LadderWindows.LadderViews.Views;
 using GalmeLia.Stock;
 using GalmeLia.Stock.Orders;
 using Xunit;
@@ -37,6 +39,11 @@ public sealed class LadderWindowTests
             alpha.PickStakeCommand.Execute(alpha.StakePresets[1]);
             Assert.Equal(5m, alpha.Stake);
             Assert.True(alpha.StakePresets[1].IsSelected);
+            // The stake box's arrows step it.
+            Click(window, await PointAsync(window, () => Spin(window, alpha.StakeUpCommand)));
+            Assert.Equal(6m, alpha.Stake);
+            Click(window, await PointAsync(window, () => Spin(window, alpha.StakeDownCommand)));
+            Assert.Equal(5m, alpha.Stake);
 
             // Without one click a click on the Back cell by the spread stages a draft, sent from its card;
             // its bet is dragged a rung up.
@@ -47,6 +54,15 @@ public sealed class LadderWindowTests
             // Every row, the draft's too, is the 20 px the ladder's scrolling centres in.
             window.UpdateLayout();
             Assert.All(window.GetVisualDescendants().OfType<TableViewRow>(), r => Assert.Equal(20, r.Bounds.Height));
+            // Its card's price and size are typed and stepped: 1.82 a tick up, 4 a dollar up.
+            var card = window.GetVisualDescendants().OfType<OrderView>().Single(v => v.DataContext == draft);
+            var boxes = card.GetVisualDescendants().OfType<TextBox>().ToList();
+            var spins = card.GetVisualDescendants().OfType<RepeatButton>().ToList();
+            await TypeAsync(window, boxes[0], "1.82");
+            Click(window, await PointAsync(window, () => spins[0]));
+            await TypeAsync(window, boxes[1], "4");
+            Click(window, await PointAsync(window, () => spins[2]));
+            Assert.Equal((1.83m, 5m), (draft.Price, draft.Size));
             Click(window, await PointAsync(window, () => window.GetVisualDescendants().OfType<Button>().Single(b => b.Command == draft.SendCommand)));
             await Until(() => alpha.ByPrice[1.83m].OwnBack == 5m && alpha.Drafts.Count == 0, "the sent draft");
             var from = await PointAsync(window, () => window.GetVisualDescendants().OfType<Border>()
@@ -73,6 +89,16 @@ public sealed class LadderWindowTests
             alpha.MoveBet(alpha.ByPrice[1.5m], alpha.ByPrice[1.45m]);
             await Until(() => alpha.ByPrice[50m].OwnBack == 0 && !alpha.Orders.Contains(back), "the cancel");
             await Until(() => alpha.ByPrice[1.45m].OwnLay == 5m && alpha.ByPrice[1.5m].OwnLay == 0, "the move");
+
+            // The runner picker on Alpha's title puts Beta in Alpha's column.
+            var beta = ladder.Selected.Columns.Single(c => c != alpha);
+            var place = ladder.Selected.Columns.IndexOf(alpha);
+            var title = window.GetVisualDescendants().OfType<RunnerTitleView>().Single(v => v.DataContext == alpha)
+                .GetVisualDescendants().OfType<DropDownButton>().Single();
+            Click(window, await PointAsync(window, () => title));
+            MenuItem Item() => window.OpenedPopups.Single().Child!.GetVisualDescendants().OfType<MenuItem>().Single(m => m.DataContext == beta);
+            Click(TopLevel.GetTopLevel(Item())!, await PointAsync(TopLevel.GetTopLevel(Item())!, Item));
+            await Until(() => window.GetVisualDescendants().OfType<RunnerTitleView>().ElementAt(place).DataContext == beta, "the picked runner");
         }
         finally
         {

@@ -4,6 +4,7 @@ using Avalonia.Headless;
 using Avalonia.Input;
 using Avalonia.Threading;
 using Avalonia.VisualTree;
+using System.Windows.Input;
 using Microsoft.Extensions.DependencyInjection;
 using GalmeLia.App.Managers.Orders;
 using GalmeLia.App.Managers.Sessions;
@@ -76,7 +77,7 @@ internal static class MarketKit
     /// A point on the control (its middle unless given), once the frame drawn shows the control there: the
     /// window's input hit-tests the frame last drawn, so frames are drawn until a press there would reach it.
     /// </summary>
-    public static async Task<Point> PointAsync(Window window, Func<Control> find, Point? within = null)
+    public static async Task<Point> PointAsync(TopLevel window, Func<Control> find, Point? within = null)
     {
         var at = default(Point);
         await Until(() =>
@@ -90,10 +91,22 @@ internal static class MarketKit
     }
 
     /// <summary>A left press and release at the point, through the window's input.</summary>
-    public static void Click(Window window, Point at)
+    public static void Click(TopLevel window, Point at)
     {
         window.MouseDown(at, MouseButton.Left);
         window.MouseUp(at, MouseButton.Left);
+    }
+
+    /// <summary>The arrow of a box that runs the command.</summary>
+    public static RepeatButton Spin(Window window, ICommand command) =>
+        window.GetVisualDescendants().OfType<RepeatButton>().Single(b => b.Command == command);
+
+    /// <summary>A click into the box, its text selected and the text typed over it.</summary>
+    public static async Task TypeAsync(Window window, TextBox box, string text)
+    {
+        Click(window, await PointAsync(window, () => box));
+        window.KeyPress(Key.A, RawInputModifiers.Control, PhysicalKey.A, "a");
+        window.KeyTextInput(text);
     }
 
     /// <summary>Runs the UI until the condition holds, or fails after 20 seconds.</summary>
