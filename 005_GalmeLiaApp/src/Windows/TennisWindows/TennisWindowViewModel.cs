@@ -66,6 +66,7 @@ public sealed partial class TennisWindowViewModel : ObservableObject, IDisposabl
     private string? _homeName;
     private string? _awayName;
     private long? _botTaskId;
+    private EngineTask? _botTask;
     private string? _selectedRunnerId;
 
     [ObservableProperty] private TennisActionRow? _selectedAction;
@@ -240,6 +241,7 @@ public sealed partial class TennisWindowViewModel : ObservableObject, IDisposabl
         }
         
         _botTaskId = task.Id;
+        _botTask = task;
         BotRunning = true;
         UpdateBot();
     }
@@ -266,15 +268,9 @@ public sealed partial class TennisWindowViewModel : ObservableObject, IDisposabl
         if (_botTaskId is not { } taskId)
             return;
         
-        // If several entries share the id, the last one is used. A task that has left the host is
-        // treated as stopped, but its id is kept.
-        var task = (_automation.Host?.Tasks ?? Array.Empty<EngineTask>()).LastOrDefault(t => t.Id == taskId);
-        
-        if (task is null)
-        {
-            BotRunning = false;
-            return;
-        }
+        // If several entries share the id, the last one is used. A finished task has left the host,
+        // so the one this window started gives its final status.
+        var task = (_automation.Host?.Tasks ?? Array.Empty<EngineTask>()).LastOrDefault(t => t.Id == taskId) ?? _botTask!;
         
         decimal pnl = 0;
         EngineExecutor? latest = null;

@@ -1,7 +1,9 @@
 using System.Security.Cryptography;
 using Avalonia.Headless.XUnit;
 using GalmeLia.App.Automation;
+using GalmeLia.App.Localization;
 using GalmeLia.App.Windows.TennisWindows;
+using GalmeLia.Engine.Actions;
 using GalmeLia.Stock;
 using GalmeLia.Stock.Orders;
 using Xunit;
@@ -49,13 +51,22 @@ public sealed class TennisWindowTests
             await Until(() => column.Trades.Any(t => t.Side == StockSide.Back), "the trade");
             await Until(() => column.TotalTraded > traded, "the traded volume");
 
-            // The bot starts with its settings, shows its actions and stops.
+            // The bot starts with its settings (any server, spread and edge: it enters on the next point), places
+            // an order and stops: the status line says so, and the Orders panel has one row per bot order with the
+            // engine's last status for it.
             tennis.BotSetting.Size = 5m;
+            tennis.BotSetting.ServeOnly = false;
+            tennis.BotSetting.MinEdgeTicks = -100;
+            tennis.BotSetting.MaxSpreadTicks = 100;
             await tennis.StartBotCommand.ExecuteAsync(null);
             Assert.True(tennis.BotRunning, tennis.BotStatus);
-            await Until(() => tennis.Log.Actions.Any(a => a.Note.StartsWith("bot", StringComparison.Ordinal)), "the bot's actions");
+            await Until(() => tennis.Log.Orders.Any(o => o.BetId is not null), "the bot's order");
             await tennis.StopBotCommand.ExecuteAsync(null);
-            await Until(() => !tennis.BotRunning, "the stopped bot");
+            await Until(() => !tennis.BotRunning && tennis.BotStatus.StartsWith(Loc.T("Bot_Status_Cancelled")), "the stopped bot", () => tennis.BotStatus);
+            string Rows() => string.Join(", ", tennis.Log.Orders.Where(o => o.OrderId.StartsWith("bot:", StringComparison.Ordinal)).Select(o => o.Status).Order());
+            string Last() => string.Join(", ", automation.Journal.Snapshot().Where(e => e.Kind == EngineJournalKind.Order)
+                .GroupBy(e => e.ExecutorId).Select(g => g.Last().Status).Order());
+            await Until(() => Rows() == Last(), "one row per bot order with its last status", () => Rows() + " / " + Last());
         }
         finally
         {

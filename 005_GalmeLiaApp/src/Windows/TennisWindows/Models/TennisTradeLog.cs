@@ -123,7 +123,8 @@ public sealed partial class TennisTradeLog : CommunityToolkit.Mvvm.ComponentMode
 
             row.Price = view.Price;
             row.Size = view.Size;
-            row.Status = view.StateText;
+            // A bot row keeps the engine's status; the card's state line is for the panel's own orders.
+            if (row.BetId is null) row.Status = view.StateText;
 
             // First sight logs two rows. Add inserts at the top, so the current state lands above
             // the creation.
@@ -231,9 +232,10 @@ public sealed partial class TennisTradeLog : CommunityToolkit.Mvvm.ComponentMode
             return;
         }
 
-        // Order id 42 gives "bot:42". Executor 7 with no order id yet gives "bot:x7".
+        // Order id 42 gives "bot:42". Executor 7 with no order id yet gives "bot:x7". The executor
+        // leads an order's later entries to the row its first entry made.
         var orderId = entry.OrderId > 0 ? $"bot:{entry.OrderId}" : $"bot:x{entry.ExecutorId}";
-        if (!_rows.TryGetValue(orderId, out var row))
+        if (!_rows.TryGetValue(orderId, out var row) && !_byExecutor.TryGetValue(entry.ExecutorId, out row))
         {
             row = new TennisOrderRow { OrderId = orderId, RunnerId = entry.RunnerId, Runner = _market.Runner(entry.RunnerId)?.Title ?? entry.RunnerId, Time = DateTimeOffset.FromUnixTimeMilliseconds(time), IsBack = entry.Side == StockSide.Buy };
             _rows[orderId] = row;
