@@ -40,8 +40,10 @@ public sealed class PolymarketRunner(PolymarketMarket market) : StockRunner(mark
             else
                 order = foundOrder;
 
-            // An update without a status leaves the current status unchanged.
-            if (orderUpdate.Status is { } status) order.SetStatus(status);
+            // An update without a status leaves the current status unchanged, and so does a matched
+            // status that comes before the order's trades (a resting order's update, a taker's
+            // placement answer): the order reads matched only with its fill booked.
+            if (orderUpdate.Status is { } status && !((PolymarketOrder)order).Ahead(status)) order.SetStatus(status);
 
             Expect();
         }

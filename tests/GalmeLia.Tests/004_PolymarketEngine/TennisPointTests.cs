@@ -1,9 +1,12 @@
+using GalmeLia.Engine.Executors;
 using GalmeLia.Engine.Scores;
 using GalmeLia.Engine.Workers;
 using GalmeLia.Stock.Games;
+using GalmeLia.Stock.Markets;
 using GalmeLia.Stock.Orders;
 using GalmeLia.Tests.Engine;
 using GalmeLia.Tests.PolyStock;
+using Microsoft.Extensions.Logging.Abstractions;
 using Polymarket.Engine.TennisPoint;
 using Xunit;
 
@@ -51,12 +54,17 @@ public sealed class TennisPointTests
     }
 
     [Fact]
-    public async Task AMakerEntryOnThePolymarketStandInIsCancelledWhenThePointEnds()
+    public async Task AMakerEntryOnThePolymarketStandInIsCancelledWhenThePointEndsAndLaidOffWhenAnotherAccountFillsIt()
     {
         using var stock = await PolyKit.LoggedInAsync();
+        using var other = await PolyKit.LoggedInAsync();
         await using var engine = new TestEngine(stock, new TestStore());
         // The stand-in's live ATP match; its house book is 0.59 bid, 0.69 offered, ten ticks apart.
         string market = "0x" + string.Concat(Enumerable.Repeat("c1", 32));
+        // The other account buys 10.14 shares off the house offer and bids 0.60, where the maker entries rest.
+        var theirs = (await new StockMarketManager(other, NullLogger.Instance).GetMarketAsync(market, PolyKit.Ct))!.Runner("3301001")!;
+        await other.PlaceOrderAsync(theirs, new StockOrderRequest { Side = StockSide.Back, Price = 1m / 0.69m, Size = 7m }, PolyKit.Ct);
+        var bid = (await other.PlaceOrderAsync(theirs, new StockOrderRequest { Side = StockSide.Back, Price = 1m / 0.6m, Size = 3m }, PolyKit.Ct)).Order!;
         EngineScore At(int homePoints) => new(market, "3301001", DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(), 1, 0, 3, 2, homePoints, 1, StockGameTeam.Home);
         engine.Scores.Publish(At(1));
         var task = await engine.Host.StartAsync(new TennisPointTaskSetting
@@ -75,6 +83,20 @@ public sealed class TennisPointTests
         engine.Scores.Publish(At(3));
         await engine.IdleAsync();
         Assert.Empty(await stock.GetOpenOrdersAsync(PolyKit.Ct));
+
+        // The score read again is a new revision: the next entry rests, and the other account sells 10 shares into it.
+        engine.Scores.Publish(At(3));
+        await engine.IdleAsync();
+        await TestEngine.UntilAsync(() => theirs.IfWin > theirs.IfLose);
+        await other.PlaceOrderAsync(theirs, new StockOrderRequest { Side = StockSide.Lay, Price = 1m / 0.6m, Size = 6m }, PolyKit.Ct);
+
+        // The entry's fill is booked and the exit lay placed for the 6 it matched.
+        await TestEngine.UntilAsync(() => worker.Executors.TryGetValue(EngineExecutorRole.Exit, out var laid) && laid.Current is { BetId.Length: > 0 });
+        var exit = worker.Executors[EngineExecutorRole.Exit];
+        Assert.Equal(6m, exit.Size);
+        Assert.Contains(await stock.GetOpenOrdersAsync(PolyKit.Ct), o => o.OrderId == exit.Current.BetId && o.Side == StockSide.Lay);
+        await engine.Host.StopTaskAsync(task.Id);
+        await other.CancelOrderAsync(bid.OrderId, PolyKit.Ct);
     }
 
     [Fact]
