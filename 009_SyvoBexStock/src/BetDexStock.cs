@@ -1038,7 +1038,8 @@ public sealed class BetDexStock : BetStock, IStock, IDisposable
 		{
 			return BetDexOrderResults.Unanswered(response.ErrorCode);
 		}
-		var update = ToOrderUpdate(response.Data, Array.Empty<StockTradeUpdate>());
+		// An order matched at once carries its trades, so it never reads matched without its fill.
+		var update = ToOrderUpdate(response.Data, await OrderTradesAsync(response.Data, ct));
 		if (update == null)
 		{
 			// An answer lacking id, market, runner or creation time is reported as a rejection of

@@ -207,7 +207,8 @@ public sealed class BetDexStockTests
         // Alpha is laid at 1.8, so backing it at 1.8 matches at once.
         var placed = await venue.PlaceOrderAsync(runner, new StockOrderRequest { Side = StockSide.Back, Price = 1.8m, Size = 5m }, ct);
         var order = placed.Order!;
-        Assert.Equal(StockOrderStatus.Matched, order.Status);
+        // The answer carries the trade, so nothing reads the order matched without its fill.
+        Assert.Equal((StockOrderStatus.Matched, 5m), (order.Status, Assert.Single(order.Trades).Size));
 
         // Backing Alpha for 5 can lose 5 if Beta wins.
         Assert.Equal(before.Available - 5m, (await Within(balances))[0].Available);
