@@ -13,7 +13,9 @@ namespace GalmeLia.Tests.SyvoBexStock;
 /// <summary>
 /// BetDexStock as StockFactory makes it, against the BetDEX stand-in (stubs/standin) on prod.api.btdx.io and
 /// prod.stream.btdx.io. The stand-in's seed (stubs/StandIn/BetDex/seed.json) holds the apps, wallets and markets named here.
+/// The ladder tests trade the same wallet, so these run in their collection, one at a time.
 /// </summary>
+[Collection("Markets")]
 public sealed class BetDexStockTests
 {
     private static readonly TimeSpan Wait = TimeSpan.FromSeconds(20);
@@ -198,6 +200,9 @@ public sealed class BetDexStockTests
         IStock venue = stock;
         var ct = TestContext.Current.CancellationToken;
         var before = Assert.Single(await venue.GetBalancesAsync(ct));
+        // What an earlier run left on the market: Alpha's and Beta's amounts.
+        var held = (await venue.GetPositionsAsync(ct)).OfType<BetDexPosition>().SingleOrDefault(p => p.MarketId == "mk-tennis-1")?
+            .Exposures.Select(e => e.Amount).ToArray() ?? [0m, 0m];
         var balances = new TaskCompletionSource<IReadOnlyList<StockBalance>>(TaskCreationOptions.RunContinuationsAsynchronously);
         await venue.SubscribeBalancesAsync(ct);
         await StreamReadyAsync(venue, "mk-tennis-1");
@@ -210,8 +215,9 @@ public sealed class BetDexStockTests
         // The answer carries the trade, so nothing reads the order matched without its fill.
         Assert.Equal((StockOrderStatus.Matched, 5m), (order.Status, Assert.Single(order.Trades).Size));
 
-        // Backing Alpha for 5 can lose 5 if Beta wins.
-        Assert.Equal(before.Available - 5m, (await Within(balances))[0].Available);
+        // Backing Alpha for 5 wins 4 if Alpha wins and loses 5 if Beta wins; the wallet holds back what its worst outcome loses.
+        static decimal Held(decimal alpha, decimal beta) => Math.Max(0m, -Math.Min(alpha, beta));
+        Assert.Equal(before.Available - Held(held[0] + 4m, held[1] - 5m) + Held(held[0], held[1]), (await Within(balances))[0].Available);
         Assert.Equal(before.Total, Assert.Single(await venue.GetBalancesAsync(ct)).Total);
 
         var trade = Assert.IsType<BetDexTrade>(Assert.Single(await venue.GetTradeHistoryAsync(50, ct), t => t.OrderId == order.OrderId));

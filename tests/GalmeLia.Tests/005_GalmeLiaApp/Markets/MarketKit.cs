@@ -86,7 +86,7 @@ internal static class MarketKit
             var control = find();
             at = control.TranslatePoint(within ?? new Point(control.Bounds.Width / 2, control.Bounds.Height / 2), window)!.Value;
             return window.InputHitTest(at) is Visual hit && (hit == control || control.IsVisualAncestorOf(hit));
-        }, "the pointer over the control");
+        }, "the pointer over the control", () => $"{window.InputHitTest(at)} at {at}, window {window.Bounds}, control {find().Bounds} visible {find().IsEffectivelyVisible}");
         return at;
     }
 
