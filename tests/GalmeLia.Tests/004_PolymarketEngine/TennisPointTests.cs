@@ -12,6 +12,8 @@ using Xunit;
 
 namespace GalmeLia.Tests.TennisPoint;
 
+// The tennis window's tests trade the same live match on the stand-in, so these run in their collection, one at a time.
+[Collection("Markets")]
 public sealed class TennisPointTests
 {
     /// <summary>One set all, five games all; home (r1) serves.</summary>

@@ -155,6 +155,7 @@ public class MarketsTests
         await Ui.Until(() => !vm.IsLoading && vm.SportFilters is not null);
 
         Pick(view, vm.LiveFilters, vm.LiveFilters.Items[0].Name); // every start time, whatever an earlier run left
+        await Ui.Until(() => !vm.IsLoading); // its reload ends before the sport's, so it can't overwrite the sport's rows
         Pick(view, vm.SportFilters, "Soccer");
         await Shows(vm, "North FC v South FC", "East FC v West FC", "Home FC v Away FC");
         Pick(view, vm.LeagueFilters, "Stand-in Cup");
