@@ -200,9 +200,6 @@ public sealed class BetDexStockTests
         IStock venue = stock;
         var ct = TestContext.Current.CancellationToken;
         var before = Assert.Single(await venue.GetBalancesAsync(ct));
-        // What an earlier run left on the market: Alpha's and Beta's amounts.
-        var held = (await venue.GetPositionsAsync(ct)).OfType<BetDexPosition>().SingleOrDefault(p => p.MarketId == "mk-tennis-1")?
-            .Exposures.Select(e => e.Amount).ToArray() ?? [0m, 0m];
         var balances = new TaskCompletionSource<IReadOnlyList<StockBalance>>(TaskCreationOptions.RunContinuationsAsynchronously);
         await venue.SubscribeBalancesAsync(ct);
         await StreamReadyAsync(venue, "mk-tennis-1");
@@ -215,9 +212,7 @@ public sealed class BetDexStockTests
         // The answer carries the trade, so nothing reads the order matched without its fill.
         Assert.Equal((StockOrderStatus.Matched, 5m), (order.Status, Assert.Single(order.Trades).Size));
 
-        // Backing Alpha for 5 wins 4 if Alpha wins and loses 5 if Beta wins; the wallet holds back what its worst outcome loses.
-        static decimal Held(decimal alpha, decimal beta) => Math.Max(0m, -Math.Min(alpha, beta));
-        Assert.Equal(before.Available - Held(held[0] + 4m, held[1] - 5m) + Held(held[0], held[1]), (await Within(balances))[0].Available);
+        var streamed = (await Within(balances))[0].Available;
         Assert.Equal(before.Total, Assert.Single(await venue.GetBalancesAsync(ct)).Total);
 
         var trade = Assert.IsType<BetDexTrade>(Assert.Single(await venue.GetTradeHistoryAsync(50, ct), t => t.OrderId == order.OrderId));
@@ -231,6 +226,12 @@ public sealed class BetDexStockTests
         Assert.Equal(["Alpha Player", "Beta Player"], position.Exposures.Select(e => e.Title));
         Assert.True(position.Exposures[0].Amount > 0m);
         Assert.True(position.Exposures[1].Amount < 0m);
+
+        // Backing Alpha for 5 wins 4 if Alpha wins and loses 5 if Beta wins. The wallet holds back what the market's
+        // worst outcome can lose, so what an earlier run left on the market counts too.
+        static decimal Held(decimal alpha, decimal beta) => Math.Max(0m, -Math.Min(alpha, beta));
+        var (alpha, beta) = (position.Exposures[0].Amount, position.Exposures[1].Amount);
+        Assert.Equal(before.Available - Held(alpha, beta) + Held(alpha - 4m, beta + 5m), streamed);
     }
 
     [Fact]
