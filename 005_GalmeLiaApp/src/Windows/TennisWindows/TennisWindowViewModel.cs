@@ -65,7 +65,6 @@ public sealed partial class TennisWindowViewModel : ObservableObject, IDisposabl
     private bool _chartDirty;
     private string? _homeName;
     private string? _awayName;
-    private long? _botTaskId;
     private EngineTask? _botTask;
     private string? _selectedRunnerId;
 
@@ -240,7 +239,6 @@ public sealed partial class TennisWindowViewModel : ObservableObject, IDisposabl
             return;
         }
         
-        _botTaskId = task.Id;
         _botTask = task;
         BotRunning = true;
         UpdateBot();
@@ -249,7 +247,7 @@ public sealed partial class TennisWindowViewModel : ObservableObject, IDisposabl
     [RelayCommand]
     private async Task StopBotAsync()
     {
-        if (_botTaskId is not { } taskId)
+        if (_botTask is not { Id: var taskId })
             return;
 
         _logger.Info($"[TW][StopBot] {Title}: task {taskId}");
@@ -265,12 +263,12 @@ public sealed partial class TennisWindowViewModel : ObservableObject, IDisposabl
 
     private void UpdateBot()
     {
-        if (_botTaskId is not { } taskId)
+        if (_botTask is not { Id: var taskId })
             return;
         
         // If several entries share the id, the last one is used. A finished task has left the host,
         // so the one this window started gives its final status.
-        var task = (_automation.Host?.Tasks ?? Array.Empty<EngineTask>()).LastOrDefault(t => t.Id == taskId) ?? _botTask!;
+        var task = (_automation.Host?.Tasks ?? Array.Empty<EngineTask>()).LastOrDefault(t => t.Id == taskId) ?? _botTask;
         
         decimal pnl = 0;
         EngineExecutor? latest = null;
@@ -456,7 +454,7 @@ public sealed partial class TennisWindowViewModel : ObservableObject, IDisposabl
         var score = CurrentScore();
 
         // Engine journal rows are synced only while this window has started a bot.
-        if (_botTaskId is { } taskId)
+        if (_botTask is { Id: var taskId })
             Log.SyncEngine(_automation.Journal.Snapshot(), taskId, score);
 
         Log.Sync(

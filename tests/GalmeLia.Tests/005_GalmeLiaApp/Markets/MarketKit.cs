@@ -80,13 +80,16 @@ internal static class MarketKit
     public static async Task<Point> PointAsync(TopLevel window, Func<Control> find, Point? within = null)
     {
         var at = default(Point);
+        Control? control = null;
+        Visual? hit = null;
         await Until(() =>
         {
             AvaloniaHeadlessPlatform.ForceRenderTimerTick();
-            var control = find();
+            control = find();
             at = control.TranslatePoint(within ?? new Point(control.Bounds.Width / 2, control.Bounds.Height / 2), window)!.Value;
-            return window.InputHitTest(at) is Visual hit && (hit == control || control.IsVisualAncestorOf(hit));
-        }, "the pointer over the control", () => $"{window.InputHitTest(at)} at {at}, window {window.Bounds}, control {find().Bounds} visible {find().IsEffectivelyVisible}");
+            hit = window.InputHitTest(at) as Visual;
+            return hit is not null && (hit == control || control.IsVisualAncestorOf(hit));
+        }, "the pointer over the control", () => $"{hit} at {at}, window {window.Bounds}, control {control?.Bounds} visible {control?.IsEffectivelyVisible}");
         return at;
     }
 
