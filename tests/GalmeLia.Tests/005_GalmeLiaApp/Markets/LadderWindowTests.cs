@@ -65,8 +65,11 @@ public sealed class LadderWindowTests
             Assert.Equal((1.83m, 5m), (draft.Price, draft.Size));
             Click(window, await PointAsync(window, () => window.GetVisualDescendants().OfType<Button>().Single(b => b.Command == draft.SendCommand)));
             await Until(() => alpha.ByPrice[1.83m].OwnBack == 5m && alpha.Drafts.Count == 0, "the sent draft");
-            var from = await PointAsync(window, () => window.GetVisualDescendants().OfType<Border>()
-                .Single(b => b.Classes.Contains("bet") && b.DataContext == alpha.ByPrice[1.83m]), new Point(8, 10));
+            var from = await PointAsync(window, () =>
+            {
+                Cell(window, alpha, 1.83m, "Back"); // the bet's row scrolled into view, as a user would before dragging it
+                return window.GetVisualDescendants().OfType<Border>().Single(b => b.Classes.Contains("bet") && b.DataContext == alpha.ByPrice[1.83m]);
+            }, new Point(8, 10));
             window.MouseDown(from, MouseButton.Left);
             window.MouseMove(from.WithY(from.Y - 20));
             window.MouseUp(from.WithY(from.Y - 20), MouseButton.Left);
