@@ -26,7 +26,7 @@ public static class ApiMeterReport
             .Append(snapshot.TakenUtc.ToString("yyyy-MM-dd HH:mm:ss"))
             .Append(" UTC")
             .Append(" | measuring for ")
-            .Append(snapshot.Uptime.ToString(@"h\:mm\:ss"))
+            .Append((int)snapshot.Uptime.TotalHours).Append(snapshot.Uptime.ToString(@"\:mm\:ss"))
             .AppendLine();
 
         AppendTable(
@@ -77,7 +77,7 @@ public static class ApiMeterReport
             {
                 r.Name,
                 r.Status,
-                r.Uptime == TimeSpan.Zero ? "-" : r.Uptime.ToString(@"h\:mm\:ss"),
+                r.Uptime == TimeSpan.Zero ? "-" : (int)r.Uptime.TotalHours + r.Uptime.ToString(@"\:mm\:ss"),
                 r.ConnectAttempts.ToString("N0"),
                 r.ConnectSuccess.ToString("N0"),
                 r.ConnectFail.ToString("N0"),
