@@ -106,6 +106,7 @@ public sealed class WinMmSoundPlayer : ISoundPlayer
         private IntPtr _buffer;
         private IntPtr _header;
         private bool _disposed;
+        private readonly Lock _disposeLock = new();
 
         /// <summary>
         /// A voice with no device counts as finished. That covers one whose open failed and one
@@ -201,10 +202,13 @@ public sealed class WinMmSoundPlayer : ISoundPlayer
 
         public void Dispose()
         {
-            if (_disposed)
-                return;
+            lock (_disposeLock)
+            {
+                if (_disposed)
+                    return;
 
-            _disposed = true;
+                _disposed = true;
+            }
 
             // Unprepare and close come before the header and buffer are freed, because the device
             // refers to both until then.
