@@ -120,6 +120,7 @@ public sealed class WinMmSoundPlayer : ISoundPlayer
         private nint _buffer;
         private nint _header;
         private bool _disposed;
+        private readonly System.Threading.Lock _gate = new();
 
         /// <summary>
         /// A voice with no device, whether closed or never opened, counts as finished.
@@ -186,6 +187,7 @@ public sealed class WinMmSoundPlayer : ISoundPlayer
 
         public void Stop()
         {
+            using System.Threading.Lock.Scope scope = _gate.EnterScope();
             if (_device != nint.Zero)
             {
                 // Reset halts playback and returns the buffer marked done, so Dispose can
@@ -198,6 +200,7 @@ public sealed class WinMmSoundPlayer : ISoundPlayer
 
         private bool IsDone()
         {
+            using System.Threading.Lock.Scope scope = _gate.EnterScope();
             if (_header == nint.Zero)
             {
                 return true;
@@ -209,6 +212,7 @@ public sealed class WinMmSoundPlayer : ISoundPlayer
 
         public void Dispose()
         {
+            using System.Threading.Lock.Scope scope = _gate.EnterScope();
             if (_disposed)
             {
                 return;
