@@ -98,7 +98,7 @@ public sealed class DocksFactory : Factory
 
         // Tabs appear in this order. Events is the first, so it opens active.
         var bottom = Tools("BottomDock", 0.38, events, orders, log, scanner);
-        bottom.Alignment = Alignment.Left;
+        bottom.Alignment = Alignment.Bottom;
 
         var centre = (DocksProportionalDock)CreateProportionalDock();
         centre.Id = "Centre";
@@ -109,7 +109,7 @@ public sealed class DocksFactory : Factory
             documents, CreateProportionalDockSplitter(), bottom);
 
         var right = Tools("PropertiesDock", 0.20, properties);
-        right.Alignment = Alignment.Bottom;
+        right.Alignment = Alignment.Right;
 
         var main = (DocksProportionalDock)CreateProportionalDock();
         main.Id = "Main";
