@@ -105,14 +105,15 @@ public sealed class IconCache : IIconCache
         }
     }
 
-    /// <summary>The cache file name for an icon URL: the plain file name when it is safe,
-    /// otherwise a short hash of the URL (keeping the extension).</summary>
+    /// <summary>The cache file name for an icon URL: a short hash of the URL followed by the plain
+    /// file name when it is safe, otherwise the short hash (keeping the extension).</summary>
     private static string FileName(string url)
     {
         var name = Path.GetFileName(new Uri(url).AbsolutePath);
 
         if (name.Length > 0 && name.Length <= MaxPixels && IsPlain(name))
-            return name;
+            return Convert.ToHexString(SHA256.HashData(System.Text.Encoding.UTF8.GetBytes(url)))[..32]
+                   + "_" + name;
         // Other names become the first 32 hex characters of the URL's SHA-256 plus the original
         // extension, such as 32 hex characters followed by ".png".
         return Convert.ToHexString(SHA256.HashData(System.Text.Encoding.UTF8.GetBytes(url)))[..32]
