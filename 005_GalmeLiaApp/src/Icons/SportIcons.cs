@@ -130,7 +130,7 @@ namespace GalmeLia.App.Icons
         [
             ("soccer", "1"), ("tennis", "2"), ("table tennis", "72382"), ("golf", "3"),
             ("cricket", "4"), ("rugby", "5"), ("boxing", "6"), ("mma", "6"), ("ufc", "6"),
-            ("horse", "7"), ("motor", "8"), ("formula", "8"), ("racing", "8"), ("handball", "1477"),
+            ("horse", "7"), ("horse racing", "7"), ("motor", "8"), ("formula", "8"), ("racing", "8"), ("handball", "1477"),
             ("darts", "3503"), ("greyhound", "4339"), ("snooker", "6422"), ("nfl", "6423"),
             ("american football", "6423"), ("baseball", "7511"), ("basketball", "7522"),
             ("hockey", "7524"), ("esport", "27454571"), ("gaming", "27454571"),
