@@ -39,7 +39,7 @@ public sealed class MarketCatalog(IStockSession session, ILogger logger) : IMark
         // that id, or starts one.
         return _byId.TryGetValue(marketId, out var market)
             ? Task.FromResult<StockMarket?>(market)
-            : _inFlight.GetOrAdd(marketId, FetchAsync);
+            : Join(marketId);
     }
 
     /// <summary>Forgets the stored market and reads it again, replacing the entry,
@@ -51,7 +51,7 @@ public sealed class MarketCatalog(IStockSession session, ILogger logger) : IMark
         // Removed first so a fresh read answers instead of the old copy; a read already under way
         // for the id is joined rather than a second one started.
         _byId.TryRemove(marketId, out _);
-        return _inFlight.GetOrAdd(marketId, FetchAsync);
+        return Join(marketId);
     }
 
     /// <summary>Stores <paramref name="market"/> under its own id. A stronger copy
@@ -149,6 +149,16 @@ public sealed class MarketCatalog(IStockSession session, ILogger logger) : IMark
         return eventId is { Length: > 0 }
             ? [.. _byId.Values.Where(m => string.Equals(m.EventId, eventId, StringComparison.Ordinal))]
             : [];
+    }
+
+    /// <summary>Joins the read under way for the id, or starts one; a read that
+    /// finished before it was stored is taken out again.</summary>
+    private Task<StockMarket?> Join(string marketId)
+    {
+        var task = _inFlight.GetOrAdd(marketId, FetchAsync);
+        if (task.IsCompleted)
+            _inFlight.TryRemove(new KeyValuePair<string, Task<StockMarket?>>(marketId, task));
+        return task;
     }
 
     /// <summary>
