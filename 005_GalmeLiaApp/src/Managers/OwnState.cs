@@ -81,7 +81,7 @@ public sealed class OwnStateService(IStockSession session, ILogger logger) : IOw
             {
                 orders = await stock.GetOpenOrdersAsync(ct);
             }
-            catch (Exception err)
+            catch (Exception err) when (err is not OperationCanceledException || !ct.IsCancellationRequested)
             {
                 logger.Warn(err, "Failed to read resting orders");
             }
@@ -89,7 +89,7 @@ public sealed class OwnStateService(IStockSession session, ILogger logger) : IOw
             {
                 trades = await stock.GetTradeHistoryAsync(100, ct);
             }
-            catch (Exception err)
+            catch (Exception err) when (err is not OperationCanceledException || !ct.IsCancellationRequested)
             {
                 logger.Warn(err, "Failed to read own fills");
             }
