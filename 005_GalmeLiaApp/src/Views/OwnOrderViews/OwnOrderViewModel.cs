@@ -111,6 +111,7 @@ public partial class OwnOrderViewModel : ObservableObject
     partial void OnSizeRemainingChanged(decimal value)
     {
         OnPropertyChanged(nameof(CanCancel));
+        OnPropertyChanged(nameof(StateText));
         OnPropertyChanged(nameof(IsMatched));
         OnPropertyChanged(nameof(MatchedText));
         RaiseRisk();
