@@ -64,7 +64,7 @@ namespace GalmeLia.App.Windows.ConnectionWindows
                 new Notification(
                     title,
                     message,
-                    NotificationType.Default,
+                    type,
                     TimeSpan.FromSeconds(10),
                     null,
                     null
