@@ -154,8 +154,8 @@ namespace GalmeLia.App.Windows.LadderWindows.LadderViews.Models
         [ObservableProperty]
         private decimal _layMatched;
 
-        partial void OnBackMatchedChanged(decimal value) => OnPropertyChanged(nameof(HasBackMatched));
-        partial void OnLayMatchedChanged(decimal value) => OnPropertyChanged(nameof(HasLayMatched));
+        partial void OnBackMatchedChanged(decimal value) { OnPropertyChanged(nameof(HasBackMatched)); OnPropertyChanged(nameof(HasTraded)); }
+        partial void OnLayMatchedChanged(decimal value) { OnPropertyChanged(nameof(HasLayMatched)); OnPropertyChanged(nameof(HasTraded)); }
 
         public bool HasBackMatched => BackMatched > 0;
         public bool HasLayMatched => LayMatched > 0;
