@@ -211,6 +211,12 @@ public partial class FavouritesViewModel : ObservableObject
     /// </remarks>
     private void Apply()
     {
+        // A load fills the rows in itself, and refines them once it has finished.
+        if (IsLoading)
+        {
+            return;
+        }
+
         Items.Clear();
 
         // Trimming makes a search of only spaces show every row.
