@@ -261,6 +261,8 @@ public partial class FavouritesViewModel : ObservableObject
 
     partial void OnSearchChanged(string value)
     {
-        Apply();
+        // While loading, Items holds the rows so far; Keep applies the search once loading ends.
+        if (!IsLoading)
+            Apply();
     }
 }
