@@ -46,6 +46,7 @@ namespace GalmeLia.App.Windows.MainWindows.MarketsViews.BetSxMarkets
 		private bool _today;
 		private bool _loadedOnce;
 		private int _loads;
+		private int _reloadVersion;
 		private CancellationTokenSource? _typing;
 
 		#endregion
@@ -410,6 +411,7 @@ namespace GalmeLia.App.Windows.MainWindows.MarketsViews.BetSxMarkets
 		{
 			var stock = Stock;
 			var sport = _sport;
+			int version = ++_reloadVersion;
 			if (stock == null || sport == null)
 			{
 				Markets = new ObservableCollection<MarketNode>();
@@ -424,15 +426,19 @@ namespace GalmeLia.App.Windows.MainWindows.MarketsViews.BetSxMarkets
 				string text = SearchText.Trim();
 				// Trimmed text of three or more characters switches to search, which uses only the
 				// sport and ignores the league, live, today and group filters.
+				ObservableCollection<MarketNode> found;
 				if (text.Length >= SearchMinimum)
 				{
-					Markets = await SearchTree(stock, sport, text);
+					found = await SearchTree(stock, sport, text);
 				}
 				else
 				{
 					var events = await stock.GetEventsAsync(Browse(sport, _league));
-					Markets = EventNodes(events);
+					found = EventNodes(events);
 				}
+				// A newer reload started meanwhile, so this result no longer matches the filters.
+				if (version != _reloadVersion) return;
+				Markets = found;
 				_logger.Info($"[SXMV][Reload] {sport.Name} league={_league ?? "all"} live={_live} group={_group ?? "all"} today={_today} main={MainLines} search={text.Length}: {Markets.Count} rows");
 			}
 			catch (Exception ex)
