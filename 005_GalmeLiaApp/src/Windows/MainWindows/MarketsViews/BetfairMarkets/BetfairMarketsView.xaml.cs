@@ -26,9 +26,9 @@ public partial class BetfairMarketsView : UserControl, INotificationShow
             Placement = PlacementMode.BottomEdgeAlignedLeft,
         };
 
-        // The binding path is resolved against the flyout's data context at runtime, so entries
+        // The binding path is resolved against this view's data context at runtime, so entries
         // follow Filter.Options as it changes.
-        flyout.Bind(MenuFlyout.ItemsSourceProperty, new Binding("Filter.Options"));
+        flyout.Bind(MenuFlyout.ItemsSourceProperty, new Binding("DataContext.Filter.Options") { Source = this });
 
         // The theme is applied only when the resource resolves to a ControlTheme; otherwise the
         // items keep their default container theme.
