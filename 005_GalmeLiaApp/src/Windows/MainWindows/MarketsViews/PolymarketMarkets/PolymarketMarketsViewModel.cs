@@ -76,6 +76,9 @@ public partial class PolymarketMarketsViewModel : ObservableObject
     /// <summary>How many browse requests are awaiting results. Above zero means loading.</summary>
     private int _loads;
 
+    /// <summary>Numbers each Reload, so only the latest one applies its answer.</summary>
+    private int _reloadId;
+
     /// <summary>
     /// How many browse pages to fetch and stitch together — 100 entities a page.
     /// Starts from the saved <see cref="PolymarketMarketSetting.Pages"/>
@@ -698,6 +701,8 @@ public partial class PolymarketMarketsViewModel : ObservableObject
         // Another stock is active — nothing to browse here.
         if (stock is null) return;
 
+        var reload = ++_reloadId;
+
         // No category and no search — show a blank list rather than fetching everything.
         if (_category is null && !IsSearching)
         {
@@ -724,6 +729,10 @@ public partial class PolymarketMarketsViewModel : ObservableObject
         try
         {
             var roots = await LoadNodes(parentId: null);
+
+            // A newer Reload started while this one waited, so its answer is stale.
+            if (reload != _reloadId)
+                return;
 
             if (rebuildSubs)
                 BuildSubFilters(roots);
