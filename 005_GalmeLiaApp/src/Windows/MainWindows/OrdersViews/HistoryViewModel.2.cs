@@ -440,6 +440,9 @@ public partial class HistoryViewModel : ObservableObject
             // are then refilled to match it.
             var (low, high) = Settle(group.MarketId, group.Trades, group.Low);
             group.SetSettlement(low, high);
+            var pnl = Groups.Sum(g => g.Low);
+            TotalIsUp = pnl >= 0;
+            TotalPnl = Groups.Sum(g => g.Items.Count) == 0 ? string.Empty : Text(pnl);
             BetDexHistoryRows.Fill(group, group.Trades);
             BetfairHistoryRows.Fill(group, group.Trades);
         }
