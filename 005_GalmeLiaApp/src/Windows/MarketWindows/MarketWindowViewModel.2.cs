@@ -895,7 +895,7 @@ public abstract partial class MarketWindowViewModel : ObservableObject
         _moving = true;
         try
         {
-            var cancelled = await stock.CancelOrderAsync(orderId, CancellationToken.None);
+            var cancelled = await stock.CancelOrderAsync(order.CancelId, CancellationToken.None);
             _logger.Debug("ACT Replace {0} cancel -> {1} remaining={2}", orderId, cancelled.Status, cancelled.SizeRemaining);
             _ownState?.Invalidate();
             // The card is updated from the cancel result even when that result is not Cancelled,
@@ -1530,6 +1530,8 @@ public abstract partial class MarketWindowViewModel : ObservableObject
             Side = TicketSide,
             Price = SnapToStockTick(TicketPrice, TicketSide),
             Size = TicketStake,
+            KeepInPlay = KeepInPlay && stock.Supports(StockCapability.KeepInPlay),
+            CancelUnmatched = CancelUnmatched && stock.Supports(StockCapability.CancelUnmatched),
         };
 
         IsPlacing = true;
