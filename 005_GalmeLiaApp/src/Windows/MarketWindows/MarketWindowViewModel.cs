@@ -1096,7 +1096,15 @@ public abstract partial class MarketWindowViewModel : ObservableObject
 
         // Priming ends only after the reload has finished, so every order it returns is known
         // before cues start.
-        await primed;
+        try
+        {
+            await primed;
+        }
+        catch (Exception e)
+        {
+            _logger!.Error(e, "[MWV][OnAttached] Failed to reload orders for " + Market.Id);
+        }
+
         EndPriming();
 
         // Balance, event markets and traded volume follow priming. A traded read failure is only a
