@@ -18,6 +18,7 @@ public partial class TennisBotView : UserControl
         // this view.
         DataContextChanged += (_, _) => Watch(DataContext as TennisWindowViewModel);
         DetachedFromVisualTree += (_, _) => Watch(null);
+        AttachedToVisualTree += (_, _) => Watch(DataContext as TennisWindowViewModel);
     }
 
     /// <summary>Watch the model for changes of its running state</summary>
