@@ -674,8 +674,8 @@ public sealed partial class BetfairStock : BetStock, IStock, IDisposable
         bool? inPlay = filter.InPlayOnly ? true : null;
         bool? turnInPlay = null;
         // With no range given the window is today in UTC, from midnight to the next midnight.
-        DateTimeOffset from = filter.From ?? DateTimeOffset.UtcNow.Date;
-        DateTimeOffset to = filter.To ?? DateTimeOffset.UtcNow.Date.AddDays(1);
+        DateTimeOffset from = filter.From ?? new DateTimeOffset(DateTimeOffset.UtcNow.Date, TimeSpan.Zero);
+        DateTimeOffset to = filter.To ?? new DateTimeOffset(DateTimeOffset.UtcNow.Date.AddDays(1), TimeSpan.Zero);
         BetfairBrowse browse = new(inPlay, turnInPlay, from, to);
 
         // A market is a leaf, so no request is made.
