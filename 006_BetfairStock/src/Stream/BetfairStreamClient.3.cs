@@ -366,6 +366,10 @@ public sealed class BetfairStreamClient : IDisposable
                         return;
                     }
                 }
+                catch (IOException e)
+                {
+                    _logger.LogWarning("Betfair stream closed during reconnect: {Error}", e.Message);
+                }
                 finally { _gate.Release(); }
 
                 attempt++;
