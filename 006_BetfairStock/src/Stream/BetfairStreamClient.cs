@@ -295,6 +295,11 @@ public sealed class BetfairStreamClient : IDisposable
             _logger.LogWarning("Betfair stream did not answer request {Id}", id);
             return null;
         }
+        catch (System.IO.IOException)
+        {
+            _logger.LogWarning("Betfair stream closed before answering request {Id}", id);
+            return null;
+        }
         finally
         {
             // The entry goes whatever the outcome, so an answer that comes back too late finds
