@@ -46,7 +46,7 @@ public sealed partial class BetDexStock
       Price = request.Price,
       Stake = request.Size,
       KeepWhenInPlay = request.KeepInPlay,
-      MatchBehavior = request.CancelUnmatched ? SyvoBex.Net.Api.MatchBehavior.CancelUnmatched : SyvoBex.Net.Api.MatchBehavior.PreventMatch,
+      MatchBehavior = request.CancelUnmatched ? SyvoBex.Net.Api.MatchBehavior.CancelUnmatched : SyvoBex.Net.Api.MatchBehavior.RetainUnmatched,
       Reference = request.Reference
     }, ct);
     return ToStockOrder(response);
