@@ -231,5 +231,6 @@ public sealed partial class BetDexStock
   /// A stream status name that is not recognised, or is null, is read as Unmatched. The case of the
   /// letters does not matter.
   /// </summary>
-  private static OrderStatus ParseStreamStatus(string? status) => Enum.TryParse<OrderStatus>(status, true, out var parsed) ? parsed : OrderStatus.Unmatched;
+  private static OrderStatus ParseStreamStatus(string? status) => Enum.TryParse<OrderStatus>(status, true, out var parsed) ? parsed
+    : Enum.TryParse<RestOrderStatus>(status, true, out var rest) ? ToNeutralStatus(rest) : OrderStatus.Unmatched;
 }
