@@ -35,7 +35,7 @@ public static class PolyDateWindows
     /// <summary>
     /// Local calendar date, unlike the UTC moment that Live sends.
     /// </summary>
-    private static (string, string) Day(DateTime day) => ("event_date", day.ToString("yyyy-MM-dd"));
+    private static (string, string) Day(DateTime day) => ("event_date", day.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture));
 
-    private static string Wire(DateTimeOffset moment) => moment.UtcDateTime.ToString("yyyy-MM-ddTHH:mm:ssZ");
+    private static string Wire(DateTimeOffset moment) => moment.UtcDateTime.ToString("yyyy-MM-ddTHH:mm:ssZ", System.Globalization.CultureInfo.InvariantCulture);
 }
