@@ -20,14 +20,14 @@ public sealed class PolymarketMarket(PolymarketEvent stockEvent) : StockMarket(s
     public string? GroupTitle { get; init; }
 
     /// <summary>
-    /// Compares size times price, not shares alone.
+    /// Compares the share count with the minimum in shares.
     /// </summary>
     public override bool MeetsMinimum(decimal price, decimal size)
     {
         // With no minimum known, every order passes.
         if (MinimumShares is not { } min) return true; // no minimum known
 
-        // Example: 10 at 0.5 is 5, which meets a minimum of 5.
-        return size * price >= min;
+        // Example: 10 shares at 0.5 meet a minimum of 5 shares.
+        return size >= min;
     }
 }
