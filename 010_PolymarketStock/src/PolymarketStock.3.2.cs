@@ -25,7 +25,7 @@ public sealed partial class PolymarketStock : BetStock
             EventName = eventName,
             GameId = gameId,
             IconUrl = iconUrl,
-            State = m.Active == true && m.Closed != true && (m.AcceptingOrders == true || m.EnableOrderBook == true)
+            State = m.Active == true && m.Closed != true && (m.AcceptingOrders == true || (m.AcceptingOrders == null && m.EnableOrderBook == true))
                 ? StockMarketState.Active : StockMarketState.Suspended,
             BetDelaySeconds = m.SecondsDelay,
             FeeRate = takerFeeRate,
