@@ -3,11 +3,11 @@ namespace GalmeLia.Engine.Tasks;
 public static class EngineTaskStatusExtensions
 {
     /// <summary>
-    /// Hold counts as active alongside Processing.
+    /// Hold counts as active alongside Running.
     /// </summary>
     public static bool IsActive(this EngineTaskStatus s)
     {
-        return s is EngineTaskStatus.Processing or EngineTaskStatus.Hold;
+        return s is EngineTaskStatus.Running or EngineTaskStatus.Hold;
     }
 
     public static bool IsFinished(this EngineTaskStatus s)
