@@ -150,10 +150,13 @@ public abstract class EngineWorker : IMarketListener, IDisposable
     {
         // Once the worker is halted or finished, its status is frozen. An unchanged status also
         // returns here, so a save happens only on a real change.
-        if (_halted || Status == status || Status.IsFinished()) return;
+        lock (_statusLock)
+        {
+            if (_halted || Status == status || Status.IsFinished()) return;
 
-        Status = status;
-        Reason = reason;
+            Status = status;
+            Reason = reason;
+        }
 
         Logger.LogInformation("{Tag} {Status} {Reason} {Error}", tag, status, reason, error);
         Context.Journal.RecordWorker(this, status);
@@ -547,4 +550,7 @@ public abstract class EngineWorker : IMarketListener, IDisposable
 
     /// <summary>Marked by Halt; every SetStatus after it is ignored, so the cancellations left in flight cannot overwrite the status it left.</summary>
     private bool _halted;
+
+    /// <summary>Guards the check and change of the status in SetStatus.</summary>
+    private readonly object _statusLock = new();
 }
