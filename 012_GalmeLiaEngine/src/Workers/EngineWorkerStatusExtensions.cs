@@ -7,7 +7,7 @@ public static class EngineWorkerStatusExtensions
     /// </summary>
     public static bool IsActive(this EngineWorkerStatus s)
     {
-        return s is EngineWorkerStatus.Processing or EngineWorkerStatus.Hold;
+        return s is EngineWorkerStatus.Running or EngineWorkerStatus.Hold;
     }
 
     /// <summary>
