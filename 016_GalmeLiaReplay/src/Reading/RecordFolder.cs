@@ -117,7 +117,7 @@ public sealed class RecordFolder
     {
         var suffix = "-" + hour.UtcDateTime.ToString("HH", CultureInfo.InvariantCulture) + ".csv";
         var day = hour.UtcDateTime.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
-        foreach (var dir in Days.Where(d => Path.GetFileName(d) == day))
+        foreach (var dir in Days.Where(d => Path.GetFileName(d) == day || !IsDay(Path.GetFileName(d))))
         {
             // The trailing * matches both .csv and .csv.gz names. The set lets a plain file be
             // checked for a .gz twin.
@@ -181,12 +181,13 @@ public sealed class RecordFolder
     private static bool InRange(long recv, DateTimeOffset from, DateTimeOffset to) =>
         recv >= RecordTime.Micros(from) && recv < RecordTime.Micros(to);
 
-    /// <summary>The compressed hour file, else the .csv one, in the day folders of that UTC day.</summary>
+    /// <summary>The compressed hour file, else the .csv one, in the day folders of that UTC day or
+    /// in a folder not named as a day.</summary>
     private string? HourFile(string stream, DateTimeOffset hour)
     {
         var name = stream + "-" + hour.UtcDateTime.ToString("HH", CultureInfo.InvariantCulture) + ".csv";
         var day = hour.UtcDateTime.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
-        foreach (var dir in Days.Where(d => Path.GetFileName(d) == day))
+        foreach (var dir in Days.Where(d => Path.GetFileName(d) == day || !IsDay(Path.GetFileName(d))))
         {
             // The first day folder with either file wins, and within it the .gz file.
             var compressed = Path.Combine(dir, name + ".gz");
