@@ -110,7 +110,7 @@ namespace GalmeLia.App.Managers
 			}
 		}
 
-		/// <remarks>Use the URL own file name when it is safe to.</remarks>
+		/// <remarks>Use the URL own file name, after a short hash of the URL, when it is safe to.</remarks>
 		private static String FileName(String url)
 		{
 			// Only the path segment counts, so query strings and hosts never reach the file name.
@@ -119,12 +119,12 @@ namespace GalmeLia.App.Managers
 			// Names limited to 64 plain ASCII characters cannot hold separators or "..", so they
 			// stay inside the icons folder.
 			if (name.Length > 0 && name.Length <= 64 && IsPlain(name))
-				return name;
+				return Convert.ToHexString(SHA256.HashData(Encoding.UTF8.GetBytes(url)))[..32] + "_" + name;
 
 			var hash = Convert.ToHexString(SHA256.HashData(Encoding.UTF8.GetBytes(url)));
 
 			// Unsafe names fall back to 32 hex characters of the URL hash, keeping the original
-			// extension; two URLs sharing a plain file name map to the same file.
+			// extension.
 			return hash[..32] + Path.GetExtension(name);
 		}
 
