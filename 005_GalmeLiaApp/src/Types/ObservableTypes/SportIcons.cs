@@ -161,6 +161,7 @@ public static class SportIcons
         ("mma", "6"),
         ("ufc", "6"),
         ("horse", "7"),
+        ("horse racing", "7"),
         ("motor", "8"),
         ("formula", "8"),
         ("racing", "8"),
