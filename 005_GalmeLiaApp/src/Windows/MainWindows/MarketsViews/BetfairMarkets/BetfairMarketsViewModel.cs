@@ -57,6 +57,7 @@ public partial class BetfairMarketsViewModel : ObservableObject
     private BetfairGroup? _group;
     private bool _loadedOnce;
     private int _loads;
+    private int _reloadVersion;
     private CancellationTokenSource? _typing;
 
     #endregion
@@ -305,6 +306,7 @@ public partial class BetfairMarketsViewModel : ObservableObject
     {
         var stock = Stock;
         var sport = _sport;
+        int version = ++_reloadVersion;
         if (stock == null || sport == null)
         {
             RootNode = Root(null);
@@ -321,6 +323,8 @@ public partial class BetfairMarketsViewModel : ObservableObject
             IReadOnlyList<BetfairNode> nodes = text.Length >= SearchMinimum ? await Found(stock, sport, text)
                 : _group == null && _groups.Count > 0 ? GroupNodes(stock, sport)
                 : await EventNodes(stock, sport, _group);
+            // A newer reload started meanwhile, so this result no longer matches the filters.
+            if (version != _reloadVersion) return;
             foreach (var node in nodes)
                 root.Nodes.Add(node);
             RootNode = root;
