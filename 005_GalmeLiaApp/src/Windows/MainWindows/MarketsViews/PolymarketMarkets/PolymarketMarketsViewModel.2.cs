@@ -418,6 +418,7 @@ public partial class PolymarketMarketsViewModel : ObservableObject {
     private async Task Reload() {
         if (Stock is null)
             return;
+        var reload = ++_reloadId;
         // With neither a category nor a search there is nothing to browse.
         if (_category is null && !IsSearching) {
             Markets = [];
@@ -438,6 +439,9 @@ public partial class PolymarketMarketsViewModel : ObservableObject {
         }
         try {
             var roots = await LoadNodes(null);
+            // A newer Reload started while this one waited, so its answer is stale.
+            if (reload != _reloadId)
+                return;
             if (rebuildSubs)
                 BuildSubFilters(roots);
             var items = new ObservableCollection<MarketNode>();
@@ -487,6 +491,7 @@ public partial class PolymarketMarketsViewModel : ObservableObject {
         }
     }
     private int _loads;
+    private int _reloadId;
     private void BeginLoad() {
         _loads++;
         IsLoading = true;
