@@ -1717,7 +1717,9 @@ public abstract partial class MarketWindowViewModel : ObservableObject
         {
             Side = TicketSide,
             Price = SnapToStockTick(TicketPrice, TicketSide),
-            Size = TicketStake
+            Size = TicketStake,
+            KeepInPlay = KeepInPlay && stock.Supports(StockCapability.KeepInPlay),
+            CancelUnmatched = CancelUnmatched && stock.Supports(StockCapability.CancelUnmatchedSize),
         };
         IsPlacing = true;
         try
