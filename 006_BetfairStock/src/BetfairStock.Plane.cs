@@ -32,7 +32,7 @@ public sealed partial class BetfairStock
     public async Task<StockEventPage> GetEventsAsync(StockMarketFilter filter, CancellationToken ct = default)
     {
         BetfairBrowse browse = new(filter.InPlayOnly ? true : null, null,
-            filter.From ?? DateTimeOffset.UtcNow.Date, filter.To ?? DateTimeOffset.UtcNow.Date.AddDays(1));
+            filter.From ?? new DateTimeOffset(DateTimeOffset.UtcNow.Date, TimeSpan.Zero), filter.To ?? new DateTimeOffset(DateTimeOffset.UtcNow.Date.AddDays(1), TimeSpan.Zero));
         IEnumerable<string> sports = filter.TypeId is { } sport
             ? [sport]
             : (await GetSportsAsync(browse, ct)).Select(s => s.Id);
