@@ -43,9 +43,9 @@ public static class PolyDateWindows
     /// The event_date filter is a bare local date string, unlike the UTC timestamp used for Live.
     /// </summary>
     private static (string, string) Day(DateTime day)
-        => ("event_date", day.ToString("yyyy-MM-dd"));
+        => ("event_date", day.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture));
 
     // Gamma wants UTC; a DateTimeOffset's ToString would keep the local offset and the window would land half a day out.
     private static string Wire(DateTimeOffset moment)
-        => moment.UtcDateTime.ToString("yyyy-MM-ddTHH:mm:ssZ");
+        => moment.UtcDateTime.ToString("yyyy-MM-ddTHH:mm:ssZ", System.Globalization.CultureInfo.InvariantCulture);
 }
