@@ -101,12 +101,18 @@ public abstract class EngineTask
             await w.CancelAsync().ConfigureAwait(false);
     }
 
+    /// <summary>Guards the check and change of the status in SetStatus.</summary>
+    private readonly object _statusLock = new();
+
     public void SetStatus(EngineTaskStatus status, EngineTaskStopReason reason)
     {
-        if (Status == status || Status.IsFinished()) return;       // no-op, or never leave a terminal state
+        lock (_statusLock)
+        {
+            if (Status == status || Status.IsFinished()) return;       // no-op, or never leave a terminal state
 
-        Status = status;
-        StopReason = reason;
+            Status = status;
+            StopReason = reason;
+        }
         
         if (status.IsFinished())
         {
