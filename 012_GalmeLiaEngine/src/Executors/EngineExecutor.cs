@@ -148,17 +148,23 @@ public abstract class EngineExecutor
         return _byBetId.TryGetValue(betId, out order);
     }
 
+    /// <summary>Guards the check and change of the status in SetStatus.</summary>
+    private readonly object _statusLock = new();
+
     // convention: the first terminal status explains the closure
     // - a stream disconnect or a feed loss that arrives in the meantime changes nothing
     public void SetStatus(EngineExecutorStatus status, EngineExecutorReason reason, string tag, string error = "")
     {
         // Ignored once halted, when the status is unchanged, or after a finished status is set. A
         // repeated status therefore writes no journal row and no save.
-        if (Halted || Status == status || Status.IsFinished())
-            return;
+        lock (_statusLock)
+        {
+            if (Halted || Status == status || Status.IsFinished())
+                return;
 
-        Status = status;
-        Reason = reason;
+            Status = status;
+            Reason = reason;
+        }
 
         Logger.LogInformation("{Tag} {Status} {Reason} {Error}", tag, status, reason, error);
 
