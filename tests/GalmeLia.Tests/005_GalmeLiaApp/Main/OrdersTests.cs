@@ -12,6 +12,7 @@ using GalmeLia.App.Windows.MainWindows.OrdersViews;
 using GalmeLia.App.Windows.MainWindows.OrdersViews.BetDexPositions;
 using GalmeLia.App.Windows.MainWindows.OrdersViews.BetfairPositions;
 using GalmeLia.Stock;
+using GalmeLia.Stock.Markets;
 using GalmeLia.Stock.Orders;
 using GalmeLia.Tests.Markets;
 using Xunit;
@@ -159,17 +160,20 @@ public class OrdersTests
     }
 }
 
-/// <summary>A stock session whose current venue is the given stock and nothing else (it is a proxy: the interface has more).</summary>
+/// <summary>A stock session whose current venue is the given stock, with the given markets, and nothing else (it is a proxy: the interface has more).</summary>
 public class HeldSession : System.Reflection.DispatchProxy
 {
     private IStock? _stock;
+    private StockMarketManager? _markets;
 
-    public static IStockSession Of(IStock stock)
+    public static IStockSession Of(IStock stock, StockMarketManager? markets = null)
     {
         var session = Create<IStockSession, HeldSession>();
         ((HeldSession)(object)session)._stock = stock;
+        ((HeldSession)(object)session)._markets = markets;
         return session;
     }
 
-    protected override object? Invoke(System.Reflection.MethodInfo? method, object?[]? args) => method!.Name == "get_Current" ? _stock : null;
+    protected override object? Invoke(System.Reflection.MethodInfo? method, object?[]? args) =>
+        method!.Name switch { "get_Current" => _stock, "get_Markets" => _markets, _ => null };
 }

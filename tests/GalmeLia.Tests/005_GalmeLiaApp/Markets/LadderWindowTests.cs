@@ -9,7 +9,11 @@ using GalmeLia.App.Windows.LadderWindows;
 using GalmeLia.App.Windows.LadderWindows.LadderViews.ViewModels;
 using GalmeLia.App.Windows.LadderWindows.LadderViews.Views;
 using GalmeLia.Stock;
+using GalmeLia.Stock.Markets;
 using GalmeLia.Stock.Orders;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Logging.Abstractions;
+using AppHost = GalmeLia.App.App;
 using Xunit;
 using static GalmeLia.Tests.Markets.MarketKit;
 
@@ -197,4 +201,36 @@ public sealed class LadderWindowTests
             window.Close();
         }
     }
+
+    [AvaloniaFact]
+    public async Task A_ladder_whose_order_history_fails_still_lists_the_event_markets()
+    {
+        // The venue answers everything but the market's order history.
+        var session = await BetDexAsync();
+        var market = await MarketAsync(session, "mk-tennis-1");
+        var stock = NoOrderHistory.Of(session.Current!);
+        var held = Main.HeldSession.Of(session.Current!, new StockMarketManager(stock, NullLogger.Instance));
+        var ladder = ActivatorUtilities.CreateInstance<LadderViewModel>(AppHost.Services, held, market);
+
+        await ladder.OnAttached();
+        Assert.Contains(ladder.EventMarkets, m => m.IsCurrent);
+    }
+}
+
+/// <summary>A venue whose order history read fails; everything else goes to the given stock (it is a proxy).</summary>
+public class NoOrderHistory : System.Reflection.DispatchProxy
+{
+    private IStock? _stock;
+
+    public static IStock Of(IStock stock)
+    {
+        var proxy = Create<IStock, NoOrderHistory>();
+        ((NoOrderHistory)(object)proxy)._stock = stock;
+        return proxy;
+    }
+
+    protected override object? Invoke(System.Reflection.MethodInfo? method, object?[]? args) =>
+        method!.Name == nameof(IStock.GetOrderHistoryAsync)
+            ? Task.FromException<IReadOnlyList<GalmeLia.Stock.Stream.StockOrderUpdate>>(new HttpRequestException("order history unavailable"))
+            : method.Invoke(_stock, args);
 }
