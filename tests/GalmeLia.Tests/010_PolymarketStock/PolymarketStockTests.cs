@@ -63,6 +63,22 @@ public class PolymarketStockTests
     }
 
     [Fact]
+    public void Browse_DaysAreSentInTheGregorianCalendarWhateverTheCulture()
+    {
+        var culture = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("th-TH");
+        try
+        {
+            var today = DateTime.Now.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture);
+            Assert.Equal(("event_date", today), Assert.Single(PolyDateWindows.Wire(PolyDates.Today)));
+        }
+        finally
+        {
+            System.Globalization.CultureInfo.CurrentCulture = culture;
+        }
+    }
+
+    [Fact]
     public async Task Prices_MarketBookLadderAndTradedVolume()
     {
         using var stock = NewStock(null);
