@@ -226,20 +226,20 @@ public sealed class BetDexStock : BetStock, IStock, IDisposable
 			throw new InvalidOperationException(response.Error ?? "Failed to load events");
 		}
 		var nodes = new List<StockNode>();
-		foreach (var value in response.Data)
+		foreach (var summary in response.Data)
 		{
-			if (value.Id == null)
+			if (summary.Id == null)
 			{
 				continue;
 			}
 			var node = new StockNode
 			{
-				Id = StockNodeId.Make("e", value.Id),
-				Name = value.Name ?? value.Id,
+				Id = StockNodeId.Make("e", summary.Id),
+				Name = summary.Name ?? summary.Id,
 				Level = StockNodeLevel.Event,
 				ParentId = filter.ParentId,
-				StartAt = value.ExpectedStartTime?.ToUnixTimeMilliseconds(),
-				InPlay = value.ActualStartTime.HasValue && !value.ActualEndTime.HasValue,
+				StartAt = summary.ExpectedStartTime?.ToUnixTimeMilliseconds(),
+				InPlay = summary.ActualStartTime.HasValue && !summary.ActualEndTime.HasValue,
 				HasChildren = true
 			};
 			if (Passes(node, filter))
@@ -304,11 +304,11 @@ public sealed class BetDexStock : BetStock, IStock, IDisposable
 		var events = new List<StockEvent>();
 		if (response.Data.Events != null)
 		{
-			foreach (var value in response.Data.Events)
+			foreach (var summary in response.Data.Events)
 			{
-				if (value.Id is { } eventId && eventId.Length > 0)
+				if (summary.Id is { } eventId && eventId.Length > 0)
 				{
-					events.Add(BetDexEvents.Of(value.Id, value.Name, value.ExpectedStartTime, filter.TypeId, null));
+					events.Add(BetDexEvents.Of(summary.Id, summary.Name, summary.ExpectedStartTime, filter.TypeId, null));
 				}
 			}
 		}
@@ -382,15 +382,15 @@ public sealed class BetDexStock : BetStock, IStock, IDisposable
 	{
 		var now = DateTimeOffset.UtcNow;
 		var candidates = new List<string>();
-		foreach (var value in events)
+		foreach (var info in events)
 		{
-			if (value.InPlay)
+			if (info.InPlay)
 			{
 				continue;
 			}
-			if (value.StartAt is DateTimeOffset when && when <= now)
+			if (info.StartAt is DateTimeOffset when && when <= now)
 			{
-				candidates.Add(value.Id);
+				candidates.Add(info.Id);
 			}
 		}
 		if (candidates.Count == 0)
@@ -539,20 +539,20 @@ public sealed class BetDexStock : BetStock, IStock, IDisposable
 		var infos = new List<BetDexEventInfo>();
 		// Sports are listed only when a loaded event's league points to them.
 		var used = new HashSet<string>();
-		foreach (var value in events)
+		foreach (var summary in events)
 		{
-			if (value.Id == null)
+			if (summary.Id == null)
 			{
 				continue;
 			}
-			var name = value.Name ?? value.Id;
-			var leagueId = value.EventGroup?.Ids?.FirstOrDefault();
+			var name = summary.Name ?? summary.Id;
+			var leagueId = summary.EventGroup?.Ids?.FirstOrDefault();
 			var info = new BetDexEventInfo(
-				value.Id,
+				summary.Id,
 				name,
 				leagueId,
-				value.ExpectedStartTime,
-				value.ActualStartTime.HasValue && !value.ActualEndTime.HasValue);
+				summary.ExpectedStartTime,
+				summary.ActualStartTime.HasValue && !summary.ActualEndTime.HasValue);
 			infos.Add(info);
 			if (leagueId != null && leagues.TryGetValue(leagueId, out var league))
 			{
@@ -594,11 +594,11 @@ public sealed class BetDexStock : BetStock, IStock, IDisposable
 			}
 			if (response.Data.Events != null)
 			{
-				foreach (var value in response.Data.Events)
+				foreach (var summary in response.Data.Events)
 				{
-					if (value.Id != null)
+					if (summary.Id != null)
 					{
-						events.Add(value);
+						events.Add(summary);
 					}
 				}
 			}
@@ -850,11 +850,11 @@ public sealed class BetDexStock : BetStock, IStock, IDisposable
 		{
 			return null;
 		}
-		foreach (var value in page.Data.Events)
+		foreach (var summary in page.Data.Events)
 		{
-			if (value.Id == eventId)
+			if (summary.Id == eventId)
 			{
-				return BetDexEvents.Of(value, page.Data.EventGroups, page.Data.Subcategories);
+				return BetDexEvents.Of(summary, page.Data.EventGroups, page.Data.Subcategories);
 			}
 		}
 		return null;
@@ -966,11 +966,11 @@ public sealed class BetDexStock : BetStock, IStock, IDisposable
 		if (response.IsSuccess && response.Data?.Markets is { Count: > 0 }
 			&& response.Data.Markets[0].Event?.Ids?.FirstOrDefault() is { } eventId && eventId.Length > 0)
 		{
-			foreach (var value in response.Data.Events ?? new List<EventSummary>())
+			foreach (var summary in response.Data.Events ?? new List<EventSummary>())
 			{
-				if (value.Id == eventId)
+				if (summary.Id == eventId)
 				{
-					return BetDexEvents.Of(value, response.Data.EventGroups, response.Data.Subcategories);
+					return BetDexEvents.Of(summary, response.Data.EventGroups, response.Data.Subcategories);
 				}
 			}
 		}
@@ -1082,9 +1082,9 @@ public sealed class BetDexStock : BetStock, IStock, IDisposable
 		};
 		var orders = await OrdersAsync(filters, ct);
 		var result = new List<StockOrderUpdate>();
-		foreach (var value in orders)
+		foreach (var order in orders)
 		{
-			var update = ToOrderUpdate(value, Array.Empty<StockTradeUpdate>());
+			var update = ToOrderUpdate(order, Array.Empty<StockTradeUpdate>());
 			if (update != null)
 			{
 				result.Add(update);
@@ -1101,16 +1101,16 @@ public sealed class BetDexStock : BetStock, IStock, IDisposable
 		};
 		var orders = await OrdersAsync(filters, ct);
 		var result = new List<StockOrderUpdate>();
-		foreach (var value in orders)
+		foreach (var order in orders)
 		{
 			// Orders whose first market id is not the one asked for are left out, whatever the
 			// filter returned.
-			if (value.Market?.Ids?.FirstOrDefault() != marketId)
+			if (order.Market?.Ids?.FirstOrDefault() != marketId)
 			{
 				continue;
 			}
-			var trades = await OrderTradesAsync(value, ct);
-			var update = ToOrderUpdate(value, trades);
+			var trades = await OrderTradesAsync(order, ct);
+			var update = ToOrderUpdate(order, trades);
 			if (update != null)
 			{
 				result.Add(update);
@@ -1169,11 +1169,11 @@ public sealed class BetDexStock : BetStock, IStock, IDisposable
 			var orders = response.Data.Orders;
 			if (orders != null)
 			{
-				foreach (var value in orders)
+				foreach (var order in orders)
 				{
-					if (value.Id != null)
+					if (order.Id != null)
 					{
-						result.Add(value);
+						result.Add(order);
 					}
 				}
 			}
@@ -1309,14 +1309,14 @@ public sealed class BetDexStock : BetStock, IStock, IDisposable
 		var tasks = new List<Task<List<StockPosition>>>();
 		if (response.Data != null)
 		{
-			foreach (var value in response.Data)
+			foreach (var position in response.Data)
 			{
-				var id = value.Market?.Ids?.FirstOrDefault();
+				var id = position.Market?.Ids?.FirstOrDefault();
 				if (id == null)
 				{
 					continue;
 				}
-				var amounts = BetDexExposures.Read(value.Exposures);
+				var amounts = BetDexExposures.Read(position.Exposures);
 				// Markets where nothing is held are skipped before any market read.
 				if (!BetDexExposures.AnyHeld(amounts))
 				{
@@ -1876,13 +1876,13 @@ public sealed class BetDexStock : BetStock, IStock, IDisposable
 		var result = new List<StockTrade>();
 		if (response.Data.Trades != null)
 		{
-			foreach (var value in response.Data.Trades)
+			foreach (var trade in response.Data.Trades)
 			{
 				// Trades missing their id, market, order, runner or time are dropped.
-				if (value.Id is null || value.Market?.Ids?.FirstOrDefault() is not { } marketId
-					|| value.Order?.Ids?.FirstOrDefault() is not { } orderId
-					|| value.RunnerId is not { } runnerId
-					|| value.CreatedAt is not { } matchedAt)
+				if (trade.Id is null || trade.Market?.Ids?.FirstOrDefault() is not { } marketId
+					|| trade.Order?.Ids?.FirstOrDefault() is not { } orderId
+					|| trade.RunnerId is not { } runnerId
+					|| trade.CreatedAt is not { } matchedAt)
 				{
 					continue;
 				}
@@ -1890,16 +1890,16 @@ public sealed class BetDexStock : BetStock, IStock, IDisposable
 				var sport = sports.GetValueOrDefault(marketId);
 				result.Add(new BetDexTrade
 				{
-					TradeId = value.Id,
-					ProfitLoss = value.ProfitLoss,
+					TradeId = trade.Id,
+					ProfitLoss = trade.ProfitLoss,
 					SportId = sport.Item1,
 					SportName = sport.Item2,
 					OrderId = orderId,
 					MarketId = marketId,
 					RunnerId = runnerId,
-					Side = BetDexSides.ToStockSide(value.Side),
-					Price = value.Price ?? 0m,
-					Size = value.Stake ?? 0m,
+					Side = BetDexSides.ToStockSide(trade.Side),
+					Price = trade.Price ?? 0m,
+					Size = trade.Stake ?? 0m,
 					MatchedAt = matchedAt
 				});
 			}
