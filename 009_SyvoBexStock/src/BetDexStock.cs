@@ -801,7 +801,7 @@ public sealed class BetDexStock : BetStock, IStock, IDisposable
 		var page = await _rest.FetchMarketsEnvelopeAsync(query, ct);
 		if (!page.IsSuccess || page.Data == null)
 		{
-			Logger.LogWarning("[BDX][ReadGame] {Event} failed: {Error}", (object)eventId, (object)page.Error);
+			Logger.LogWarning("[BDX][ReadGame] {Event} failed: {Error}", eventId, page.Error);
 			return;
 		}
 		// Forgotten between reading and publishing, the game was unsubscribed
@@ -819,7 +819,7 @@ public sealed class BetDexStock : BetStock, IStock, IDisposable
 			if (known != null && !known.HasEnded)
 			{
 				GameUpdated?.Invoke(BetDexGames.Ended(known));
-				Logger.LogInformation("[BDX][ReadGame] {Event} has no open market, ended", (object)eventId);
+				Logger.LogInformation("[BDX][ReadGame] {Event} has no open market, ended", eventId);
 			}
 			return;
 		}
@@ -827,7 +827,7 @@ public sealed class BetDexStock : BetStock, IStock, IDisposable
 		// log.
 		if (known == null || known.Board?.Phase != update.Board?.Phase)
 		{
-			Logger.LogInformation("[BDX][ReadGame] {Event} tennis {Home} v {Away}, {Phase}", (object)eventId, (object)update.HomeTeam, (object)update.AwayTeam, (object)update.Board?.Phase);
+			Logger.LogInformation("[BDX][ReadGame] {Event} tennis {Home} v {Away}, {Phase}", eventId, update.HomeTeam, update.AwayTeam, update.Board?.Phase);
 		}
 		_games[eventId] = update;
 		GameUpdated?.Invoke(update);
