@@ -52,7 +52,7 @@ public sealed class BetDexStock : BetStock, IStock, IDisposable
 			throw new InvalidOperationException("Credentials are already set for this stock instance.");
 		}
 		// The sandbox or production host is chosen by UseSandbox as it stands at this call.
-		var restUrl = UseSandbox ? "https://sandbox.api.btdx.io/" : "https://prod.api.btdx.io/";
+		var restUrl = UseSandbox ? BetDexRestClient.SandboxUri : BetDexRestClient.ProdUri;
 		var streamUrl = UseSandbox ? "wss://sandbox.stream.btdx.io" : "wss://prod.stream.btdx.io";
 		var stream = new BetDexStreamClient(new FastWebOptions
 		{
@@ -1449,7 +1449,7 @@ public sealed class BetDexStock : BetStock, IStock, IDisposable
 	{
 		var volumes = new Dictionary<string, decimal>(StringComparer.Ordinal);
 		// At most four price reads run at once.
-		using var gate = new SemaphoreSlim(4);
+		using var gate = new SemaphoreSlim(VolumeReads);
 		// Duplicate ids are read once.
 		var readings = await Task.WhenAll(marketIds.Distinct(StringComparer.Ordinal).Select<string, Task<(string id, decimal? volume)>>(async id =>
 		{
