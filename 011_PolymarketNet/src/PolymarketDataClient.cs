@@ -40,7 +40,7 @@ public sealed class PolymarketDataClient : RestClientBase
             using var doc = JsonDocument.Parse(body);
             foreach (var property in new[] { "error", "message" })
                 if (doc.RootElement.TryGetProperty(property, out var refusal) && refusal.ValueKind == JsonValueKind.String)
-                    return (refusal.GetString() ?? property, (string?)null);
+                    return (refusal.GetString() ?? property, null);
         }
         catch (JsonException ex) { Logger.LogWarning(ex, "[PM][ParseError] error body is not JSON, status {Status}", (int)status); }
         return null;

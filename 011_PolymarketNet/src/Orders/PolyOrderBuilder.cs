@@ -56,7 +56,7 @@ internal static class PolyOrderBuilder
         byte[] signature;
         if (signatureType == Poly1271SignatureType)
         {
-            signature = Poly1271Blob(structHash, appSep, maker, (int)network.ChainId, privateKey);
+            signature = Poly1271Blob(structHash, appSep, maker, network.ChainId, privateKey);
             // sessionSigner is used only on the type 3 path; other types ignore it.
             if (!string.IsNullOrEmpty(sessionSigner))
                 signature = SessionEnvelope(signature, sessionSigner);
