@@ -601,7 +601,7 @@ public sealed partial class BetfairStock : BetStock, IStock, IDisposable
             filter.EventIds = chunk.ToList();
             filter.MarketTypeCodes = ["MATCH_ODDS"];
             ApiResponse<List<MarketCatalogue>> reply = await _rest!.ListMarketCatalogueAsync(
-                filter, ["EVENT"], null, 1000, ct);
+                filter, ["EVENT"], null, CatalogueLimit, ct);
             Throw(reply.IsSuccess, reply.Error);
             foreach (MarketCatalogue market in (reply.Data ?? [])
                 .Where(m => m.MarketId is not null && m.Event?.Id is not null))
@@ -963,7 +963,7 @@ public sealed partial class BetfairStock : BetStock, IStock, IDisposable
         string eventId, CancellationToken ct = default)
     {
         ApiResponse<List<MarketCatalogue>> result = await _rest!.ListMarketCatalogueAsync(
-            new MarketFilter { EventIds = [eventId] }, ["EVENT", "MARKET_START_TIME"], "FIRST_TO_START", 1000, ct);
+            new MarketFilter { EventIds = [eventId] }, ["EVENT", "MARKET_START_TIME"], "FIRST_TO_START", CatalogueLimit, ct);
         if (!result.IsSuccess)
             return [];
         return (result.Data ?? [])
