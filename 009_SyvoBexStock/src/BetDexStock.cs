@@ -53,7 +53,7 @@ public sealed class BetDexStock : BetStock, IStock, IDisposable
 		}
 		// The sandbox or production host is chosen by UseSandbox as it stands at this call.
 		var restUrl = UseSandbox ? BetDexRestClient.SandboxUri : BetDexRestClient.ProdUri;
-		var streamUrl = UseSandbox ? "wss://sandbox.stream.btdx.io" : "wss://prod.stream.btdx.io";
+		var streamUrl = UseSandbox ? BetDexStreamClient.SandboxUri : BetDexStreamClient.ProdUri;
 		var stream = new BetDexStreamClient(new FastWebOptions
 		{
 			Uri = streamUrl,
