@@ -481,7 +481,7 @@ public sealed class BetSxStock : BetStock, IStock, IDisposable
         if (_privateKey != null)
             _signerAddress = SignerOf(_privateKey);
 
-        string baseUrl = UseSandbox ? "https://api.toronto.sx.bet" : "https://api.sx.bet";
+        string baseUrl = UseSandbox ? BetSxRestClient.TestnetUri : BetSxRestClient.MainnetUri;
         _rest = new BetSxRestClient(new HttpClient(), baseUrl, Logger, null);
         _rest.LogRaw = LogRaw;
         if (_apiKey != null)
