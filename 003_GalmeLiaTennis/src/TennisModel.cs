@@ -48,7 +48,7 @@ public sealed class TennisModel
     {
         // Bisects the serve offset around the base until the pre-match win
         // chance meets the target.
-        var lowest = Math.Clamp(homeWins, Edge, 0.99);
+        var target = Math.Clamp(homeWins, Edge, 0.99);
         // This keeps both serves between Edge and 0.99 at any offset. With a base of 0.65 the room
         // is 0.34, so home's serve ranges from 0.31 to 0.99.
         var room = Math.Min(serveBase - Edge, 0.99 - serveBase);
@@ -62,7 +62,7 @@ public sealed class TennisModel
             var model = new TennisModel(new TennisStrength(serveBase + mid, serveBase - mid), format);
             // Home's chance rises with the offset, so a result short of the target raises the
             // lower bound. An unreachable target drives the offset to one end of the room.
-            if (model.BeforeStart() < lowest)
+            if (model.BeforeStart() < target)
                 low = mid;
             else
                 high = mid;
@@ -81,7 +81,7 @@ public sealed class TennisModel
     public static TennisModel CalibrateAt(
         TennisState state, double homeWins, double serveBase, TennisFormat format)
     {
-        var lowest = Math.Clamp(homeWins, Edge, 0.99);
+        var target = Math.Clamp(homeWins, Edge, 0.99);
         var room = Math.Min(serveBase - Edge, 0.99 - serveBase);
 
         var low = -room;
@@ -93,7 +93,7 @@ public sealed class TennisModel
             var model = new TennisModel(new TennisStrength(serveBase + mid, serveBase - mid), format);
             // A decided match gives 0 or 1 at every offset, so the search then runs to one end of
             // the room.
-            if (model.MatchWin(state) < lowest)
+            if (model.MatchWin(state) < target)
                 low = mid;
             else
                 high = mid;
