@@ -1001,11 +1001,11 @@ public sealed class BetDexStock : BetStock, IStock, IDisposable
 		var runners = new List<StockRunner>();
 		for (int i = 0; i < outcomes.Count; i++)
 		{
-			if (outcomes[i].Id is { } caId && caId.Length > 0)
+			if (outcomes[i].Id is { } outcomeId && outcomeId.Length > 0)
 			{
 				runners.Add(new BetDexRunner(market)
 				{
-					Id = caId,
+					Id = outcomeId,
 					Title = outcomes[i].Title,
 					SortPriority = outcomes[i].Ordering ?? i
 				});
