@@ -6,5 +6,5 @@ namespace Polymarket.Engine;
 public static class PolymarketTaskTypes
 {
     /// <summary>Point by point tennis trading.</summary>
-    public const EngineTaskType TennisPoint = (EngineTaskType)304;
+    public const EngineTaskType TennisPoint = EngineTaskType.PolymarketTennisPoint;
 }
