@@ -507,13 +507,13 @@ public sealed class TennisChart : Control
     private Rect PricePlot()
     {
         var lane = Lanes();
-        // The 6 and the 36 here equal Top and Top + Legend, which VolumePane uses by name. Both
+        // Top and Legend are taken off as in VolumePane. Both
         // must give the same pane height, or the volume pane drifts off the price plot. With a 400
         // px height and the lanes shown, pane is 302, the volume pane takes floor(60.4) = 60, and
         // the price plot gets 302 − 6 − 60 = 236 px starting at y 36.
-        var pane = Math.Max(0, Bounds.Height - 6 - Legend - lane - TimeAxis);
-        var volume = Math.Max(0, pane - 6 - Math.Floor(pane * VolumeShare));
-        return new(Left, 36, Math.Max(0, Bounds.Width - Left - Right), volume);
+        var pane = Math.Max(0, Bounds.Height - Top - Legend - lane - TimeAxis);
+        var volume = Math.Max(0, pane - VolumeGap - Math.Floor(pane * VolumeShare));
+        return new(Left, Top + Legend, Math.Max(0, Bounds.Width - Left - Right), volume);
     }
 
     // The height the players' lanes take, with the gap above them.
@@ -521,7 +521,7 @@ public sealed class TennisChart : Control
     {
         // Must equal LaneGap plus two PlayerRow heights, the gap and the two rows Render lays out
         // under the volume pane.
-        return ShowPlayers ? 18.0 + 4.0 + 18.0 : 0.0;
+        return ShowPlayers ? PlayerRow + LaneGap + PlayerRow : 0.0;
     }
 
     // The volume pane, a fifth of the panes' height, under the price plot.
