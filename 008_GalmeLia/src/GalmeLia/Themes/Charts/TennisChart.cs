@@ -872,15 +872,15 @@ public sealed class TennisChart : Control
     {
         foreach (var mark in marks)
         {
-            // A sign, not a colour: +1 puts a back's triangle below its price and −1 puts a lay's
-            // above, with the apex always on the price.
-            var color = mark.IsBack ? 1.0 : -1.0;
-            var baseY = mark.Tip + color * FillHeight;
+            // +1 puts a back's triangle below its price and −1 puts a lay's above, with the apex
+            // always on the price.
+            var sign = mark.IsBack ? 1.0 : -1.0;
+            var baseY = mark.Tip + sign * FillHeight;
             context.DrawGeometry(FillEdgeBrush, null, Triangle(mark.X, mark.Tip, baseY, FillHalf));
 
             // The coloured triangle sits 2.2 px inside the pale one, which shows as its border.
-            var innerTip = mark.Tip + color * FillInset;
-            var innerBase = innerTip + color * FillInnerHeight;
+            var innerTip = mark.Tip + sign * FillInset;
+            var innerBase = innerTip + sign * FillInnerHeight;
             context.DrawGeometry(mark.IsBack ? FillBackBrush : FillLayBrush, null,
                                  Triangle(mark.X, innerTip, innerBase, FillInnerHalf));
 
