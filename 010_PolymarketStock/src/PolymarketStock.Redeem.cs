@@ -76,7 +76,7 @@ public sealed partial class PolymarketStock : BetStock
             return StockRedeem.Of(StockRedeemStatus.Failed, "no wallet nonce");
         // The checksum form is used both in the digest and as DepositWallet, so the signed bytes
         // and the submitted wallet agree.
-        string wallet_ = PolySessionAuthorization.ToChecksumAddress(wallet);
+        string checksumWallet = PolySessionAuthorization.ToChecksumAddress(wallet);
         // Neg-risk markets redeem through a different adapter. The chosen target is signed in the
         // digest and sent as the call target, so both must stay the same value.
         string target = market.NegRisk == true
@@ -87,7 +87,7 @@ public sealed partial class PolymarketStock : BetStock
         // goes into the digest and the request, so computing it twice would break the signature.
         long deadline = DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 600L;
         byte[] digest = PolyWalletBatch.Digest(
-            wallet_,
+            checksumWallet,
             nonce.Value,
             deadline,
             target,
@@ -106,7 +106,7 @@ public sealed partial class PolymarketStock : BetStock
                 Metadata = "Redeem position",
                 DepositWalletParams = new PolyWalletParams
                 {
-                    DepositWallet = wallet_,
+                    DepositWallet = checksumWallet,
                     Deadline = deadline.ToString(),
                     Calls =
                     [
