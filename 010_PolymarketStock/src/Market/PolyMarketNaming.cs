@@ -41,9 +41,9 @@ public static class PolyMarketNaming
         // Null or blank names give an empty string, which Display turns into "Match Odds".
         if (string.IsNullOrWhiteSpace(marketName)) return string.Empty;
 
-        var event_ = Words(eventName);
+        var eventWords = Words(eventName);
         // With no usable event words nothing can echo, so the whole name is kept.
-        if (event_.Count == 0) return marketName.Trim();
+        if (eventWords.Count == 0) return marketName.Trim();
 
         var kept = new List<string>();
         // Each colon segment is judged on its own and survivors are rejoined with ": ", e.g. "Man
@@ -51,7 +51,7 @@ public static class PolyMarketNaming
         foreach (var raw in marketName.Split(':'))
         {
             var segment = raw.Trim();
-            if (segment.Length > 0 && !IsFixtureEcho(segment, event_)) kept.Add(segment);
+            if (segment.Length > 0 && !IsFixtureEcho(segment, eventWords)) kept.Add(segment);
         }
         return string.Join(": ", kept);
     }
