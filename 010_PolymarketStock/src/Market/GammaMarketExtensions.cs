@@ -34,7 +34,7 @@ internal static class GammaMarketExtensions
         var feeRate = m.FeesEnabled == true ? m.FeeSchedule?.Rate ?? 0 : 0;
         // Only the first event is consulted. When one is present, its live flag alone decides
         // InPlay, and the start time is ignored.
-        var pm = m.Events?.FirstOrDefault();
+        var firstEvent = m.Events?.FirstOrDefault();
         // Reads gameStartTime only, without the eventStartTime fallback that StartTime uses.
         var startTime = PolyTimes.Parse(m.GameStartTime);
 
@@ -48,7 +48,7 @@ internal static class GammaMarketExtensions
             MinimumShares = m.OrderMinSize,
             MarketType = m.SportsMarketType,
             GroupTitle = m.GroupItemTitle is { Length: > 0 } ? m.GroupItemTitle : m.Question,
-            InPlay = m.Closed != true && (pm is not null ? pm.IsLive() : startTime.HasValue && startTime.Value <= DateTimeOffset.UtcNow)
+            InPlay = m.Closed != true && (firstEvent is not null ? firstEvent.IsLive() : startTime.HasValue && startTime.Value <= DateTimeOffset.UtcNow)
         };
 
         // Malformed or uneven outcome and id lists give no runners and no mirror, rather than an
