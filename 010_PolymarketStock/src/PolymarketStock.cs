@@ -173,16 +173,16 @@ public sealed partial class PolymarketStock : BetStock
         var browse = new PolyBrowse { Sort = PolySort.Volume24h, Scope = PolyScope.All, Dates = PolyDates.All };
         var events = await FetchEventsAsync(filter, "",
             browse, 0, ct);
-        var markets = new List<StockEvent>();
+        var stockEvents = new List<StockEvent>();
         foreach (var e in events)
         {
             if (string.IsNullOrEmpty(e.Id)) continue;
-            var stock = e.ToStockEvent();
+            var stockEvent = e.ToStockEvent();
             // With To set, events without a start or starting at or after To are dropped.
             if (filter.To is { } until
-                && (stock.StartAt is not { } at || at >= until.ToUnixTimeMilliseconds()))
+                && (stockEvent.StartAt is not { } at || at >= until.ToUnixTimeMilliseconds()))
                 continue;
-            markets.Add(stock);
+            stockEvents.Add(stockEvent);
         }
         // Limit is clamped to 1..100, so 0 gives 1 and 500 gives 100.
         var size = Math.Clamp(filter.Limit, 1, SeriesPageSize);
@@ -197,7 +197,7 @@ public sealed partial class PolymarketStock : BetStock
             next = (start + size).ToString();
         return new StockEventPage
         {
-            Events = markets,
+            Events = stockEvents,
             NextPageToken = next,
         };
     }
