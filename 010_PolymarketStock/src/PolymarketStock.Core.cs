@@ -260,7 +260,7 @@ public sealed partial class PolymarketStock : BetStock, IStock, IDisposable
                        
                        .Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries)
                        
-                       .Where(t => t is not ("1" or "100639")).ToList()))
+                       .Where(t => t is not (SportsTagId or PolyScopes.GamesTagId)).ToList()))
 
                    .Where(row => row.Tags.Count > 0)
         ];
@@ -273,7 +273,7 @@ public sealed partial class PolymarketStock : BetStock, IStock, IDisposable
 
         // A tag counts as primary only when at least three sport rows carry it. If four rows list
         // the same tag, it scores 4 and qualifies; a tag on two rows does not.
-        var primary = seen.Where(t => t.Value >= 3).Select(t => t.Key).ToHashSet();
+        var primary = seen.Where(t => t.Value >= MinLeaguesPerSport).Select(t => t.Key).ToHashSet();
 
         var map = new Dictionary<string, League>();
 
@@ -333,7 +333,7 @@ public sealed partial class PolymarketStock : BetStock, IStock, IDisposable
 
             // Null ids, the games tag and duplicates are skipped. The list is cached per slug,
             // even when empty.
-            if (id is null || id == "100639" || ids.Contains(id))
+            if (id is null || id == PolyScopes.GamesTagId || ids.Contains(id))
                 continue;
 
             ids.Add(id);
@@ -358,7 +358,7 @@ public sealed partial class PolymarketStock : BetStock, IStock, IDisposable
         // The first page comes from the caller, and Pages is clamped to 1..5, so at most five
         // pages are read in total. With a page size of 20, the follow-up offsets are 20, 40, 60
         // and 80.
-        var limit = Math.Clamp(browse.Pages, 1, 5);
+        var limit = Math.Clamp(browse.Pages, 1, PolyBrowse.MaxPages);
         var page = 1;
 
         while (page < limit)
@@ -400,9 +400,9 @@ public sealed partial class PolymarketStock : BetStock, IStock, IDisposable
         // For matches, a numeric tag already fills tag_id, so games are selected by slug.
         // Otherwise the games tag id is added, and futures exclude that same id.
         if (browse.Scope == PolyScope.Matches)
-            query.Add(numeric && !string.IsNullOrEmpty(tag) ? ("tag_slug", "games") : ("tag_id", "100639"));
+            query.Add(numeric && !string.IsNullOrEmpty(tag) ? ("tag_slug", PolyScopes.GamesTagSlug) : ("tag_id", PolyScopes.GamesTagId));
         else if (browse.Scope == PolyScope.Futures)
-            query.Add(("exclude_tag_id", "100639"));
+            query.Add(("exclude_tag_id", PolyScopes.GamesTagId));
 
         foreach (var (k, v) in PolyDateWindows.Wire(browse.Dates))
             query.Add((k, v));
