@@ -15,6 +15,7 @@ using GalmeLia.Net.Sockets.Models;
 
 using Polymarket.Net;
 using Polymarket.Net.Api.Models;
+using Polymarket.Stock.Account;
 using Polymarket.Stock.Browse;
 using Polymarket.Stock.Games;
 using Polymarket.Stock.Market;
@@ -82,7 +83,7 @@ public sealed partial class PolymarketStock : BetStock, IStock, IDisposable
 
     private readonly Dictionary<string, TokenBook> _books = [];
 
-    private int _accountType = 3;
+    private int _accountType = PolyAccountKinds.DepositWallet;
 
     private readonly Lock _userStreamLock = new();
 

@@ -136,7 +136,7 @@ public sealed partial class PolymarketStock : BetStock
             shares,
             priceProb,
             negRisk,
-            3,
+            PolyAccountKinds.DepositWallet,
             _network,
             OurBuilderCode,
             _sessionSigner,
