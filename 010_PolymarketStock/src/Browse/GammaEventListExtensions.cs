@@ -10,7 +10,7 @@ internal static class GammaEventListExtensions
     /// </summary>
     private const int IconShare = 70; // percent
     private const string MainMarketType = "moneyline";
-    private const string SportsTag = "100639";
+    private const string GamesTag = "100639";
 
     // Icon a tag-group's events share
     public static string SharedIcon(this List<GammaEvent> subset, string tagId)
@@ -65,9 +65,9 @@ internal static class GammaEventListExtensions
             foreach (var tag in gammaEvent.Tags ?? [])
             {
                 var id = tag.Id;
-                // Events without an id, tags without an id, the sports tag and tags in skip are
+                // Events without an id, tags without an id, the games tag and tags in skip are
                 // not counted.
-                if (id == null || id == SportsTag || skip.Contains(id))
+                if (id == null || id == GamesTag || skip.Contains(id))
                 {
                     continue;
                 }
