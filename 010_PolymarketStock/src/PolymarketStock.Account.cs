@@ -89,7 +89,7 @@ namespace Polymarket.Stock
             }
 
             this.Logger.LogInformation("Polymarket login: funder={Funder} session={Session}", this._funder ?? "-", this._isSessionLogin);
-            var error = await this._clob.AuthenticateAsync(this._privateKey, (long)this._network.ChainId, ct);
+            var error = await this._clob.AuthenticateAsync(this._privateKey, this._network.ChainId, ct);
             if (error is not null)
             {
                 throw new InvalidOperationException("Polymarket login failed: " + error);

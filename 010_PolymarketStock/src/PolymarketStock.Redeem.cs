@@ -92,7 +92,7 @@ public sealed partial class PolymarketStock : BetStock
             deadline,
             target,
             calldata,
-            (long)_network.ChainId);
+            _network.ChainId);
 
         _relayer.SetRelayerKey(_relayerApiKey, owner);
         ApiResponse<PolyWalletSubmitResponse> submit = await _relayer.SubmitWalletBatchAsync(
