@@ -20,7 +20,7 @@ internal static class PolyScores
 
         return int.TryParse(score.AsSpan(0, dash), out var home)
             && int.TryParse(score.AsSpan(dash + 1), out var away)
-                ? ((int?)home, (int?)away)
+                ? (home, away)
                 : (null, null);
     }
 }
