@@ -273,19 +273,19 @@ public partial class LadderViewModel : MarketWindowViewModel
         // With both sides present this is the midpoint, e.g. best back 2.00 and best lay 2.04 give
         // 2.02; with one side empty both terms are that side's price, so it centres on it.
         var mid = ((top ?? bottom!.Value) + (bottom ?? top!.Value)) / 2m;
-        var row2 = column.NearestRow(mid);
-        if (row2 is null) return;
+        var anchor = column.NearestRow(mid);
+        if (anchor is null) return;
         if (first)
         {
             // Seed once on open.
             _pendingAnchors.Remove(runnerId);
-            column.AnchorRow = row2;
+            column.AnchorRow = anchor;
             return;
         }
 
         // Later re-centres are coalesced: only the newest row per runner is kept and applied on
         // the next tick.
-        _pendingAnchors[runnerId] = row2;
+        _pendingAnchors[runnerId] = anchor;
         // Not restarted while running, so a steady stream of book updates cannot keep pushing the
         // flush back.
         if (!_anchorTimer.IsEnabled) _anchorTimer.Start();
@@ -323,9 +323,8 @@ public partial class LadderViewModel : MarketWindowViewModel
         var draftedLay = DraftsByRung(runner, StockSide.Lay, ladder);
         var matched = MatchedByRung(runner, StockSide.Back, ladder);
         var matchedLay = MatchedByRung(runner, StockSide.Lay, ladder);
-        // Here working means some order has trades; Green is computed only then and is null
-        // otherwise.
-        var working = runner.Orders.Any(o => o.Trades.Count > 0);
+        // Green is computed only when some order has trades, and is null otherwise.
+        var traded = runner.Orders.Any(o => o.Trades.Count > 0);
 
         foreach (var row in column.Rows)
         {
@@ -343,10 +342,10 @@ public partial class LadderViewModel : MarketWindowViewModel
             row.DraftId = draft.OrderId ?? draftLay.OrderId;
             row.BackMatched = matched.GetValueOrDefault(row.Price);
             row.LayMatched = matchedLay.GetValueOrDefault(row.Price);
-            row.Green = working ? runner.Green(row.Price) : null;
+            row.Green = traded ? runner.Green(row.Price) : null;
         }
 
-        column.SetPosition(working, runner.IfWin, runner.IfLose);
+        column.SetPosition(traded, runner.IfWin, runner.IfLose);
         RefreshExpected(runnerId);
     }
 
