@@ -165,8 +165,8 @@ internal sealed class MacUpdatePlatform : IUpdatePlatform
     {
         // --deep --strict also checks nested code and rejects unexpected files, so a tampered
         // bundle fails before Gatekeeper is asked.
-        var sealed_ = Run("/usr/bin/codesign", "--verify", "--deep", "--strict", "--verbose=2", bundle);
-        if (sealed_.Code != 0) throw new InvalidOperationException("The update bundle is not intact: " + Summarise(sealed_.Output));
+        var intact = Run("/usr/bin/codesign", "--verify", "--deep", "--strict", "--verbose=2", bundle);
+        if (intact.Code != 0) throw new InvalidOperationException("The update bundle is not intact: " + Summarise(intact.Output));
 
         var accepted = Run("/usr/sbin/spctl", "--assess", "--type", "execute", "--verbose=2", bundle);
         if (accepted.Code != 0) throw new InvalidOperationException("macOS refuses to run the update bundle: " + Summarise(accepted.Output));
