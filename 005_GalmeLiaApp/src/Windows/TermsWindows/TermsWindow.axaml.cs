@@ -39,9 +39,9 @@ namespace GalmeLia.App.Windows.TermsWindows
                 if (settings.Settings.Terms.AcceptedRevision == loaded.Revision)
                     return true;
             }
-            catch (Exception storedError)
+            catch (Exception loadError)
             {
-                NLog.LogManager.GetCurrentClassLogger().Warn(storedError, "[TRW][Load] Terms could not be loaded");
+                NLog.LogManager.GetCurrentClassLogger().Warn(loadError, "[TRW][Load] Terms could not be loaded");
                 // Any failure, even one after a successful load, discards the result, so the
                 // dialog opens without terms instead of passing the gate.
                 loaded = null;
