@@ -536,10 +536,10 @@ namespace GalmeLia.App.Windows.MainWindows.MarketsViews.BetSxMarkets
 				.ThenBy(g => g.Key, StringComparer.Ordinal);
 			foreach (var group in groups)
 			{
-				var by = group.OrderBy(m => m.Line ?? 0).ToList();
+				var byLine = group.OrderBy(m => m.Line ?? 0).ToList();
 				// Markets missing from the volume map count as 0. A folder holding 120 and 30
 				// shows 150.
-				decimal groupMatched = by.Sum(m => volumes.GetValueOrDefault(m.Id));
+				decimal groupMatched = byLine.Sum(m => volumes.GetValueOrDefault(m.Id));
 				var folder = new MarketNode
 				{
 					Kind = NodeKind.Group,
@@ -547,7 +547,7 @@ namespace GalmeLia.App.Windows.MainWindows.MarketsViews.BetSxMarkets
 					Volume = groupMatched,
 					IsExpanded = true
 				};
-				foreach (var market in by)
+				foreach (var market in byLine)
 					folder.Items.Add(MarketLeaf(market, volumes.GetValueOrDefault(market.Id)));
 				folders.Add(folder);
 			}
