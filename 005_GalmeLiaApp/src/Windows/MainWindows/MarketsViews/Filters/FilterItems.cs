@@ -54,10 +54,10 @@ public partial class FilterItems : ObservableObject
         }
 
         Selected = value;
-        foreach (var selected in Items)
+        foreach (var child in Items)
         {
             // Every item with this Type is marked; the first one supplies the icon and label.
-            selected.IsSelected = selected.Type == value;
+            child.IsSelected = child.Type == value;
         }
 
         Icon = item.Icon;
