@@ -17,7 +17,7 @@ namespace GalmeLia.App.Windows.SettingsWindows.SettingsViews.LadderViews;
 public partial class LadderSettingsViewModel : ObservableObject
 {
     /// <summary>
-    /// The need field initializer runs before this body, so the loop always sees all seven depths.
+    /// The _depthValues field initializer runs before this body, so the loop always sees all seven depths.
     /// </summary>
     public LadderSettingsViewModel(ISettingManager settings, IStockSession session)
     {
@@ -27,7 +27,7 @@ public partial class LadderSettingsViewModel : ObservableObject
         _loading = true;
 
         var depths = new List<DepthOption>();
-        foreach (var value in need)
+        foreach (var value in _depthValues)
             depths.Add(new DepthOption(value, value.ToString()) { Title = Loc.T(value.ToString()) });
         Depths = depths;
 
@@ -46,7 +46,7 @@ public partial class LadderSettingsViewModel : ObservableObject
     private readonly ISettingManager _settings;
     private readonly StockType _stock;
     private bool _loading;
-    private readonly int[] need = [ 4, 6, 8, 12, 16, 32, 64 ];
+    private readonly int[] _depthValues = [ 4, 6, 8, 12, 16, 32, 64 ];
 
     public IReadOnlyList<DepthOption> Depths { get; }
 
