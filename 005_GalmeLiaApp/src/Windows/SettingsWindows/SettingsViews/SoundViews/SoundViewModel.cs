@@ -31,17 +31,17 @@ public partial class SoundViewModel : ObservableObject
     {
         _settings = settings;
 
-        var audio = settings.Settings;
+        var appSettings = settings.Settings;
 
         // Set the field, not the property, so the change handler does not run and save during
         // loading.
-        _soundsEnabled = audio.Audio.Enabled;
+        _soundsEnabled = appSettings.Audio.Enabled;
 
         foreach (var meta in AppSounds.All)
         {
             // Sounds with no stored options get no entry; listed items keep the order of
             // AppSounds.All.
-            if (!audio.Audio.Events.TryGetValue(meta.Sound, out var opt))
+            if (!appSettings.Audio.Events.TryGetValue(meta.Sound, out var opt))
                 continue;
             Items.Add(new SoundItemViewModel(meta, opt, sounds, settings));
         }
