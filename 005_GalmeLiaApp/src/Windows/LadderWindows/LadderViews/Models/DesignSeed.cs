@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using GalmeLia.Stock.Markets;
 using GalmeLia.Stock.Orders;
 using GalmeLia.Stock.Prices;
-using GC = GalmeLia.Stock.Stream;
+using StockStream = GalmeLia.Stock.Stream;
 
 namespace GalmeLia.App.Windows.LadderWindows.LadderViews.Models
 {
@@ -54,12 +54,12 @@ namespace GalmeLia.App.Windows.LadderWindows.LadderViews.Models
         }
 
         /// <summary>Live BUY order of 500, 300 matched in 2 fills (trades 200@12.5 + 100@12.5), 200 remaining.</summary>
-        public static GC.StockOrderUpdate Order()
+        public static StockStream.StockOrderUpdate Order()
         {
             // A single timestamp is shared, so PlacedAt and both MatchedAt values are equal. Each
             // call builds a fresh order stamped with the current time.
             long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
-            return new GC.StockOrderUpdate
+            return new StockStream.StockOrderUpdate
             {
                 OrderId = "design-1", MarketId = ConditionId, RunnerId = YesToken,
                 Side = StockSide.BUY, Status = StockOrderStatus.Open, Price = 12.5m,
@@ -67,8 +67,8 @@ namespace GalmeLia.App.Windows.LadderWindows.LadderViews.Models
                 SizeRemaining = 200m,
                 Trades = new[]
                 {
-                    new GC.StockTradeUpdate { TradeId = "design-t1", Side = StockSide.BUY, Price = 12.5m, Size = 200m, MatchedAt = now },
-                    new GC.StockTradeUpdate { TradeId = "design-t2", Side = StockSide.BUY, Price = 12.5m, Size = 100m, MatchedAt = now }
+                    new StockStream.StockTradeUpdate { TradeId = "design-t1", Side = StockSide.BUY, Price = 12.5m, Size = 200m, MatchedAt = now },
+                    new StockStream.StockTradeUpdate { TradeId = "design-t2", Side = StockSide.BUY, Price = 12.5m, Size = 100m, MatchedAt = now }
                 }
             };
         }
@@ -90,16 +90,16 @@ namespace GalmeLia.App.Windows.LadderWindows.LadderViews.Models
         /// <summary>
         /// Full depth snapshot for both runners.
         /// </summary>
-        public static GC.StockPriceUpdate Snapshot()
+        public static StockStream.StockPriceUpdate Snapshot()
         {
             // Levels are appended in the order Yes back, Yes lay, No back, No lay. Within each
             // side they keep their array order.
-            var list = new List<GC.StockPriceLevel>();
+            var list = new List<StockStream.StockPriceLevel>();
             Add(list, YesToken, StockSide.BUY, YesBack);
             Add(list, YesToken, StockSide.SELL, YesLay);
             Add(list, NoToken, StockSide.BUY, NoBack);
             Add(list, NoToken, StockSide.SELL, NoLay);
-            return new GC.StockPriceUpdate
+            return new StockStream.StockPriceUpdate
             {
                 MarketId = ConditionId,
                 ReceivedTime = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(),
@@ -108,10 +108,10 @@ namespace GalmeLia.App.Windows.LadderWindows.LadderViews.Models
             };
         }
 
-        private static void Add(List<GC.StockPriceLevel> sink, string token, StockSide side, (decimal P, decimal S)[] book)
+        private static void Add(List<StockStream.StockPriceLevel> sink, string token, StockSide side, (decimal P, decimal S)[] book)
         {
             foreach (var (price, size) in book)
-                sink.Add(new GC.StockPriceLevel { RunnerId = token, Side = side, Price = price, Size = size });
+                sink.Add(new StockStream.StockPriceLevel { RunnerId = token, Side = side, Price = price, Size = size });
         }
 
         /// <summary>
