@@ -14,6 +14,7 @@ namespace GalmeLia.App.Icons;
 public sealed class IconCache : IIconCache
 {
     private const int MaxPixels = 64;
+    private const int MaxNameLength = 64;
 
     private readonly HttpClient _http;
     private readonly ILogger _logger;
@@ -111,7 +112,7 @@ public sealed class IconCache : IIconCache
     {
         var name = Path.GetFileName(new Uri(url).AbsolutePath);
 
-        if (name.Length > 0 && name.Length <= MaxPixels && IsPlain(name))
+        if (name.Length > 0 && name.Length <= MaxNameLength && IsPlain(name))
             return Convert.ToHexString(SHA256.HashData(System.Text.Encoding.UTF8.GetBytes(url)))[..32]
                    + "_" + name;
         // Other names become the first 32 hex characters of the URL's SHA-256 plus the original
