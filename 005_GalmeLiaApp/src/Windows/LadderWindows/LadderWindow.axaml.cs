@@ -84,7 +84,7 @@ const double DefaultChartWidth = 640;
 
         _viewModel = new EventLadderViewModel(_market, CreateTab, CreateChart);
         DataContext = _viewModel;
-        _columns = Math.Clamp(_market.Runners.Count, 1, 4);
+        _columns = Math.Clamp(_market.Runners.Count, 1, LadderViewModel.MaxColumns);
 
         _chartOpen = _settings.Settings.Window.LadderChart;
         _viewModel.ChartShown = _chartOpen;
@@ -296,7 +296,7 @@ const double DefaultChartWidth = 640;
 
         _tracked.Columns.CollectionChanged += OnColumnsChanged;
         // This is the count FitColumns waits for, kept to 1-4 like _columns.
-        _filling = Math.Clamp(_tracked.OutcomeCount, 1, 4);
+        _filling = Math.Clamp(_tracked.OutcomeCount, 1, LadderViewModel.MaxColumns);
         // A tab that already has columns is settled at once and sizes the window immediately.
         _settled = _tracked.Columns.Count > 0;
         if (_settled)
@@ -334,7 +334,7 @@ const double DefaultChartWidth = 640;
         // Saves the size before _columns changes, so the current width is divided by the count it
         // was laid out for.
         RememberSize();
-        _columns = Math.Clamp(count, 1, 4);
+        _columns = Math.Clamp(count, 1, LadderViewModel.MaxColumns);
         Width = FullWidth();
     }
 
