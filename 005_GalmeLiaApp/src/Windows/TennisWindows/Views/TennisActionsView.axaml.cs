@@ -16,6 +16,6 @@ public partial class TennisActionsView : UserControl
     {
         // Only thumbs bound to a TennisColumn resize; width 20 dragged -15 floors at 8.
         if (sender is Thumb { DataContext: Models.TennisColumn col })
-            col.Width = Math.Max(8, col.Width + e.Vector.X);
+            col.Width = Math.Max(Models.TennisColumn.MinWidth, col.Width + e.Vector.X);
     }
 }
