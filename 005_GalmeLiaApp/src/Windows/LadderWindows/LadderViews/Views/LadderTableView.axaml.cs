@@ -25,7 +25,7 @@ namespace GalmeLia.App.Windows.LadderWindows.LadderViews.Views;
         /// Indexes of the lay, back and traded columns, whose header templates bind to the view
         /// model.
         /// </summary>
-        private static readonly int[] Headed = { 1, 3, 4 };
+        private static readonly int[] Headed = { 1, 3, TradedColumn };
 
         public LadderTableView()
         {
