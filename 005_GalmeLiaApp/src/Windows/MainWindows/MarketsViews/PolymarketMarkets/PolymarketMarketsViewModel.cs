@@ -84,7 +84,7 @@ public partial class PolymarketMarketsViewModel : ObservableObject
     /// Starts from the saved <see cref="PolymarketMarketSetting.Pages"/>
     /// and is persisted whenever the filter changes it.
     /// </summary>
-    private int _pages = 3;
+    private int _pages = PolyBrowse.DefaultPages;
 
     private PolyScope _scope = PolyScope.Matches;
 
@@ -253,7 +253,7 @@ public partial class PolymarketMarketsViewModel : ObservableObject
         var saved = _settingManager.Settings;
         // Kept within the 1–5 range the page bar offers. A saved 0 becomes 1 and a saved 9 becomes
         // 5.
-        _pages = Math.Clamp(saved.PolymarketMarkets.Pages, 1, 5);
+        _pages = Math.Clamp(saved.PolymarketMarkets.Pages, 1, PolyBrowse.MaxPages);
         // A saved number outside the enum keeps the field's initial value, so a stale preference
         // cannot select a value the bar does not list.
         _sort = Enum.IsDefined((Polymarket.Stock.Browse.PolySort)saved.PolymarketMarkets.Sort)
@@ -367,7 +367,7 @@ public partial class PolymarketMarketsViewModel : ObservableObject
     {
         var items = new ObservableCollection<FilterItem>();
 
-        for (var pages = 1; pages <= 5; pages++)
+        for (var pages = 1; pages <= PolyBrowse.MaxPages; pages++)
         {
             items.Add(new FilterItem(PickPages, () => _ = Reload(), pages, $"{pages * 100}", "Layers"));
         }
