@@ -25,7 +25,7 @@ namespace GalmeLia.App.Converters
             // Accepts either a MarketNode tree item or a raw StockMarketState.
             StockMarketState? state =
                 (value is MarketNode m ? m.State :
-                 (value is StockMarketState s ? s : (StockMarketState?)null));
+                 (value is StockMarketState s ? s : null));
             // Only a MarketNode carries in-play, so a raw StockMarketState never counts as in play
             // and Active then gets the theme price-text brush.
             var inPlay = value is MarketNode mn && mn.InPlay;

@@ -38,7 +38,7 @@ namespace GalmeLia.App.Services.Tennis
         /// </summary>
         public Task<CloudReply<CloudTennisLive>> GetMatchesAsync(CancellationToken ct = default)
         {
-            return _cloud.GetTennisMatchesAsync(new CloudTennisLiveRequest((IReadOnlyList<string>?)null), ct);
+            return _cloud.GetTennisMatchesAsync(new CloudTennisLiveRequest(null), ct);
         }
 
         /// <summary>

@@ -519,7 +519,7 @@ namespace GalmeLia.App.Windows.MainWindows.MarketsViews.BetSxMarkets
 					var stockEvent = await held.GetEventAsync(eventId);
 					if (stockEvent != null)
 						return await held.GetMarketsAsync(stockEvent);
-					return (IReadOnlyList<GalmeLia.Stock.Markets.StockMarket>)Array.Empty<GalmeLia.Stock.Markets.StockMarket>();
+					return Array.Empty<GalmeLia.Stock.Markets.StockMarket>();
 				});
 				volumes = await Task.Run(() => stock.GetEventVolumesAsync(eventId));
 			}
