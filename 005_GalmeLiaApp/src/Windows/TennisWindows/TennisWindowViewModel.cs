@@ -414,16 +414,16 @@ public sealed partial class TennisWindowViewModel : ObservableObject, IDisposabl
         // price, the first column is returned. The caller guarantees there is at least one column.
         foreach (var column in Columns)
         {
-            var probability = _market.Runner(column.RunnerId)?.Book is StockBook book
+            var price = _market.Runner(column.RunnerId)?.Book is StockBook book
                 ? (double?)(book.BestLay ?? book.BestBack) : null;
-            if (probability is not { } p)
+            if (price is not { } p)
                 continue;
 
             if (nearest is not null && p >= nearest)
                 continue;
 
             favourite = column;
-            nearest = (double)p;
+            nearest = p;
         }
 
         return favourite;
