@@ -1,4 +1,4 @@
-// Stands in for GalmeLia's own servers that 005 calls: the terms (terms.example/api/v1/terms), the telemetry
+// Stands in for GalmeLia's own servers that GalmeLia.App calls: the terms (terms.example/api/v1/terms), the telemetry
 // (telemetry.example/api/v1/telemetry) and the update feed with its packages (updates.example/api/v1/update,
 // /download/...). Stand-in controls, for tests only, live under /standin/ on the same hosts.
 using System.Security.Cryptography;

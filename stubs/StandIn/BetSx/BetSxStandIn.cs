@@ -1,4 +1,4 @@
-// Stands in for SX Bet's REST API (api.sx.bet, api.toronto.sx.bet): the calls 007 BetSxRestClient makes, every reply
+// Stands in for SX Bet's REST API (api.sx.bet, api.toronto.sx.bet): the calls BetSx.Net.Api BetSxRestClient makes, every reply
 // in the {"status":"success","data":...} envelope, the API key in the x-sx-api-key header.
 using System.Globalization;
 using System.Text;
