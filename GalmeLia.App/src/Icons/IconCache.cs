@@ -111,14 +111,13 @@ public sealed class IconCache : IIconCache
     private static string FileName(string url)
     {
         var name = Path.GetFileName(new Uri(url).AbsolutePath);
+        var hash = Convert.ToHexString(SHA256.HashData(System.Text.Encoding.UTF8.GetBytes(url)))[..32];
 
         if (name.Length > 0 && name.Length <= MaxNameLength && IsPlain(name))
-            return Convert.ToHexString(SHA256.HashData(System.Text.Encoding.UTF8.GetBytes(url)))[..32]
-                   + "_" + name;
+            return hash + "_" + name;
         // Other names become the first 32 hex characters of the URL's SHA-256 plus the original
         // extension, such as 32 hex characters followed by ".png".
-        return Convert.ToHexString(SHA256.HashData(System.Text.Encoding.UTF8.GetBytes(url)))[..32]
-               + Path.GetExtension(name);
+        return hash + Path.GetExtension(name);
     }
 
     private static bool IsPlain(string name)

@@ -115,13 +115,12 @@ namespace GalmeLia.App.Managers
 		{
 			// Only the path segment counts, so query strings and hosts never reach the file name.
 			var name = Path.GetFileName(new Uri(url).AbsolutePath);
+			var hash = Convert.ToHexString(SHA256.HashData(Encoding.UTF8.GetBytes(url)));
 
 			// Names limited to 64 plain ASCII characters cannot hold separators or "..", so they
 			// stay inside the icons folder.
 			if (name.Length > 0 && name.Length <= 64 && IsPlain(name))
-				return Convert.ToHexString(SHA256.HashData(Encoding.UTF8.GetBytes(url)))[..32] + "_" + name;
-
-			var hash = Convert.ToHexString(SHA256.HashData(Encoding.UTF8.GetBytes(url)));
+				return hash[..32] + "_" + name;
 
 			// Unsafe names fall back to 32 hex characters of the URL hash, keeping the original
 			// extension.
