@@ -26,7 +26,7 @@ public static class ApiMeterReport
             .Append(snapshot.TakenUtc.ToString("yyyy-MM-dd HH:mm:ss"))
             .Append(" UTC")
             .Append(" | measuring for ")
-            .Append((int)snapshot.Uptime.TotalHours).Append(snapshot.Uptime.ToString(@"\:mm\:ss"))
+            .Append(FormatUptime(snapshot.Uptime))
             .AppendLine();
 
         AppendTable(
@@ -77,7 +77,7 @@ public static class ApiMeterReport
             {
                 r.Name,
                 r.Status,
-                r.Uptime == TimeSpan.Zero ? "-" : (int)r.Uptime.TotalHours + r.Uptime.ToString(@"\:mm\:ss"),
+                r.Uptime == TimeSpan.Zero ? "-" : FormatUptime(r.Uptime),
                 r.ConnectAttempts.ToString("N0"),
                 r.ConnectSuccess.ToString("N0"),
                 r.ConnectFail.ToString("N0"),
@@ -94,6 +94,12 @@ public static class ApiMeterReport
     /// Anything below 1048576 bytes (1 MiB), including 0, prints in KB: 512 gives "0.5 KB" and
     /// 1572864 gives "1.5 MB".
     /// </summary>
+    /// <summary>
+    /// Whole hours, then minutes and seconds: 25 hours gives "25:00:00".
+    /// </summary>
+    public static string FormatUptime(TimeSpan uptime) =>
+        (int)uptime.TotalHours + uptime.ToString(@"\:mm\:ss");
+
     private static string FormatBytes(long bytes) =>
         bytes >= 1048576 ? $"{bytes / 1048576D:N1} MB" : $"{bytes / 1024D:N1} KB";
 

@@ -23,7 +23,7 @@ public partial class ApiStatsViewModel : ObservableObject
     public void Refresh()
     {
         var snapshot = ApiMeter.Snapshot();
-        MeasuringFor = (int)snapshot.Uptime.TotalHours + snapshot.Uptime.ToString(@"\:mm\:ss");
+        MeasuringFor = ApiMeterReport.FormatUptime(snapshot.Uptime);
         UpdatedAt = snapshot.TakenUtc.ToLocalTime().ToString("HH:mm:ss");
         RestStats = snapshot.Rest.Select(r => new RestStatItem(r)).ToList();
         SocketStats = snapshot.SocketEvents.Select(r => new SocketStatItem(r)).ToList();
@@ -74,7 +74,7 @@ public sealed class SocketLinkItem(SocketLinkRow row)
 {
     public string Socket => row.Name;
     public string Status => row.Status;
-    public string Uptime => row.Uptime == TimeSpan.Zero ? "-" : (int)row.Uptime.TotalHours + row.Uptime.ToString(@"\:mm\:ss");
+    public string Uptime => row.Uptime == TimeSpan.Zero ? "-" : ApiMeterReport.FormatUptime(row.Uptime);
     public long Tries => row.ConnectAttempts;
     public long Ok => row.ConnectSuccess;
     public long Fail => row.ConnectFail;
