@@ -124,7 +124,7 @@ namespace GalmeLia.Net.RestClients
                 }
 
                 _logger.LogDebug("RAW → {Venue} {Method} {Url} body={Body}",
-                    GetType().Name, method, url, payload ?? "");
+                    GetType().Name, method, url, RawSecrets.Mask(payload));
 
                 // ResponseHeadersRead returns once headers arrive, so the body read below still
                 // falls under the same timeout token.
@@ -132,7 +132,7 @@ namespace GalmeLia.Net.RestClients
                 string responseBody = await response.Content.ReadAsStringAsync(cts.Token);
 
                 _logger.LogDebug("RAW ← {Venue} {Method} {Path} {Status} body={Body}",
-                    GetType().Name, method, path, (int)response.StatusCode, responseBody);
+                    GetType().Name, method, path, (int)response.StatusCode, RawSecrets.Mask(responseBody));
 
                 if (!response.IsSuccessStatusCode)
                 {
