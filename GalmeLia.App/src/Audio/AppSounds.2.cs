@@ -56,6 +56,20 @@ public static class AppSounds
             Description = "The venue feed dropped",
             File = "suspended.wav"
         },
+        new()
+        {
+            Sound = AppSound.ScorePoint,
+            Title = "Point or game",
+            Description = "The score of a watched tennis match moved: a point or a game",
+            File = "news.wav"
+        },
+        new()
+        {
+            Sound = AppSound.ScoreSet,
+            Title = "Set",
+            Description = "A set of a watched tennis match was won",
+            File = "ding.wav"
+        },
     ];
 
     /// <summary>
