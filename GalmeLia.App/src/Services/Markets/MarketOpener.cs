@@ -81,9 +81,13 @@ namespace GalmeLia.App.Services.Markets
 
             _logger.Debug($"[MOP][OpenCoreAsync] ACT Open market={full.Id} '{full.Name}' event={full.Event.Id} ladder={ladder} outcomes={full.Runners.Count}");
 
-            // The window opens only after the preload ends. It takes a null ladder when the
-            // preload failed or there was no session.
-            _windows.OpenLadder(full, await PreloadLadderAsync(full));
+            // The ladder window opens only after the preload ends. It takes a null ladder when the
+            // preload failed or there was no session. Without the ladder flag the market opens in
+            // its own window, with no preload.
+            if (ladder)
+                _windows.OpenLadder(full, await PreloadLadderAsync(full));
+            else
+                _windows.OpenTennis(full);
 
             return true;
         }

@@ -12,6 +12,7 @@ using GalmeLia.App.Windows.MainWindows.MarketsViews;
 using GalmeLia.App.Windows.MainWindows.MarketsViews.BetSxMarkets;
 using GalmeLia.App.Windows.MainWindows.MarketsViews.Filters;
 using GalmeLia.App.Windows.MainWindows.MarketsViews.PolymarketMarkets;
+using GalmeLia.App.Windows.TennisWindows;
 using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 using AppHost = GalmeLia.App.App;
@@ -23,15 +24,15 @@ namespace GalmeLia.Tests.Main;
 public class MarketsTests
 {
     /// <summary>A real double-click on the row that shows the item.</summary>
-    internal static void DoubleClick(Window window, object item)
+    internal static void DoubleClick(Window window, object item, RawInputModifiers keys = RawInputModifiers.None)
     {
         var row = window.Find<TreeViewItem>(i => i.DataContext == item);
         row.BringIntoView();
         var at = row.TranslatePoint(new Point(20, 8), window)!.Value;
         for (var i = 0; i < 2; i++)
         {
-            window.MouseDown(at, MouseButton.Left);
-            window.MouseUp(at, MouseButton.Left);
+            window.MouseDown(at, MouseButton.Left, keys);
+            window.MouseUp(at, MouseButton.Left, keys);
         }
     }
 
@@ -122,6 +123,11 @@ public class MarketsTests
         var opened = Ui.Opened.Count;
         DoubleClick(main, row);
         await Ui.Until(() => Ui.Opened.Skip(opened).OfType<LadderWindow>().Any());
+        // With Alt held the market opens in its own window, not the ladder.
+        opened = Ui.Opened.Count;
+        DoubleClick(main, row, RawInputModifiers.Alt);
+        await Ui.Until(() => Ui.Opened.Skip(opened).OfType<TennisWindow>().Any());
+        Ui.Opened.OfType<TennisWindow>().Last().Close();
 
         favourites.RemoveFavouriteCommand.Execute(row);
         await Ui.Until(() => favourites.Items.All(f => f.MarketId != row.MarketId));

@@ -59,7 +59,7 @@ namespace GalmeLia.App.Windows.MainWindows.FavouritesViews
         {
             if (e.OnChrome()) return;
             if (e.TappedNode<FavouriteItemViewModel>() is not { } item) return;
-            // Holding Alt opens the row without selecting its token.
+            // Holding Alt opens the row in the market's own window instead of its ladder.
             bool selectToken = !e.KeyModifiers.HasFlag(KeyModifiers.Alt);
             _viewModel.Open(item, selectToken);
         }
