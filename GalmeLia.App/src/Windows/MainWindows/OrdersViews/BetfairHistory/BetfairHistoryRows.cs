@@ -62,12 +62,13 @@ public static class BetfairHistoryRows
 			return;
 		}
 
-		// The settled result is the summed profit net of the market commission.
-		var profitLoss = betfair.Sum(t => t.ProfitLoss!.Value) - betfair[0].MarketCommission;
+		// The settled result is the summed profit net of each market's commission, taken once per
+		// market because every trade of a market carries that market's commission.
+		var profitLoss = betfair.Sum(t => t.ProfitLoss!.Value) - betfair.DistinctBy(t => t.MarketId).Sum(t => t.MarketCommission);
 
 		group.IsSettled = true;
-		// The same net figure goes in both arguments. For example, trades of 10 and -4 with a
-		// first-trade MarketCommission of 0.3 give 5.7, with the commission taken once per group.
+		// The same net figure goes in both arguments. For example, trades of 10 and -4 in one market
+		// with a MarketCommission of 0.3 give 5.7; in two markets of 0.3 each, 5.4.
 		group.SetSettlement(profitLoss, profitLoss);
 	}
 
