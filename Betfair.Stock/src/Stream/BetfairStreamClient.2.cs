@@ -15,7 +15,7 @@ public class BetfairStreamClient(StreamConfig config) : StreamClientBase(config)
         HeartbeatRequest m => JsonSerializer.Serialize(m, BetfairStreamJsonContext.Default.HeartbeatRequest),
         MarketSubscriptionRequest m => JsonSerializer.Serialize(m, BetfairStreamJsonContext.Default.MarketSubscriptionRequest),
         OrderSubscriptionRequest m => JsonSerializer.Serialize(m, BetfairStreamJsonContext.Default.OrderSubscriptionRequest),
-        _ => $"Message type '{message.GetType()}' is not supported in '{nameof(BetfairStreamClient)}'"
+        _ => throw new NotSupportedException($"Message type '{message.GetType()}' is not supported in '{nameof(BetfairStreamClient)}'")
     };
 
     /// <summary>
