@@ -96,7 +96,7 @@ static class EngineOrderStatusMapping
 		StockOrderStatus.Pending => EngineOrderStatus.Pending,
 		StockOrderStatus.Executable => EngineOrderStatus.Executable,
 		StockOrderStatus.Traded => EngineOrderStatus.Traded,
-		StockOrderStatus.AcceptedExpired or StockOrderStatus.Expired or StockOrderStatus.Lapsed => EngineOrderStatus.Completed,
+		StockOrderStatus.AcceptedExpired or StockOrderStatus.Expired or StockOrderStatus.Lapsed => EngineOrderStatus.Cancelled,
 		StockOrderStatus.Cancelled => EngineOrderStatus.Cancelled,
 		StockOrderStatus.Rejected => EngineOrderStatus.Rejected,
 		StockOrderStatus.Voided => EngineOrderStatus.Voided,
