@@ -636,7 +636,19 @@ public sealed class BetSxStock : BetStock, IStock, IDisposable
         // With no new games, the stream is not even opened.
         if (fresh.Count == 0) return;
 
-        BetSxStreamClient stream = await OpenStreamAsync(ct);
+        BetSxStreamClient stream;
+        try
+        {
+            stream = await OpenStreamAsync(ct);
+        }
+        catch
+        {
+            // Without a stream the games are forgotten again, so a later call subscribes them anew.
+            lock (_bookLock)
+                foreach (string id in fresh)
+                    _games.Remove(id);
+            throw;
+        }
         stream.SubscribeLiveScores();
 
         // Scores are seeded over REST in batches of 20. A failed batch is skipped, but its games

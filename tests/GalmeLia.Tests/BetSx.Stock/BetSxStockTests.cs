@@ -278,6 +278,8 @@ public sealed class BetSxStockTests
         TaskCompletionSource<StockGameUpdate> game = new(TaskCreationOptions.RunContinuationsAsynchronously);
         stock.GameUpdated += update => game.TrySetResult(update);
 
+        // A subscribe that ends before the stream is open leaves the games to the next one.
+        await Assert.ThrowsAnyAsync<OperationCanceledException>(() => stock.SubscribeGamesAsync(["L_T2"], new CancellationToken(true)));
         await stock.SubscribeGamesAsync(["L_T2"], Ct);
 
         StockGameBoard board = Assert.IsType<StockGameBoard>((await Within(game.Task)).Board);
