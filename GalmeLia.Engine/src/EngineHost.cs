@@ -140,7 +140,7 @@ public sealed class EngineHost : IAsyncDisposable
         // Order matters: the worker is subscribed before Start, and the market is watched before
         // the first Wake.
         await worker.InitAsync().ConfigureAwait(false);
-        instrument.Subscribe(worker);
+        _markets.Subscribe(instrument, worker);
         worker.Start();
         await _feed.WatchAsync(market, ct).ConfigureAwait(false);
         worker.Wake();
@@ -168,7 +168,7 @@ public sealed class EngineHost : IAsyncDisposable
         await worker.InitAsync().ConfigureAwait(false);
         // Executors are started only on resume, after InitAsync and before the worker subscribes.
         worker.StartExecutors();
-        instrument.Subscribe(worker);
+        _markets.Subscribe(instrument, worker);
         worker.Start();
         await _feed.WatchAsync(market, ct).ConfigureAwait(false);
         worker.Wake();

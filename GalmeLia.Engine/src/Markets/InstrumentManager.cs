@@ -21,6 +21,9 @@ internal sealed class InstrumentManager(IEngineStore store, StockType stock, Eng
 {
     private readonly ConcurrentDictionary<string, EngineMarket> _markets = new(StringComparer.Ordinal);
 
+    // Orders a subscribe and the removal of an idle market, so neither lands between the other's steps.
+    private readonly Lock _gate = new();
+
     public async Task<EngineMarket?> GetAsync(StockMarket market, CancellationToken ct)
     {
         if (_markets.TryGetValue(market.Id, out var existing))
@@ -47,6 +50,18 @@ internal sealed class InstrumentManager(IEngineStore store, StockType stock, Eng
         return _markets.GetOrAdd(market.Id, instrument);
     }
 
+    /// <summary>
+    /// Subscribes the listener to the market's shared instrument. A Release may have removed the
+    /// instrument since GetAsync handed it out, so it is held again first.
+    /// </summary>
+    public void Subscribe(EngineMarket instrument, IMarketListener listener)
+    {
+        lock (_gate)
+        {
+            _markets.GetOrAdd(instrument.MarketId, instrument).Subscribe(listener);
+        }
+    }
+
     public void Release(String marketId, IMarketListener listener)
     {
         if (!_markets.TryGetValue(marketId, out var instrument))
@@ -54,12 +69,15 @@ internal sealed class InstrumentManager(IEngineStore store, StockType stock, Eng
             return;
         }
 
-        instrument.Unsubscribe(listener);
-
-        // Removed with its last listener; a later GetAsync creates and stores it again.
-        if (instrument.IsIdle)
+        lock (_gate)
         {
-            _markets.TryRemove(marketId, out _);
+            instrument.Unsubscribe(listener);
+
+            // Removed with its last listener; a later GetAsync creates and stores it again.
+            if (instrument.IsIdle)
+            {
+                _markets.TryRemove(marketId, out _);
+            }
         }
     }
 

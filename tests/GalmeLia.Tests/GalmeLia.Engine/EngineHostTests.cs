@@ -105,6 +105,29 @@ public sealed class EngineHostTests
     }
 
     [Fact]
+    public async Task ATaskOpeningOnAMarketKeepsItsUpdatesWhenTheLastTaskThereStopsMeanwhile()
+    {
+        var venue = new TestVenue();
+        var store = new TestStore();
+        await using var engine = new TestEngine(venue, store);
+        var first = await engine.Host.StartAsync(Limit(), TestContext.Current.CancellationToken);
+        await engine.IdleAsync();
+
+        // The second task's worker waits after it got the shared market and before it listens to it.
+        store.Hold = new(TaskCreationOptions.RunContinuationsAsynchronously);
+        var starting = engine.Host.StartAsync(Limit(), TestContext.Current.CancellationToken);
+        await store.Waiting.Task.WaitAsync(TimeSpan.FromSeconds(10), TestContext.Current.CancellationToken);
+        await engine.Host.StopTaskAsync(first.Id);
+        store.Hold.SetResult();
+        var second = await starting;
+        await engine.IdleAsync();
+
+        venue.Fill("2", 4m);
+        await engine.IdleAsync();
+        Assert.Equal(4m, second.Workers["m1"].Executors[EngineExecutorRole.Entry].Fill.SizeMatched);
+    }
+
+    [Fact]
     public async Task AnOrderTheVenueRefusesFailsTheTask()
     {
         var venue = new TestVenue { RejectNext = "INSUFFICIENT_BALANCE" };

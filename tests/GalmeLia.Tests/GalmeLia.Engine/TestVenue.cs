@@ -183,7 +183,15 @@ public sealed class TestStore : IEngineStore
     public Task<long> SaveMarketAsync(StoredMarket market, CancellationToken ct = default) => Task.FromResult(market.Id > 0 ? market.Id : Interlocked.Increment(ref _sequence));
     public Task<long> AddTaskAsync(StoredTask task, CancellationToken ct = default) => Next(Tasks, id => task with { Id = id });
     public void SaveTask(StoredTask task) => Tasks[task.Id] = task;
-    public Task<long> AddWorkerAsync(StoredWorker worker, CancellationToken ct = default) => Next(Workers, id => worker with { Id = id });
+    /// <summary>While set, adding a worker row waits for it; Waiting is set once one waits.</summary>
+    public TaskCompletionSource? Hold { get; set; }
+    public TaskCompletionSource Waiting { get; } = new(TaskCreationOptions.RunContinuationsAsynchronously);
+
+    public async Task<long> AddWorkerAsync(StoredWorker worker, CancellationToken ct = default)
+    {
+        if (Hold is { } hold) { Waiting.TrySetResult(); await hold.Task; }
+        return await Next(Workers, id => worker with { Id = id });
+    }
     public void SaveWorker(StoredWorker worker) => Workers[worker.Id] = worker;
     public Task<long> AddExecutorAsync(StoredExecutor executor, CancellationToken ct = default) => Next(Executors, id => executor with { Id = id });
     public void SaveExecutor(StoredExecutor executor) => Executors[executor.Id] = executor;
