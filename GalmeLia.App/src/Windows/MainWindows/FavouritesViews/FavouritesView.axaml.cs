@@ -60,8 +60,8 @@ namespace GalmeLia.App.Windows.MainWindows.FavouritesViews
             if (e.OnChrome()) return;
             if (e.TappedNode<FavouriteItemViewModel>() is not { } item) return;
             // Holding Alt opens the row in the market's own window instead of its ladder.
-            bool selectToken = !e.KeyModifiers.HasFlag(KeyModifiers.Alt);
-            _viewModel.Open(item, selectToken);
+            bool ladder = !e.KeyModifiers.HasFlag(KeyModifiers.Alt);
+            _viewModel.Open(item, ladder);
         }
 
         public void Show(NotificationType type, string title, string message)
